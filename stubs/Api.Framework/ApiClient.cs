@@ -1,0 +1,111 @@
+// Stand-in for the host program's API: its database, settings, cache and short-link service.
+using Api.Framework.Model;
+using Api.Framework.SDK;
+using Easy4net.Context;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Api.Framework
+{
+    public static class ApiClient
+    {
+        private static Session session;
+
+        /// <summary>
+        /// The host's settings file, key by key.
+        /// </summary>
+        public static Dictionary<string, string> HostSettings { get; private set; } = new Dictionary<string, string>();
+        public static string DataFolder { get; private set; }
+        public static CacheClient Cache { get; private set; } = new CacheClient();
+        public static HostSetting Setting { get; } = new HostSetting();
+
+        /// <summary>
+        /// Opens (creates) the host database and the host's own tables.
+        /// </summary>
+        public static void Open(string dataFolder, Dictionary<string, string> settings)
+        {
+            session?.Close();
+            DataFolder = dataFolder;
+            HostSettings = settings;
+            Cache = new CacheClient();
+            System.IO.Directory.CreateDirectory(dataFolder);
+            session = new Session(System.IO.Path.Combine(dataFolder, "host.db"));
+            session.CreateTable<fl_config>();
+            session.CreateTable<fl_member_info>();
+            session.CreateTable<fl_robot_info>();
+            session.CreateTable<fl_short_url>();
+            Setting.SystemConfig = ConfigStore.Read<SystemConfig>();
+        }
+
+        public static Session GetSession()
+        {
+            return session;
+        }
+
+        /// <summary>
+        /// A short link on the base URL of the host's settings, its code taken from the long URL's
+        /// hash; the host keeps the mapping.
+        /// </summary>
+        public static string ShortURL(string url)
+        {
+            using (var md5 = MD5.Create())
+            {
+                var hash = md5.ComputeHash(Encoding.UTF8.GetBytes(url));
+                const string digits = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
+                var code = new string(hash.Take(6).Select(b => digits[b % digits.Length]).ToArray());
+                if (!session.Find<fl_short_url>("select * from fl_short_url where code = @code", new { code }).Any())
+                    session.Insert(new fl_short_url { code = code, url = url });
+                string baseUrl;
+                HostSettings.TryGetValue("short_url", out baseUrl);
+                return (baseUrl ?? "http://127.0.0.1/s/") + code;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A host-wide cache; each entry lives the given number of minutes.
+    /// </summary>
+    public class CacheClient
+    {
+        private readonly Dictionary<string, KeyValuePair<DateTime, object>> items = new Dictionary<string, KeyValuePair<DateTime, object>>();
+
+        public T Get<T>(string key) where T : class
+        {
+            lock (items)
+            {
+                KeyValuePair<DateTime, object> item;
+                if (!items.TryGetValue(key, out item)) return null;
+                if (item.Key < DateTime.Now) { items.Remove(key); return null; }
+                return item.Value as T;
+            }
+        }
+
+        public void Set(string key, object value, int minutes)
+        {
+            lock (items) items[key] = new KeyValuePair<DateTime, object>(DateTime.Now.AddMinutes(minutes), value);
+        }
+
+        public void Remove(string key)
+        {
+            lock (items) items.Remove(key);
+        }
+    }
+
+    public class HostSetting
+    {
+        public SystemConfig SystemConfig { get; set; } = new SystemConfig();
+    }
+
+    /// <summary>
+    /// The host's own settings that plug-ins read.
+    /// </summary>
+    [Config(Name = "系统配置")]
+    public class SystemConfig
+    {
+        public string msg_error { get; set; } = "系统繁忙，请稍后再试";
+        public string PointName { get; set; } = "积分";
+    }
+}

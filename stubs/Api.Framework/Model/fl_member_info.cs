@@ -1,0 +1,16 @@
+// Stand-in for the host's member table: one row per chat user of a robot.
+using Api.Framework.SDK;
+using Easy4net.Context;
+using System;
+
+namespace Api.Framework.Model
+{
+    public class fl_member_info : base_model
+    {
+        public string username { get; set; }
+        public string usernick { get; set; }
+        public string robot_name { get; set; }
+        public ChatType robot_type { get; set; }
+        public DateTime crt_time { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the host's helpers.
+using Api.Framework.SDK;
+
+namespace Api.Framework.Tools
+{
+    public static class Util
+    {
+        /// <summary>
+        /// Stores a config under its ConfigAttribute name.
+        /// </summary>
+        public static void Save(object config)
+        {
+            ConfigStore.Save(config);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+// Stand-in for the WeChat client library's robot: it reaches no network and records what it sends.
+using Chat.Framework.WXSdk.Implement;
+using System;
+using System.Collections.Generic;
+
+namespace Chat.Framework.WXSdk
+{
+    public abstract class WeixinBase
+    {
+        /// <summary>
+        /// Raised for everything a robot sends, as one printable line.
+        /// </summary>
+        public static event Action<WeixinBase, string> Record;
+
+        public string WeixinHao { get; set; }
+        public WXUser User { get; set; } = new WXUser();
+        public WxStatus Status { get; set; } = WxStatus.ONLINE;
+        public WeixinType WeixinType { get; set; } = WeixinType.iPad;
+        public Dictionary<string, Friend> Friends { get; } = new Dictionary<string, Friend>();
+        public List<string> Sent { get; } = new List<string>();
+
+        protected void OnRecord(string line)
+        {
+            Sent.Add(line);
+            Record?.Invoke(this, line);
+        }
+
+        /// <summary>
+        /// Sends a text to a contact or group; "[图片=path]" in it is sent as an image.
+        /// </summary>
+        public void SendMessage(string to, string text)
+        {
+            foreach (var part in System.Text.RegularExpressions.Regex.Split(text ?? "", @"(\[图片=[^\]]*\])"))
+            {
+                if (part.StartsWith("[图片="))
+                    OnRecord(string.Format("-> {0}: (image {1})", to, part.Substring(4, part.Length - 5)));
+                else if (part.Trim().Length > 0)
+                    OnRecord(string.Format("-> {0}: {1}", to, part.Trim()));
+            }
+        }
+    }
+
+    public class WXUser
+    {
+        public string Username { get; set; }
+        public string Nick { get; set; }
+    }
+
+    public class Friend
+    {
+        public string UserName { get; set; }
+        public string NickName { get; set; }
+    }
+
+    public enum WxStatus
+    {
+        ONLINE = 1,
+        LOGINED = 1,
+        Login = 1,
+        正常 = 1,
+        OFFLINE = 0,
+    }
+}

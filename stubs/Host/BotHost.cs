@@ -1,0 +1,252 @@
+// Stand-in for the host program: it does the host's part for the plug-ins and no more.
+using Api.Framework;
+using Api.Framework.Model;
+using Api.Framework.SDK;
+using Chat.Framework;
+using Chat.Framework.WXSdk;
+using Chat.Framework.WXSdk.Implement;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Host
+{
+    public class BotHost : IDisposable
+    {
+        private readonly TextWriter writer;
+        private readonly List<string> output = new List<string>();
+        private Control ui;
+        private Thread uiThread;
+
+        public string BaseDirectory { get; }
+        public Dictionary<string, string> Settings { get; } = new Dictionary<string, string>();
+        public List<Plugin> Plugins { get; } = new List<Plugin>();
+        public WXClientImpl_IPAD Robot { get; private set; }
+        public fl_robot_info RobotInfo { get; private set; }
+        public bool Stopped { get; private set; }
+
+        /// <param name="settings">Values that take the place of those in host.settings.</param>
+        public BotHost(TextWriter writer, Dictionary<string, string> settings = null)
+        {
+            this.writer = writer;
+            BaseDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (var line in File.ReadAllLines(Path.Combine(BaseDirectory, "host.settings")))
+            {
+                var i = line.IndexOf('=');
+                if (!line.TrimStart().StartsWith("#") && i > 0)
+                    Settings[line.Substring(0, i).Trim()] = line.Substring(i + 1).Trim();
+            }
+            foreach (var pair in settings ?? new Dictionary<string, string>())
+                Settings[pair.Key] = pair.Value;
+            Plugin.Log += OnPluginLog;
+            WeixinBase.Record += OnRecord;
+        }
+
+        /// <summary>
+        /// Every line printed since the host started.
+        /// </summary>
+        public List<string> Output
+        {
+            get { lock (output) return output.ToList(); }
+        }
+
+        public void Print(string line)
+        {
+            lock (output)
+            {
+                output.Add(line);
+                writer?.WriteLine(line);
+                writer?.Flush();
+            }
+        }
+
+        private void OnPluginLog(Plugin plugin, string text)
+        {
+            Print(string.Format("[{0}] {1}", plugin.Name, text));
+        }
+
+        private void OnRecord(WeixinBase client, string line)
+        {
+            Print(line);
+        }
+
+        public void Start()
+        {
+            StartUi();
+            OnUi(() =>
+            {
+                ApiClient.Open(Path.Combine(BaseDirectory, Settings["data"]), Settings);
+                LogRobotIn();
+                foreach (var name in Settings["plugins"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    var assembly = Assembly.LoadFrom(Path.Combine(BaseDirectory, name.Trim() + ".dll"));
+                    foreach (var type in assembly.GetTypes().Where(t => typeof(Plugin).IsAssignableFrom(t) && !t.IsAbstract))
+                    {
+                        var plugin = (Plugin)Activator.CreateInstance(type);
+                        plugin.Start();
+                        Plugins.Add(plugin);
+                        Print(string.Format("started {0}", plugin.Name));
+                    }
+                }
+                return 0;
+            });
+        }
+
+        private void LogRobotIn()
+        {
+            var robot = Settings["robot"].Split(new[] { ' ' }, 2);
+            Robot = new WXClientImpl_IPAD(robot[0], robot.Length > 1 ? robot[1] : robot[0]);
+            ChatClient.WXClient.Clear();
+            ChatClient.WXClient[Robot.WeixinHao] = Robot;
+            var session = ApiClient.GetSession();
+            RobotInfo = session.Find<fl_robot_info>("select * from fl_robot_info where name = @name", new { name = Robot.WeixinHao }).FirstOrDefault();
+            if (RobotInfo == null)
+            {
+                RobotInfo = new fl_robot_info { name = Robot.WeixinHao, nick = Robot.User.Nick, type = ChatType.微信 };
+                session.Insert(RobotInfo);
+            }
+        }
+
+        /// <summary>
+        /// Windows run on one thread with a message loop; without a display the commands run on
+        /// the caller's thread and no window can open.
+        /// </summary>
+        private void StartUi()
+        {
+            var ready = new ManualResetEvent(false);
+            uiThread = new Thread(() =>
+            {
+                try
+                {
+                    ui = new Control();
+                    ui.CreateControl();
+                    var handle = ui.Handle;
+                }
+                catch (Exception)
+                {
+                    ui = null;
+                }
+                ready.Set();
+                if (ui != null) Application.Run();
+            });
+            uiThread.IsBackground = true;
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>
+        /// Runs a function on the window thread.
+        /// </summary>
+        public T OnUi<T>(Func<T> func)
+        {
+            if (ui == null || !ui.InvokeRequired) return func();
+            return (T)ui.Invoke(func);
+        }
+
+        /// <summary>
+        /// Runs one command line; false once the host has quit.
+        /// </summary>
+        public bool Execute(string line)
+        {
+            var parts = (line ?? "").Trim().Split(new[] { ' ' }, 2);
+            var rest = parts.Length > 1 ? parts[1] : "";
+            try
+            {
+                return OnUi(() => Run(parts[0], rest));
+            }
+            catch (Exception ex)
+            {
+                Print("error: " + (ex.InnerException ?? ex).Message);
+                return true;
+            }
+        }
+
+        private bool Run(string command, string rest)
+        {
+            string[] args;
+            switch (command)
+            {
+                case "":
+                    return true;
+                case "msg":
+                    args = Split(rest, 2);
+                    Deliver(args[0], null, args[1], null);
+                    return true;
+                case "group":
+                    args = Split(rest, 3);
+                    Deliver(args[1], args[0], args[2], null);
+                    return true;
+                case "show":
+                    var plugin = Plugins.FirstOrDefault(p => p.Name == rest.Trim());
+                    if (plugin == null) throw new ArgumentException("no plug-in named " + rest);
+                    plugin.ShowForm();
+                    return true;
+                case "sql":
+                    Sql(rest);
+                    return true;
+                case "quit":
+                    foreach (var p in Plugins) p.Stop();
+                    Stopped = true;
+                    Print("bye");
+                    return false;
+                default:
+                    throw new ArgumentException("unknown command " + command);
+            }
+        }
+
+        private static string[] Split(string text, int count)
+        {
+            var args = text.Split(new[] { ' ' }, count, StringSplitOptions.RemoveEmptyEntries);
+            if (args.Length < count) throw new ArgumentException("missing arguments");
+            return args;
+        }
+
+        /// <summary>
+        /// Hands a message to each started plug-in in turn until one cancels it.
+        /// </summary>
+        public ReciveIMEvent Deliver(string wxid, string groupId, string text, object evt)
+        {
+            Friend friend;
+            var nick = Robot.Friends.TryGetValue(wxid, out friend) ? friend.NickName : wxid;
+            var e = new ReciveIMEvent(Robot, RobotInfo, wxid, nick, groupId, text, evt);
+            foreach (var plugin in Plugins)
+            {
+                if (e.Cancel) break;
+                plugin.SDK.OnReciveIMEvent(Robot, e);
+            }
+            return e;
+        }
+
+        private void Sql(string statement)
+        {
+            var session = ApiClient.GetSession();
+            var verb = statement.TrimStart().Split(' ')[0].ToLowerInvariant();
+            if (verb == "select" || verb == "pragma" || verb == "with")
+            {
+                var table = session.FindTable(statement);
+                foreach (DataRow row in table.Rows)
+                    Print(string.Join(" | ", table.Columns.Cast<DataColumn>().Select(c => c.ColumnName + "=" + row[c])));
+                Print(string.Format("({0} rows)", table.Rows.Count));
+            }
+            else
+                Print(string.Format("({0} rows changed)", session.ExcuteSQL(statement)));
+        }
+
+        public void Dispose()
+        {
+            Plugin.Log -= OnPluginLog;
+            WeixinBase.Record -= OnRecord;
+            if (ui != null)
+            {
+                try { ui.Invoke(new Action(() => { ui.Dispose(); Application.ExitThread(); })); } catch (Exception) { }
+            }
+            ApiClient.GetSession()?.Close();
+        }
+    }
+}

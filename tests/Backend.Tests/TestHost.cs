@@ -1,0 +1,80 @@
+using Host;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// The stand-in host on a data folder of its own, started as the program starts it.
+    /// </summary>
+    public sealed class TestHost : IDisposable
+    {
+        public string DataFolder { get; }
+        public BotHost Host { get; private set; }
+
+        public TestHost(string dataFolder = null)
+        {
+            DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
+            Host = new BotHost(null, new Dictionary<string, string> { { "data", DataFolder } });
+            Host.Start();
+        }
+
+        /// <summary>
+        /// Runs host commands and returns what they printed.
+        /// </summary>
+        public List<string> Run(params string[] commands)
+        {
+            var before = Host.Output.Count;
+            foreach (var command in commands) Host.Execute(command);
+            return Host.Output.Skip(before).ToList();
+        }
+
+        /// <summary>
+        /// Stops the plug-ins and starts them again on the same database.
+        /// </summary>
+        public void Restart()
+        {
+            Host.Execute("quit");
+            Host.Dispose();
+            Host = new BotHost(null, new Dictionary<string, string> { { "data", DataFolder } });
+            Host.Start();
+        }
+
+        public T OnUi<T>(Func<T> func) => Host.OnUi(func);
+
+        public T OpenForm<T>() where T : Form => OnUi(() => Application.OpenForms.OfType<T>().Last());
+
+        public static IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        /// <summary>
+        /// Sets a property through the window's property grid, as a user would.
+        /// </summary>
+        public void SetInGrid(Form form, string displayName, object value) => OnUi(() =>
+        {
+            var grid = All(form).OfType<PropertyGrid>().First();
+            var root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            var item = Items(root).First(i => i.Label == displayName);
+            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
+            grid.Refresh();
+            return 0;
+        });
+
+        private static IEnumerable<GridItem> Items(GridItem item) =>
+            new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Items));
+
+        public void Dispose()
+        {
+            if (!Host.Stopped) Host.Execute("quit");
+            Host.Dispose();
+            try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+        }
+    }
+}
