@@ -1,4 +1,5 @@
 // Stand-in for the host program's API: its database, settings, cache and short-link service.
+using Api.Framework.Data;
 using Api.Framework.Model;
 using Api.Framework.SDK;
 using Easy4net.Context;

@@ -1,10 +1,10 @@
 // Stand-in for the ORM's session over the host database: a table is a class, its columns are the
 // class's public properties, and @name parameters come from an object's properties.
+using Easy4net.DBUtility;
 using Mono.Data.Sqlite;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -12,7 +12,6 @@ namespace Easy4net.Context
 {
     public class Session
     {
-        public const string DateFormat = "yyyy-MM-dd HH:mm:ss";
         private readonly SqliteConnection connection;
         private readonly object gate = new object();
 
@@ -49,32 +48,6 @@ namespace Easy4net.Context
             return null;
         }
 
-        /// <summary>
-        /// The value as it is stored: dates as text, enums and flags as integers.
-        /// </summary>
-        public static object ToDb(object value)
-        {
-            if (value == null) return DBNull.Value;
-            if (value is DateTime d) return d.ToString(DateFormat, CultureInfo.InvariantCulture);
-            if (value is bool b) return b ? 1L : 0L;
-            if (value is Enum) return Convert.ToInt64(value);
-            return value;
-        }
-
-        private static object FromDb(object value, Type type)
-        {
-            var target = Nullable.GetUnderlyingType(type) ?? type;
-            if (value == null || value is DBNull)
-                return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
-            if (target.IsEnum) return Enum.ToObject(target, Convert.ToInt64(value, CultureInfo.InvariantCulture));
-            if (target == typeof(DateTime))
-                return value is DateTime dt ? dt : DateTime.Parse(value.ToString(), CultureInfo.InvariantCulture);
-            if (target == typeof(bool))
-                return value is string s ? (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)) : Convert.ToInt64(value) != 0;
-            if (target == typeof(string)) return Convert.ToString(value, CultureInfo.InvariantCulture);
-            return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
-        }
-
         private SqliteCommand Command(string sql, object param)
         {
             var cmd = connection.CreateCommand();
@@ -82,7 +55,7 @@ namespace Easy4net.Context
             if (param != null)
             {
                 foreach (var p in param.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-                    cmd.Parameters.Add(new SqliteParameter("@" + p.Name, ToDb(p.GetValue(param, null))));
+                    cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(param, null))));
             }
             return cmd;
         }
@@ -107,6 +80,14 @@ namespace Easy4net.Context
                 ? "id INTEGER PRIMARY KEY AUTOINCREMENT"
                 : p.Name + " " + ColumnType(p.PropertyType));
             ExcuteSQL(string.Format("create table if not exists {0} ({1})", typeof(T).Name, string.Join(", ", columns)));
+        }
+
+        /// <summary>
+        /// Creates an index on the given columns of T's table.
+        /// </summary>
+        public void AddIndex<T>(params string[] columns)
+        {
+            ExcuteSQL(string.Format("create index if not exists ix_{0}_{1} on {0} ({2})", typeof(T).Name, string.Join("_", columns), string.Join(", ", columns)));
         }
 
         public int ExcuteSQL(string sql, object param = null)
@@ -140,6 +121,15 @@ namespace Easy4net.Context
             }
         }
 
+        /// <summary>
+        /// The first row of the result, or null when there is none.
+        /// </summary>
+        public DataRow FindRow(string sql, object param = null)
+        {
+            var table = FindTable(sql, param);
+            return table.Rows.Count > 0 ? table.Rows[0] : null;
+        }
+
         public List<T> Find<T>(string sql, object param = null) where T : new()
         {
             var table = FindTable(sql, param);
@@ -152,7 +142,7 @@ namespace Easy4net.Context
                 {
                     var prop = props.FirstOrDefault(p => string.Equals(p.Name, column.ColumnName, StringComparison.OrdinalIgnoreCase));
                     if (prop != null && ColumnType(prop.PropertyType) != null)
-                        prop.SetValue(item, FromDb(row[column], prop.PropertyType), null);
+                        prop.SetValue(item, DbValue.FromDb(row[column], prop.PropertyType), null);
                 }
                 list.Add(item);
             }
@@ -169,7 +159,7 @@ namespace Easy4net.Context
                     cmd.CommandText = string.Format("insert into {0} ({1}) values ({2}); select last_insert_rowid();",
                         entity.GetType().Name, string.Join(", ", columns.Select(p => p.Name)), string.Join(", ", columns.Select(p => "@" + p.Name)));
                     foreach (var p in columns)
-                        cmd.Parameters.Add(new SqliteParameter("@" + p.Name, ToDb(p.GetValue(entity, null))));
+                        cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(entity, null))));
                     var id = Convert.ToInt64(cmd.ExecuteScalar());
                     entity.GetType().GetProperty("id")?.SetValue(entity, id, null);
                     return (int)id;
@@ -187,7 +177,7 @@ namespace Easy4net.Context
                     cmd.CommandText = string.Format("update {0} set {1} where id = @id",
                         entity.GetType().Name, string.Join(", ", columns.Select(p => p.Name + " = @" + p.Name)));
                     foreach (var p in columns)
-                        cmd.Parameters.Add(new SqliteParameter("@" + p.Name, ToDb(p.GetValue(entity, null))));
+                        cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(entity, null))));
                     cmd.Parameters.Add(new SqliteParameter("@id", entity.GetType().GetProperty("id").GetValue(entity, null)));
                     return cmd.ExecuteNonQuery();
                 }

@@ -1,4 +1,5 @@
 // Stand-in for the host's member table: one row per chat user of a robot.
+using Api.Framework.Enums;
 using Api.Framework.SDK;
 using Easy4net.Context;
 using System;
@@ -12,5 +13,6 @@ namespace Api.Framework.Model
         public string robot_name { get; set; }
         public ChatType robot_type { get; set; }
         public DateTime crt_time { get; set; }
+        public MemberType status { get; set; }
     }
 }

@@ -43,7 +43,7 @@ namespace Api.Framework.SDK
         /// The sender's member row, created on first contact; refresh reads it again from the
         /// database.
         /// </summary>
-        public fl_member_info GetMemberinfo(bool refresh = true)
+        public fl_member_info GetMemberinfo(bool refresh = false)
         {
             if (member != null && !refresh) return member;
             var session = ApiClient.GetSession();

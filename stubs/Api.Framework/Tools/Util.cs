@@ -1,5 +1,5 @@
 // Stand-in for the host's helpers.
-using Api.Framework.SDK;
+using Api.Framework.Data;
 
 namespace Api.Framework.Tools
 {
