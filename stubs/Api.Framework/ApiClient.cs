@@ -20,15 +20,17 @@ namespace Api.Framework
         /// </summary>
         public static Dictionary<string, string> HostSettings { get; private set; } = new Dictionary<string, string>();
         public static string DataFolder { get; private set; }
+        public static string HostFolder { get; private set; }
         public static CacheClient Cache { get; private set; } = new CacheClient();
         public static HostSetting Setting { get; } = new HostSetting();
 
         /// <summary>
         /// Opens (creates) the host database and the host's own tables.
         /// </summary>
-        public static void Open(string dataFolder, Dictionary<string, string> settings)
+        public static void Open(string hostFolder, string dataFolder, Dictionary<string, string> settings)
         {
             session?.Close();
+            HostFolder = hostFolder;
             DataFolder = dataFolder;
             HostSettings = settings;
             Cache = new CacheClient();

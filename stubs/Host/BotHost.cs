@@ -45,6 +45,7 @@ namespace Host
                 Settings[pair.Key] = pair.Value;
             Plugin.Log += OnPluginLog;
             WeixinBase.Record += OnRecord;
+            EventClient.Event += OnEvent;
         }
 
         /// <summary>
@@ -70,6 +71,11 @@ namespace Host
             Print(string.Format("[{0}] {1}", plugin.Name, text));
         }
 
+        private void OnEvent(object sender, string text)
+        {
+            Print("[event] " + text);
+        }
+
         private void OnRecord(WeixinBase client, string line)
         {
             Print(line);
@@ -80,7 +86,7 @@ namespace Host
             StartUi();
             OnUi(() =>
             {
-                ApiClient.Open(Path.Combine(BaseDirectory, Settings["data"]), Settings);
+                ApiClient.Open(BaseDirectory, Path.Combine(BaseDirectory, Settings["data"]), Settings);
                 LogRobotIn();
                 foreach (var name in Settings["plugins"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
@@ -187,6 +193,21 @@ namespace Host
                     if (plugin == null) throw new ArgumentException("no plug-in named " + rest);
                     plugin.ShowForm();
                     return true;
+                case "contact":
+                    args = Split(rest, 2);
+                    var contact = args[1].Split(new[] { ' ' }, 2);
+                    lock (Robot.Friends)
+                        Robot.Friends[args[0]] = new Friend
+                        {
+                            UserName = args[0],
+                            NickName = contact[0],
+                            ChatRoomOwner = args[0].EndsWith("@chatroom") ? Robot.WeixinHao : null,
+                            Ticket = contact.Length > 1 ? contact[1] : null,
+                        };
+                    return true;
+                case "tick":
+                    for (int i = rest.Trim().Length > 0 ? int.Parse(rest) : 1; i > 0; i--) TimerTask.RunAll();
+                    return true;
                 case "sql":
                     Sql(rest);
                     return true;
@@ -242,6 +263,7 @@ namespace Host
         {
             Plugin.Log -= OnPluginLog;
             WeixinBase.Record -= OnRecord;
+            EventClient.Event -= OnEvent;
             if (ui != null)
             {
                 try { ui.Invoke(new Action(() => { ui.Dispose(); Application.ExitThread(); })); } catch (Exception) { }

@@ -8,7 +8,11 @@ namespace Host
         [STAThread]
         public static int Main(string[] args)
         {
-            using (var host = new BotHost(Console.Out))
+            // key=value arguments take the place of host.settings values.
+            var settings = new System.Collections.Generic.Dictionary<string, string>();
+            foreach (var arg in args)
+                if (arg.Contains("=")) settings[arg.Substring(0, arg.IndexOf('='))] = arg.Substring(arg.IndexOf('=') + 1);
+            using (var host = new BotHost(Console.Out, settings))
             {
                 host.Start();
                 string line;

@@ -48,6 +48,39 @@ namespace Backend.Tests
 
         public T OnUi<T>(Func<T> func) => Host.OnUi(func);
 
+        /// <summary>
+        /// Runs Host.exe as a user does, under faketime at the given clock, on this host's data
+        /// folder; "#wait n" waits n seconds before the next line. Returns what it printed.
+        /// </summary>
+        public List<string> RunProcess(string clock, params string[] lines)
+        {
+            Host.Execute("quit");
+            Host.Dispose();
+            var info = new System.Diagnostics.ProcessStartInfo("faketime", "'" + clock + "' mono " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + " data=" + DataFolder)
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            var output = new List<string>();
+            using (var process = System.Diagnostics.Process.Start(info))
+            {
+                process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.Add(e.Data); };
+                process.BeginOutputReadLine();
+                foreach (var line in lines.Concat(new[] { "quit" }))
+                {
+                    if (line.StartsWith("#wait ")) System.Threading.Thread.Sleep(int.Parse(line.Substring(6)) * 1000);
+                    else process.StandardInput.WriteLine(line);
+                }
+                process.StandardInput.Close();
+                process.WaitForExit(60000);
+                process.WaitForExit();
+            }
+            Host = new BotHost(null, new Dictionary<string, string> { { "data", DataFolder } });
+            Host.Start();
+            return output;
+        }
+
         public T OpenForm<T>() where T : Form => OnUi(() => Application.OpenForms.OfType<T>().Last());
 
         public static IEnumerable<Control> All(Control parent) =>

@@ -26,6 +26,25 @@ namespace Chat.Framework.WXSdk
         }
 
         /// <summary>
+        /// Reloads the contact list (the stand-in's is always current) and calls back with the
+        /// refreshed client.
+        /// </summary>
+        public void RefreshContact(Action<WXClientImpl_IPAD> callback = null)
+        {
+            callback?.Invoke(this as WXClientImpl_IPAD);
+        }
+
+        public bool DeleteFriend(string userName)
+        {
+            lock (Friends)
+            {
+                if (!Friends.Remove(userName)) return false;
+            }
+            OnRecord("-> delete friend " + userName);
+            return true;
+        }
+
+        /// <summary>
         /// Sends a text to a contact or group; "[图片=path]" in it is sent as an image.
         /// </summary>
         public void SendMessage(string to, string text)
@@ -50,6 +69,14 @@ namespace Chat.Framework.WXSdk
     {
         public string UserName { get; set; }
         public string NickName { get; set; }
+        /// <summary>
+        /// The owner of a chat room; empty for a person.
+        /// </summary>
+        public string ChatRoomOwner { get; set; }
+        /// <summary>
+        /// Set on a contact that no longer has the robot as a friend.
+        /// </summary>
+        public string Ticket { get; set; }
     }
 
     public enum WxStatus
