@@ -118,7 +118,7 @@ namespace AutoAnswer
                         var reststr = Tools.GetHtml(result.Groups["text"].Value, e.Username, "");
                         // Any of these intent codes in the response is treated as a failed answer;
                         // the message then falls through to the keyword library below.
-                        if (!Regex.IsMatch(reststr, "\"intent\":{ \"code\":(5000|6000|4000|4001|4002|4003|4004|4005|4007|4100|4200|4300|4400|4500|4600|4602|7002|8008)}"))
+                        if (!Regex.IsMatch(reststr, "\"intent\":{\"code\":(5000|6000|4000|4001|4002|4003|4004|4005|4007|4100|4200|4300|4400|4500|4600|4602|7002|8008)}"))
                         {
                             // Assumes results[0].values.text exists; a different response shape
                             // throws and the catch sends the configured error message.

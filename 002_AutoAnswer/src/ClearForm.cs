@@ -34,9 +34,9 @@ namespace AutoAnswer
             {
                 var session = Api.Framework.ApiClient.GetSession();
                 // Deletes logs older than the chosen number of days; 0 removes everything up to
-                // now. The cutoff is compared as text in the current culture's date format, so the
-                // result depends on how the datetime column is stored.
-                session.ExcuteSQL("DELETE FROM 'fl_plugin_autoanswer_log' where datetime <= '" + DateTime.Now.AddDays(-double.Parse(numericUpDown_Day1.Value.ToString())) + "';");
+                // now. The cutoff is written as yyyy-MM-dd HH:mm:ss, the form the datetime column
+                // is stored in, so the two compare as text.
+                session.ExcuteSQL("DELETE FROM 'fl_plugin_autoanswer_log' where datetime <= '" + DateTime.Now.AddDays(-double.Parse(numericUpDown_Day1.Value.ToString())).ToString("yyyy-MM-dd HH:mm:ss") + "';");
                 ShowSuccess("删除成功", "友情提示");
             }
             catch (Exception ex)

@@ -43,6 +43,27 @@ namespace Api.Framework
             Setting.SystemConfig = ConfigStore.Read<SystemConfig>();
         }
 
+        /// <summary>
+        /// Raised with each notice that would leave the host (DingTalk, e-mail); the host prints it.
+        /// </summary>
+        public static event Action<string> Outgoing;
+
+        /// <summary>
+        /// DingTalk cannot be reached here: the notice is handed to the host to print.
+        /// </summary>
+        public static void SendDingdingMessage(string text, string atMobiles)
+        {
+            Outgoing?.Invoke("[钉钉] " + text + (string.IsNullOrEmpty(atMobiles) ? "" : " @" + atMobiles));
+        }
+
+        /// <summary>
+        /// Mail cannot be sent here: the mail is handed to the host to print.
+        /// </summary>
+        public static void SendAdminEmail(string to, string subject, string body, bool isHtml, bool async)
+        {
+            Outgoing?.Invoke(string.Format("[邮件 {0}] {1}\r\n{2}", to, subject, body));
+        }
+
         public static Session GetSession()
         {
             return session;
@@ -110,5 +131,6 @@ namespace Api.Framework
     {
         public string msg_error { get; set; } = "系统繁忙，请稍后再试";
         public string PointName { get; set; } = "积分";
+        public string account_admin_email { get; set; } = "admin@localhost";
     }
 }

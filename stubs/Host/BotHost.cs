@@ -4,6 +4,7 @@ using Api.Framework.Model;
 using Api.Framework.SDK;
 using Chat.Framework;
 using Chat.Framework.WXSdk;
+using Chat.Framework.WXSdk.Events;
 using Chat.Framework.WXSdk.Implement;
 using System;
 using System.Collections.Generic;
@@ -20,8 +21,9 @@ namespace Host
     {
         private readonly TextWriter writer;
         private readonly List<string> output = new List<string>();
-        private Control ui;
-        private Thread uiThread;
+        // One window thread for the process: the X11 driver of Mono takes no second one.
+        private static Control ui;
+        private static Thread uiThread;
 
         public string BaseDirectory { get; }
         public Dictionary<string, string> Settings { get; } = new Dictionary<string, string>();
@@ -46,6 +48,7 @@ namespace Host
             Plugin.Log += OnPluginLog;
             WeixinBase.Record += OnRecord;
             EventClient.Event += OnEvent;
+            ApiClient.Outgoing += Print;
         }
 
         /// <summary>
@@ -124,11 +127,15 @@ namespace Host
         /// </summary>
         private void StartUi()
         {
+            if (uiThread != null) return;
             var ready = new ManualResetEvent(false);
             uiThread = new Thread(() =>
             {
                 try
                 {
+                    // An error in a window's handler is printed instead of stopping the host.
+                    Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                    Application.ThreadException += (s, e) => Console.Error.WriteLine("error: " + e.Exception.Message);
                     ui = new Control();
                     ui.CreateControl();
                     var handle = ui.Handle;
@@ -182,7 +189,11 @@ namespace Host
                     return true;
                 case "msg":
                     args = Split(rest, 2);
-                    Deliver(args[0], null, args[1], null);
+                    Deliver(args[0], null, args[1], new WXReiceveFriendMsg());
+                    return true;
+                case "self":
+                    args = Split(rest, 2);
+                    Deliver(args[0], null, args[1], new WXReiceveFriendMsg { IsRobot = true });
                     return true;
                 case "group":
                     args = Split(rest, 3);
@@ -264,10 +275,7 @@ namespace Host
             Plugin.Log -= OnPluginLog;
             WeixinBase.Record -= OnRecord;
             EventClient.Event -= OnEvent;
-            if (ui != null)
-            {
-                try { ui.Invoke(new Action(() => { ui.Dispose(); Application.ExitThread(); })); } catch (Exception) { }
-            }
+            ApiClient.Outgoing -= Print;
             ApiClient.GetSession()?.Close();
         }
     }

@@ -100,6 +100,47 @@ namespace Backend.Tests
             return 0;
         });
 
+        /// <summary>
+        /// Clicks a control as a user would, without waiting for a dialog it opens to close.
+        /// </summary>
+        public void Click(Control control)
+        {
+            control.BeginInvoke(new Action(() =>
+            {
+                if (control is LinkLabel link)
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                else
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            }));
+            OnUi(() => 0);
+        }
+
+        /// <summary>
+        /// Waits for a window of type T (a message box when T is Form and title is given) to open.
+        /// </summary>
+        public T WaitForm<T>(Func<T, bool> match = null) where T : Form
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                var form = OnUi(() => Application.OpenForms.OfType<T>().LastOrDefault(f => match == null || match(f)));
+                if (form != null) return form;
+                System.Threading.Thread.Sleep(100);
+            }
+            throw new TimeoutException("no window " + typeof(T).Name);
+        }
+
+        /// <summary>
+        /// Closes the message box with the given title, as its OK button would.
+        /// </summary>
+        public void CloseMessageBox(string title)
+        {
+            var box = WaitForm<Form>(f => f.Text == title);
+            OnUi(() => { box.Close(); return 0; });
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control => All(parent).OfType<T>().First(c => c.Name == name);
+
         private static IEnumerable<GridItem> Items(GridItem item) =>
             new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Items));
 
