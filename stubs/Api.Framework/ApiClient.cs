@@ -21,6 +21,7 @@ namespace Api.Framework
         public static Dictionary<string, string> HostSettings { get; private set; } = new Dictionary<string, string>();
         public static string DataFolder { get; private set; }
         public static string HostFolder { get; private set; }
+        public static string DatabaseFile { get; private set; }
         public static CacheClient Cache { get; private set; } = new CacheClient();
         public static HostSetting Setting { get; } = new HostSetting();
 
@@ -35,7 +36,8 @@ namespace Api.Framework
             HostSettings = settings;
             Cache = new CacheClient();
             System.IO.Directory.CreateDirectory(dataFolder);
-            session = new Session(System.IO.Path.Combine(dataFolder, "host.db"));
+            DatabaseFile = System.IO.Path.Combine(dataFolder, "host.db");
+            session = new Session(DatabaseFile);
             session.CreateTable<fl_config>();
             session.CreateTable<fl_member_info>();
             session.CreateTable<fl_robot_info>();

@@ -15,11 +15,8 @@ namespace Easy4net.Context
         private readonly SqliteConnection connection;
         private readonly object gate = new object();
 
-        public string FileName { get; }
-
         public Session(string fileName)
         {
-            FileName = fileName;
             connection = new SqliteConnection("Data Source=" + fileName + ";Version=3;");
             connection.Open();
         }

@@ -18,7 +18,7 @@ namespace DataDocking
         {
             try
             {
-
+                Config = this.ReadConfig<Config>();
             }
             catch (Exception ex)
             {
@@ -69,7 +69,7 @@ namespace DataDocking
 
 
         /// <summary>
-        /// This is shared by every instance and starts null; nothing in this class assigns it.
+        /// This is shared by every instance and is loaded by Start.
         /// </summary>
         public static Config Config = null;
     }

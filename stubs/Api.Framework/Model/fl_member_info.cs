@@ -14,5 +14,16 @@ namespace Api.Framework.Model
         public ChatType robot_type { get; set; }
         public DateTime crt_time { get; set; }
         public MemberType status { get; set; }
+        /// <summary>
+        /// The id of the member who invited this one; 0 for none.
+        /// </summary>
+        public long inviter_id { get; set; }
+        public double cur_point { get; set; }
+        public double sum_point { get; set; }
+        public double ext_point { get; set; }
+        public double buy_point { get; set; }
+        public int finish_order { get; set; }
+        public string alipay_num { get; set; }
+        public string alipay_name { get; set; }
     }
 }
