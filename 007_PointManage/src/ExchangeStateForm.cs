@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using UI.Framework.Forms;
 using PointManage.Entitys;
 using Api.Framework;
-using Chat.Framework.ChatClient;
+using static Chat.Framework.ChatClient;
 
 namespace PointManage
 {

@@ -42,6 +42,10 @@ namespace Api.Framework
             session.CreateTable<fl_member_info>();
             session.CreateTable<fl_robot_info>();
             session.CreateTable<fl_short_url>();
+            session.CreateTable<fl_point_log>();
+            session.CreateTable<fl_weixin_password>();
+            session.CreateTable<fl_order_alimama>();
+            session.CreateTable<fl_order_pinduoduo>();
             Setting.SystemConfig = ConfigStore.Read<SystemConfig>();
         }
 
@@ -61,9 +65,23 @@ namespace Api.Framework
         /// <summary>
         /// Mail cannot be sent here: the mail is handed to the host to print.
         /// </summary>
-        public static void SendAdminEmail(string to, string subject, string body, bool isHtml, bool async)
+        public static void SendAdminEmail(string to, string subject, string body, bool isHtml = false, bool async = true)
         {
             Outgoing?.Invoke(string.Format("[邮件 {0}] {1}\r\n{2}", to, subject, body));
+        }
+
+        /// <summary>
+        /// Sends a text from the robot to a member, or into the group when one is given, with the
+        /// robot's and the member's placeholders filled.
+        /// </summary>
+        public static void SendMessage(fl_robot_info robot, string username, string text, string groupId)
+        {
+            Chat.Framework.WXSdk.WeixinBase client;
+            if (!Chat.Framework.ChatClient.WXClient.TryGetValue(robot.name, out client)) return;
+            var member = session.Find<fl_member_info>("select * from fl_member_info where username = @username and robot_type = @type", new { username, type = robot.type }).FirstOrDefault();
+            text = (text ?? "").Replace("[机器人账号]", robot.name).Replace("[机器人昵称]", robot.nick).Replace("[账号]", username)
+                .Replace("[昵称]", member?.usernick ?? username).Replace("[积分名称]", Setting.SystemConfig.PointName);
+            client.SendMessage(string.IsNullOrEmpty(groupId) ? username : groupId, text);
         }
 
         public static Session GetSession()

@@ -39,7 +39,7 @@ namespace Easy4net.Context
             if (type.IsEnum || type == typeof(bool) || type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte))
                 return "INTEGER";
             if (type == typeof(double) || type == typeof(float) || type == typeof(decimal))
-                return "REAL";
+                return "DOUBLE";
             if (type == typeof(string) || type == typeof(DateTime))
                 return "TEXT";
             return null;
@@ -162,6 +162,14 @@ namespace Easy4net.Context
                     return (int)id;
                 }
             }
+        }
+
+        /// <summary>
+        /// Inserts an entity whose id is 0, else updates it.
+        /// </summary>
+        public int SaveOrUpdate(base_model entity)
+        {
+            return entity.id == 0 ? Insert(entity) : Update(entity);
         }
 
         public int Update(object entity)

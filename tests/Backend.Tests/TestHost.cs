@@ -139,6 +139,15 @@ namespace Backend.Tests
             OnUi(() => { box.Close(); return 0; });
         }
 
+        /// <summary>
+        /// Answers the message box with the given title as its button would.
+        /// </summary>
+        public void AnswerMessageBox(string title, DialogResult answer)
+        {
+            var box = WaitForm<Form>(f => f.Text == title);
+            OnUi(() => { box.DialogResult = answer; return 0; });
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control => All(parent).OfType<T>().First(c => c.Name == name);
 
         private static IEnumerable<GridItem> Items(GridItem item) =>

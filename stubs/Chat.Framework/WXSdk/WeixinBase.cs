@@ -45,6 +45,19 @@ namespace Chat.Framework.WXSdk
         }
 
         /// <summary>
+        /// Pays amountFen cents to a contact with the payment password, from the bank card when
+        /// one is given; "" on success, else WeChat's error text.
+        /// </summary>
+        public string SendPay(string toUsername, string title, int amountFen, string password, int count = 1, IPAD.PayType payType = IPAD.PayType.面对面转账, IPAD.BankCard bankCar = null)
+        {
+            if (amountFen <= 0) return "金额必须大于0";
+            if (!Enum.IsDefined(typeof(IPAD.PayType), payType)) return "不支持的支付方式";
+            if (string.IsNullOrEmpty(password)) return "支付密码错误";
+            OnRecord(string.Format("-> pay {0}: {1:0.00}元 {2} {3} ({4})", toUsername, amountFen / 100.0, payType, title, bankCar == null ? "零钱" : "银行卡" + bankCar.Serial));
+            return "";
+        }
+
+        /// <summary>
         /// Sends a text to a contact or group; "[图片=path]" in it is sent as an image.
         /// </summary>
         public void SendMessage(string to, string text)

@@ -1,0 +1,53 @@
+// Stand-in for the host's model helpers.
+using Api.Framework.Enums;
+using Api.Framework.SDK;
+using Easy4net.Context;
+using System;
+using System.Linq;
+
+namespace Api.Framework.Model
+{
+    public static class ModelExtend
+    {
+        /// <summary>
+        /// Changes the member's points by the amount (a withdrawal takes it off) and logs it.
+        /// </summary>
+        public static void ChangePoint(this Session session, PointType type, double amount, fl_member_info member, string remark, string extra = "")
+        {
+            var change = type == PointType.提现捡回 ? -amount : amount;
+            member.cur_point = Math.Round(member.cur_point + change, 2);
+            if (change > 0) member.sum_point = Math.Round(member.sum_point + change, 2);
+            session.Update(member);
+            session.Insert(new fl_point_log { member_id = member.id, type = type, point = change, remark = remark + extra, crt_time = DateTime.Now });
+        }
+
+        public static fl_member_info FindMemberinfo(this Session session, ReciveIMEvent e)
+        {
+            return e.GetMemberinfo(true);
+        }
+
+        public static fl_robot_info FindRobotInfo(Session session, string name, ChatType type, bool cache)
+        {
+            var key = "robot_info_" + name + "_" + type;
+            var robot = cache ? ApiClient.Cache.Get<fl_robot_info>(key) : null;
+            if (robot == null)
+            {
+                robot = session.Find<fl_robot_info>("select * from fl_robot_info where name = @name and type = @type", new { name, type }).FirstOrDefault();
+                if (robot != null) ApiClient.Cache.Set(key, robot, 10);
+            }
+            return robot;
+        }
+
+        public static fl_weixin_password FindWeixinpassword(this Session session, long robotId, bool cache = true)
+        {
+            var key = "weixin_password_" + robotId;
+            var password = cache ? ApiClient.Cache.Get<fl_weixin_password>(key) : null;
+            if (password == null)
+            {
+                password = session.Find<fl_weixin_password>("select * from fl_weixin_password where robot_id = @robotId", new { robotId }).FirstOrDefault();
+                if (password != null) ApiClient.Cache.Set(key, password, 10);
+            }
+            return password;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for CsharpHttpHelper's HTTP client and its vendor web-service call.
+namespace CsharpHttpHelper
+{
+    public class HttpHelper
+    {
+    }
+
+    /// <summary>
+    /// One method of the vendor's web service.
+    /// </summary>
+    public class AuthEndpoint
+    {
+        public int Appid { get; set; }
+        public string Enckey { get; set; }
+        public string Host { get; set; }
+        public string Method { get; set; }
+    }
+
+    public class SendResult
+    {
+        public bool ok { get; set; }
+        public object message { get; set; }
+    }
+}
