@@ -46,6 +46,10 @@ namespace Api.Framework
             session.CreateTable<fl_weixin_password>();
             session.CreateTable<fl_order_alimama>();
             session.CreateTable<fl_order_pinduoduo>();
+            session.CreateTable<fl_cps_member>();
+            session.CreateTable<fl_member_private_config>();
+            session.CreateTable<fl_query_hist>();
+            session.CreateTable<fl_create_info>();
             Setting.SystemConfig = ConfigStore.Read<SystemConfig>();
         }
 
@@ -82,6 +86,36 @@ namespace Api.Framework
             text = (text ?? "").Replace("[机器人账号]", robot.name).Replace("[机器人昵称]", robot.nick).Replace("[账号]", username)
                 .Replace("[昵称]", member?.usernick ?? username).Replace("[积分名称]", Setting.SystemConfig.PointName);
             client.SendMessage(string.IsNullOrEmpty(groupId) ? username : groupId, text);
+        }
+
+        /// <summary>
+        /// Makes a goods poster: the title, description and prices above a QR code of the link.
+        /// The goods image is not fetched (no network here); its URL is printed instead. Returns
+        /// the poster's path under the host's Cache folder.
+        /// </summary>
+        public static string GetQRImage(string title, string desc, string price, string coupon, string afterPrice, string imageUrl, string link, string extra)
+        {
+            var path = Tools.Util.MapPath(System.IO.Path.Combine("Cache", "qr_" + ShortURL(link).Split('/').Last() + ".png"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            using (var generator = new QRCoder.QRCodeGenerator())
+            using (var data = generator.CreateQrCode(link, QRCoder.QRCodeGenerator.ECCLevel.Q))
+            using (var code = new QRCoder.QRCode(data).GetGraphic(5))
+            using (var poster = new System.Drawing.Bitmap(420, 620))
+            using (var g = System.Drawing.Graphics.FromImage(poster))
+            using (var font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 12))
+            {
+                g.Clear(System.Drawing.Color.White);
+                var lines = new[] { title, desc, "原价：" + price + "  券：" + coupon, "券后价：" + afterPrice, imageUrl, extra };
+                var y = 10f;
+                foreach (var line in lines.Where(l => !string.IsNullOrEmpty(l)))
+                {
+                    g.DrawString(line, font, System.Drawing.Brushes.Black, new System.Drawing.RectangleF(10, y, 400, 40));
+                    y += 40;
+                }
+                g.DrawImage(code, 60, 300, 300, 300);
+                poster.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return path;
         }
 
         public static Session GetSession()
@@ -152,5 +186,13 @@ namespace Api.Framework
         public string msg_error { get; set; } = "系统繁忙，请稍后再试";
         public string PointName { get; set; } = "积分";
         public string account_admin_email { get; set; } = "admin@localhost";
+        /// <summary>
+        /// The shares of a commission paid as points to the buyer, the inviter, the inviter's
+        /// inviter and the group owner.
+        /// </summary>
+        public double rate_user { get; set; } = 0.5;
+        public double rate_one { get; set; } = 0.1;
+        public double rate_two { get; set; } = 0.05;
+        public double rate_create { get; set; } = 0.05;
     }
 }

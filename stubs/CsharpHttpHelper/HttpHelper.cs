@@ -3,6 +3,10 @@ namespace CsharpHttpHelper
 {
     public class HttpHelper
     {
+        public static T JsonToObject<T>(string json)
+        {
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<T>(json);
+        }
     }
 
     /// <summary>

@@ -1,5 +1,7 @@
 // Stand-in for the host program: it does the host's part for the plug-ins and no more.
 using Api.Framework;
+using Api.Framework.Enums;
+using Api.Framework.Events;
 using Api.Framework.Model;
 using Api.Framework.SDK;
 using Chat.Framework;
@@ -219,6 +221,10 @@ namespace Host
                 case "tick":
                     for (int i = rest.Trim().Length > 0 ? int.Parse(rest) : 1; i > 0; i--) TimerTask.RunAll();
                     return true;
+                case "notice":
+                    args = Split(rest, 3);
+                    Notice(args[0], args[1], (OrderNoticeType)Enum.Parse(typeof(OrderNoticeType), args[2]));
+                    return true;
                 case "sql":
                     Sql(rest);
                     return true;
@@ -253,6 +259,38 @@ namespace Host
                 plugin.SDK.OnReciveIMEvent(Robot, e);
             }
             return e;
+        }
+
+        /// <summary>
+        /// Raises an order notice as the host does: to the buyer, the buyer's inviter, the
+        /// inviter's inviter or the group owner by its type.
+        /// </summary>
+        private void Notice(string platform, string orderId, OrderNoticeType type)
+        {
+            var session = ApiClient.GetSession();
+            object order;
+            long buyerId;
+            string groupId;
+            CpsType cps;
+            if (platform == "pdd")
+            {
+                var pdd = session.Find<fl_order_pinduoduo>("select * from fl_order_pinduoduo where order_sn = @orderId", new { orderId }).First();
+                order = pdd; buyerId = pdd.db_userid; groupId = pdd.msg_groupid; cps = CpsType.拼多多;
+            }
+            else throw new ArgumentException("unknown platform " + platform);
+            var customer = session.FindMemberinfo(buyerId);
+            fl_member_info member = customer;
+            if (type == OrderNoticeType.订单结算 || type == OrderNoticeType.直属团员结算)
+                member = customer == null ? null : session.FindMemberinfo(customer.inviter_id);
+            if (type == OrderNoticeType.直属团员结算)
+                member = member == null ? null : session.FindMemberinfo(member.inviter_id);
+            if (type == OrderNoticeType.群主结算)
+            {
+                var owner = ModelExtend.FindCreateInfo(session, groupId, ChatType.微信);
+                member = owner == null ? null : session.FindMemberinfo(owner.userid);
+            }
+            var e = new OrderNoticeEvent { ChatType = cps, OrderNoticeType = type, Order = order, Member = member, Customer = customer };
+            foreach (var plugin in Plugins) plugin.SDK.OnOrderNoticeEvent(this, e);
         }
 
         private void Sql(string statement)

@@ -91,12 +91,17 @@ namespace Backend.Tests
         /// </summary>
         public void SetInGrid(Form form, string displayName, object value) => OnUi(() =>
         {
-            var grid = All(form).OfType<PropertyGrid>().First();
-            var root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            var item = Items(root).First(i => i.Label == displayName);
-            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-            grid.Refresh();
+            foreach (var grid in All(form).OfType<PropertyGrid>().Where(g => g.SelectedObject != null))
+            {
+                var root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                var item = Items(root).FirstOrDefault(i => i.Label == displayName);
+                if (item == null) continue;
+                item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
+                grid.Refresh();
+                return 0;
+            }
+            throw new ArgumentException("no property " + displayName);
             return 0;
         });
 

@@ -7,6 +7,12 @@ namespace Api.Framework.Events
     public class SDKClient
     {
         public event EventHandler<ReciveIMEvent> ReciveIMEvent;
+        public event EventHandler<OrderNoticeEvent> OrderNoticeEvent;
+
+        public void OnOrderNoticeEvent(object sender, OrderNoticeEvent e)
+        {
+            OrderNoticeEvent?.Invoke(sender, e);
+        }
 
         /// <summary>
         /// Hands a message to the plug-in's handlers until one cancels it.

@@ -26,7 +26,7 @@ namespace Api.Framework.Model
             return e.GetMemberinfo(true);
         }
 
-        public static fl_robot_info FindRobotInfo(Session session, string name, ChatType type, bool cache)
+        public static fl_robot_info FindRobotInfo(Session session, string name, ChatType type, bool cache = true)
         {
             var key = "robot_info_" + name + "_" + type;
             var robot = cache ? ApiClient.Cache.Get<fl_robot_info>(key) : null;
@@ -36,6 +36,45 @@ namespace Api.Framework.Model
                 if (robot != null) ApiClient.Cache.Set(key, robot, 10);
             }
             return robot;
+        }
+
+        public static fl_member_info FindMemberinfo(this Session session, long id)
+        {
+            return session.Find<fl_member_info>("select * from fl_member_info where id = @id", new { id }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The owner of a group, or null.
+        /// </summary>
+        public static fl_create_info FindCreateInfo(Session session, string groupId, ChatType type)
+        {
+            return session.Find<fl_create_info>("select * from fl_create_info where groupid = @groupId and robot_type = @type", new { groupId, type }).FirstOrDefault();
+        }
+
+        public static fl_member_private_config FindMemberPrivateConfigById(Session session, long memberId)
+        {
+            return session.Find<fl_member_private_config>("select * from fl_member_private_config where member_id = @memberId", new { memberId }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Splits a commission into the buyer's points and the awards of the inviter, the
+        /// inviter's inviter and the group owner by the host's rates; a member without an inviter
+        /// gets no inviter awards.
+        /// </summary>
+        public static ItemPoint FindItemPoint(Session session, fl_member_info member, double commission, CpsType type)
+        {
+            var config = ApiClient.Setting.SystemConfig;
+            var inviter = member == null || member.inviter_id == 0 ? null : session.FindMemberinfo(member.inviter_id);
+            var point = new ItemPoint
+            {
+                Commission = Math.Round(commission, 2),
+                UserPoint = Math.Round(commission * config.rate_user, 2),
+                AwardOne = member != null && inviter == null ? 0 : Math.Round(commission * config.rate_one, 2),
+                AwardTwo = member != null && (inviter == null || inviter.inviter_id == 0) ? 0 : Math.Round(commission * config.rate_two, 2),
+                AwardCreate = Math.Round(commission * config.rate_create, 2),
+            };
+            point.SumPoint = Math.Round(point.UserPoint + point.AwardOne + point.AwardTwo + point.AwardCreate, 2);
+            return point;
         }
 
         public static fl_weixin_password FindWeixinpassword(this Session session, long robotId, bool cache = true)
