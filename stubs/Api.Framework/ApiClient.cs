@@ -191,6 +191,11 @@ namespace Api.Framework
         /// inviter and the group owner.
         /// </summary>
         public double rate_user { get; set; } = 0.5;
+        /// <summary>
+        /// Choices, split by |, put before and after a 淘口令; empty leaves it as it is.
+        /// </summary>
+        public string TklStr_First { get; set; } = "";
+        public string TKLStr_End { get; set; } = "";
         public double rate_one { get; set; } = 0.1;
         public double rate_two { get; set; } = 0.05;
         public double rate_create { get; set; } = 0.05;

@@ -23,6 +23,11 @@ namespace CsharpHttpHelper
             }
         }
 
+        public static T JsonToObject<T>(this string json)
+        {
+            return HttpHelper.JsonToObject<T>(json);
+        }
+
         /// <summary>
         /// A JSON object as a dictionary, its arrays as ArrayList and its objects as dictionaries.
         /// </summary>

@@ -199,7 +199,7 @@ namespace Host
                     return true;
                 case "group":
                     args = Split(rest, 3);
-                    Deliver(args[1], args[0], args[2], null);
+                    Deliver(args[1], args[0], args[2], new Chat.Framework.WXSdk.Events.Room.WXReiceveRoomMsg { RoomId = args[0] });
                     return true;
                 case "show":
                     var plugin = Plugins.FirstOrDefault(p => p.Name == rest.Trim());
@@ -268,16 +268,18 @@ namespace Host
         private void Notice(string platform, string orderId, OrderNoticeType type)
         {
             var session = ApiClient.GetSession();
-            object order;
-            long buyerId;
-            string groupId;
-            CpsType cps;
             if (platform == "pdd")
-            {
-                var pdd = session.Find<fl_order_pinduoduo>("select * from fl_order_pinduoduo where order_sn = @orderId", new { orderId }).First();
-                order = pdd; buyerId = pdd.db_userid; groupId = pdd.msg_groupid; cps = CpsType.拼多多;
-            }
+                foreach (var order in session.Find<fl_order_pinduoduo>("select * from fl_order_pinduoduo where order_sn = @orderId", new { orderId }))
+                    Notice(CpsType.拼多多, order, order.db_userid, order.msg_groupid, type);
+            else if (platform == "taobao")
+                foreach (var order in session.Find<fl_order_alimama>("select * from fl_order_alimama where trade_parent_id = @orderId", new { orderId }))
+                    Notice(CpsType.淘宝客, order, order.db_userid, order.msg_groupid, type);
             else throw new ArgumentException("unknown platform " + platform);
+        }
+
+        private void Notice(CpsType cps, object order, long buyerId, string groupId, OrderNoticeType type)
+        {
+            var session = ApiClient.GetSession();
             var customer = session.FindMemberinfo(buyerId);
             fl_member_info member = customer;
             if (type == OrderNoticeType.订单结算 || type == OrderNoticeType.直属团员结算)
@@ -286,7 +288,7 @@ namespace Host
                 member = member == null ? null : session.FindMemberinfo(member.inviter_id);
             if (type == OrderNoticeType.群主结算)
             {
-                var owner = ModelExtend.FindCreateInfo(session, groupId, ChatType.微信);
+                var owner = session.FindCreateInfo(groupId, ChatType.微信);
                 member = owner == null ? null : session.FindMemberinfo(owner.userid);
             }
             var e = new OrderNoticeEvent { ChatType = cps, OrderNoticeType = type, Order = order, Member = member, Customer = customer };

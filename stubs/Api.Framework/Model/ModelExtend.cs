@@ -26,7 +26,7 @@ namespace Api.Framework.Model
             return e.GetMemberinfo(true);
         }
 
-        public static fl_robot_info FindRobotInfo(Session session, string name, ChatType type, bool cache = true)
+        public static fl_robot_info FindRobotInfo(this Session session, string name, ChatType type, bool cache = true)
         {
             var key = "robot_info_" + name + "_" + type;
             var robot = cache ? ApiClient.Cache.Get<fl_robot_info>(key) : null;
@@ -46,7 +46,7 @@ namespace Api.Framework.Model
         /// <summary>
         /// The owner of a group, or null.
         /// </summary>
-        public static fl_create_info FindCreateInfo(Session session, string groupId, ChatType type)
+        public static fl_create_info FindCreateInfo(this Session session, string groupId, ChatType type, bool cache = true)
         {
             return session.Find<fl_create_info>("select * from fl_create_info where groupid = @groupId and robot_type = @type", new { groupId, type }).FirstOrDefault();
         }

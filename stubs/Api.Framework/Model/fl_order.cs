@@ -27,10 +27,21 @@ namespace Api.Framework.Model
         public DateTime db_endtime { get; set; }
     }
 
+    /// <summary>
+    /// One row per sub-order (trade_id) of a Taobao order (trade_parent_id).
+    /// </summary>
     public class fl_order_alimama : base_model
     {
-        public long db_userid { get; set; }
+        public string trade_parent_id { get; set; }
+        public string trade_id { get; set; }
+        public string item_title { get; set; }
+        public double alipay_total_price { get; set; }
         public SystemOrderStatus db_status { get; set; }
+        public long db_userid { get; set; }
+        public string db_robotname { get; set; }
+        public ChatType db_robottype { get; set; }
+        public string msg_groupid { get; set; }
+        public string db_point { get; set; }
         public double db_userpoint { get; set; }
         public DateTime db_endtime { get; set; }
     }

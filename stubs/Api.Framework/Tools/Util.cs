@@ -16,6 +16,30 @@ namespace Api.Framework.Tools
         }
 
         /// <summary>
+        /// The text of the QR code in an image file, or empty when it holds none.
+        /// </summary>
+        public static string DecodeQRCode(string path)
+        {
+            using (var bitmap = new System.Drawing.Bitmap(path))
+                return DecodeQRCode(bitmap);
+        }
+
+        public static string DecodeQRCode(System.Drawing.Bitmap image)
+        {
+            var result = new ZXing.BarcodeReader().Decode(image);
+            return result == null ? string.Empty : result.Text;
+        }
+
+        /// <summary>
+        /// One of the choices of a text split by the separator, at random.
+        /// </summary>
+        public static string FindTKlRandomModifier(string choices, char separator)
+        {
+            var list = choices.Split(new[] { separator }, System.StringSplitOptions.RemoveEmptyEntries);
+            return list.Length == 0 ? string.Empty : list[new System.Random().Next(list.Length)];
+        }
+
+        /// <summary>
         /// Stores a config under its ConfigAttribute name.
         /// </summary>
         public static void Save(object config)
