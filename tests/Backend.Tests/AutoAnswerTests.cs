@@ -37,7 +37,8 @@ namespace Backend.Tests
                 AddEntry("天气", 1, "晴");
                 Assert.Equal(new[] { "-> wxid_a: 收到：今天天气" }, host.Run("msg wxid_a #今天天气"));
                 AutoAnswerPlugin.Config.TuLing_apikey = "";
-                Assert.Equal(new[] { "[问答插件] 图灵响应异常", "-> wxid_a: 晴" }, host.Run("msg wxid_a #今天天气"));
+                Assert.Equal(new[] { "-> wxid_a: 晴" }, host.Run("msg wxid_a #今天天气"));
+                Assert.Contains("[问答插件] 图灵响应异常", host.Host.Output);
             }
         }
 

@@ -103,14 +103,14 @@ namespace Backend.Tests
             return host.WaitForm<ExchangeStateForm>();
         }
 
-        static void Decide(TestHost host, MainForm main, int index, StateType state)
+        static void Decide(TestHost host, MainForm main, int index, string member, StateType state)
         {
             var form = OpenReview(host, main, index);
             host.SetInGrid(form, "状态", state);
             host.SetInGrid(form, "备注", "核对完毕");
             form.BeginInvoke(new Action(form.Close));
             host.AnswerMessageBox("温馨提示", DialogResult.OK);
-            host.WaitForm<MainForm>(f => host.OnUi(() => !Application.OpenForms.OfType<ExchangeStateForm>().Any()));
+            host.WaitFor("-> " + member + ": 一一一一兑 换");
         }
 
         [Fact]
@@ -124,13 +124,13 @@ namespace Backend.Tests
                 host.Run("show 积分管理");
                 var main = host.OpenForm<MainForm>();
                 var before = host.Host.Output.Count;
-                Decide(host, main, 3, StateType.已审核);
-                Decide(host, main, 2, StateType.审核未过退回);
-                Decide(host, main, 1, StateType.审核未过没收);
+                Decide(host, main, 3, "wxid_a", StateType.已审核);
+                Decide(host, main, 2, "wxid_b", StateType.审核未过退回);
+                Decide(host, main, 1, "wxid_c", StateType.审核未过没收);
                 PointManagePlugin.Config.Exchange_PayType = PayType.转账;
                 var pay = OpenReview(host, main, 0);
                 host.Click(TestHost.Find<Button>(pay, "simpleButton1"));
-                host.WaitForm<MainForm>(f => host.OnUi(() => !Application.OpenForms.OfType<ExchangeStateForm>().Any()));
+                host.WaitFor("-> wxid_d: 一一一一兑 换");
                 var sent = host.Host.Output.Skip(before).ToList();
                 Assert.Contains("-> wxid_a: 一一一一兑 换 成 功一一一一\r\n您申请的5.00积分已发放,请注意查收!\r\n\r\nPs:如未收到,请及时给我们留言!", sent);
                 Assert.Contains("-> wxid_b: 一一一一兑 换 失 败一一一一\r\n您申请的6.00积分已退回!\r\n原因:核对完毕", sent);

@@ -26,13 +26,14 @@ namespace Backend.Tests
         }
 
         /// <summary>
-        /// Runs host commands and returns what they printed.
+        /// Runs host commands and returns what they printed, less the plug-ins' log lines (a
+        /// plug-in whose CPS slots are unset logs that at every message).
         /// </summary>
         public List<string> Run(params string[] commands)
         {
             var before = Host.Output.Count;
             foreach (var command in commands) Host.Execute(command);
-            return Host.Output.Skip(before).ToList();
+            return Host.Output.Skip(before).Where(l => !Host.Plugins.Any(p => l.StartsWith("[" + p.Name + "] "))).ToList();
         }
 
         /// <summary>
@@ -133,6 +134,15 @@ namespace Backend.Tests
                 System.Threading.Thread.Sleep(100);
             }
             throw new TimeoutException("no window " + typeof(T).Name);
+        }
+
+        /// <summary>
+        /// Waits until the host has printed a line that starts so, as a window's work goes on
+        /// after the dialog that started it has closed.
+        /// </summary>
+        public void WaitFor(string start)
+        {
+            for (int i = 0; i < 100 && !Host.Output.Any(l => l.StartsWith(start)); i++) System.Threading.Thread.Sleep(100);
         }
 
         /// <summary>
