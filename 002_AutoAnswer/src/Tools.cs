@@ -17,7 +17,8 @@ namespace AutoAnswer
 
         /// <summary>
         /// Posts the text to the chatbot named by the host's setting "chatbot_url" and returns the
-        /// response body.
+        /// response body. The setting is read again each time, so an edit of the host's config file
+        /// takes effect at once.
         /// </summary>
         public static string GetHtml(string text, string userId, string location)
         {
@@ -30,10 +31,12 @@ namespace AutoAnswer
                 { "perception", perception },
                 { "userInfo", new Dictionary<string, object> { { "apiKey", AutoAnswerPlugin.Config.TuLing_apikey }, { "userId", userId } } },
             });
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            var url = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings["chatbot_url"].Value;
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
                 client.Headers[HttpRequestHeader.ContentType] = "application/json; charset=utf-8";
-                return client.UploadString(ConfigurationManager.AppSettings["chatbot_url"], request);
+                return client.UploadString(url, request);
             }
         }
 

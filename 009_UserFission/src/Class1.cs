@@ -6,7 +6,7 @@ using Api.Framework.Model;
 using Api.Framework.SDK;
 using Api.Framework.Tools;
 using Api.Framework.Utils;
-using Chat.Framework.ChatClient;
+using static Chat.Framework.ChatClient;
 using Chat.Framework.WXSdk;
 using Chat.Framework.WXSdk.Events;
 using Chat.Framework.WXSdk.Implement;

@@ -2,6 +2,7 @@
 using Api.Framework.Data;
 using Api.Framework.Model;
 using Api.Framework.SDK;
+using Api.Framework.Utils;
 using Easy4net.Context;
 using System;
 using System.Collections.Generic;
@@ -78,7 +79,7 @@ namespace Api.Framework
         /// Sends a text from the robot to a member, or into the group when one is given, with the
         /// robot's and the member's placeholders filled.
         /// </summary>
-        public static void SendMessage(fl_robot_info robot, string username, string text, string groupId)
+        public static void SendMessage(fl_robot_info robot, string username, string text, string groupId = "")
         {
             Chat.Framework.WXSdk.WeixinBase client;
             if (!Chat.Framework.ChatClient.WXClient.TryGetValue(robot.name, out client)) return;
@@ -140,35 +141,6 @@ namespace Api.Framework
                 HostSettings.TryGetValue("short_url", out baseUrl);
                 return (baseUrl ?? "http://127.0.0.1/s/") + code;
             }
-        }
-    }
-
-    /// <summary>
-    /// A host-wide cache; each entry lives the given number of minutes.
-    /// </summary>
-    public class CacheClient
-    {
-        private readonly Dictionary<string, KeyValuePair<DateTime, object>> items = new Dictionary<string, KeyValuePair<DateTime, object>>();
-
-        public T Get<T>(string key) where T : class
-        {
-            lock (items)
-            {
-                KeyValuePair<DateTime, object> item;
-                if (!items.TryGetValue(key, out item)) return null;
-                if (item.Key < DateTime.Now) { items.Remove(key); return null; }
-                return item.Value as T;
-            }
-        }
-
-        public void Set(string key, object value, int minutes)
-        {
-            lock (items) items[key] = new KeyValuePair<DateTime, object>(DateTime.Now.AddMinutes(minutes), value);
-        }
-
-        public void Remove(string key)
-        {
-            lock (items) items.Remove(key);
         }
     }
 

@@ -3,6 +3,16 @@ namespace CsharpHttpHelper
 {
     public class HttpHelper
     {
+        public static string URLEncode(string text)
+        {
+            return System.Web.HttpUtility.UrlEncode(text);
+        }
+
+        public static string URLDecode(string text)
+        {
+            return System.Web.HttpUtility.UrlDecode(text);
+        }
+
         public static T JsonToObject<T>(string json)
         {
             return new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<T>(json);

@@ -1,5 +1,6 @@
 // Stand-in for the ORM's session over the host database: a table is a class, its columns are the
 // class's public properties, and @name parameters come from an object's properties.
+using Easy4net.Common;
 using Easy4net.DBUtility;
 using Mono.Data.Sqlite;
 using System;
@@ -24,25 +25,6 @@ namespace Easy4net.Context
         public void Close()
         {
             lock (gate) connection.Close();
-        }
-
-        private static IEnumerable<PropertyInfo> Columns(Type type)
-        {
-            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && ColumnType(p.PropertyType) != null)
-                .OrderBy(p => p.Name == "id" ? 0 : 1);
-        }
-
-        private static string ColumnType(Type type)
-        {
-            type = Nullable.GetUnderlyingType(type) ?? type;
-            if (type.IsEnum || type == typeof(bool) || type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte))
-                return "INTEGER";
-            if (type == typeof(double) || type == typeof(float) || type == typeof(decimal))
-                return "DOUBLE";
-            if (type == typeof(string) || type == typeof(DateTime))
-                return "TEXT";
-            return null;
         }
 
         private SqliteCommand Command(string sql, object param)
@@ -73,9 +55,9 @@ namespace Easy4net.Context
 
         public void CreateTable<T>()
         {
-            var columns = Columns(typeof(T)).Select(p => p.Name == "id"
+            var columns = TypeMap.Columns(typeof(T)).Select(p => p.Name == "id"
                 ? "id INTEGER PRIMARY KEY AUTOINCREMENT"
-                : p.Name + " " + ColumnType(p.PropertyType));
+                : p.Name + " " + TypeMap.ColumnType(p.PropertyType));
             ExcuteSQL(string.Format("create table if not exists {0} ({1})", typeof(T).Name, string.Join(", ", columns)));
         }
 
@@ -85,6 +67,19 @@ namespace Easy4net.Context
         public void AddIndex<T>(params string[] columns)
         {
             ExcuteSQL(string.Format("create index if not exists ix_{0}_{1} on {0} ({2})", typeof(T).Name, string.Join("_", columns), string.Join(", ", columns)));
+        }
+
+        /// <summary>
+        /// Makes the given columns of T's table unique together.
+        /// </summary>
+        public void AddUnique<T>(params string[] columns)
+        {
+            ExcuteSQL(string.Format("create unique index if not exists ux_{0}_{1} on {0} ({2})", typeof(T).Name, string.Join("_", columns), string.Join(", ", columns)));
+        }
+
+        public int Delete(base_model entity)
+        {
+            return ExcuteSQL(string.Format("delete from {0} where id = @id", entity.GetType().Name), new { entity.id });
         }
 
         public int ExcuteSQL(string sql, object param = null)
@@ -138,7 +133,7 @@ namespace Easy4net.Context
                 foreach (DataColumn column in table.Columns)
                 {
                     var prop = props.FirstOrDefault(p => string.Equals(p.Name, column.ColumnName, StringComparison.OrdinalIgnoreCase));
-                    if (prop != null && ColumnType(prop.PropertyType) != null)
+                    if (prop != null && TypeMap.ColumnType(prop.PropertyType) != null)
                         prop.SetValue(item, DbValue.FromDb(row[column], prop.PropertyType), null);
                 }
                 list.Add(item);
@@ -148,7 +143,7 @@ namespace Easy4net.Context
 
         public int Insert(object entity)
         {
-            var columns = Columns(entity.GetType()).Where(p => p.Name != "id").ToList();
+            var columns = TypeMap.Columns(entity.GetType()).Where(p => p.Name != "id").ToList();
             lock (gate)
             {
                 using (var cmd = connection.CreateCommand())
@@ -174,7 +169,7 @@ namespace Easy4net.Context
 
         public int Update(object entity)
         {
-            var columns = Columns(entity.GetType()).Where(p => p.Name != "id").ToList();
+            var columns = TypeMap.Columns(entity.GetType()).Where(p => p.Name != "id").ToList();
             lock (gate)
             {
                 using (var cmd = connection.CreateCommand())

@@ -142,9 +142,10 @@ namespace Host
                     ui.CreateControl();
                     var handle = ui.Handle;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     ui = null;
+                    Console.Error.WriteLine("no window can open: " + ex.Message);
                 }
                 ready.Set();
                 if (ui != null) Application.Run();
@@ -215,11 +216,33 @@ namespace Host
                             UserName = args[0],
                             NickName = contact[0],
                             ChatRoomOwner = args[0].EndsWith("@chatroom") ? Robot.WeixinHao : null,
+                            ExtInfo = args[0].EndsWith("@chatroom") ? Robot.WeixinHao : null,
                             Ticket = contact.Length > 1 ? contact[1] : null,
                         };
                     return true;
                 case "tick":
                     for (int i = rest.Trim().Length > 0 ? int.Parse(rest) : 1; i > 0; i--) TimerTask.RunAll();
+                    return true;
+                case "apply":
+                    args = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (args.Length < 3) throw new ArgumentException("missing arguments");
+                    var token = Guid.NewGuid().ToString("N");
+                    lock (Robot.Applications) Robot.Applications[token] = new Friend { UserName = args[0], NickName = args[1] };
+                    var apply = new WXApplyFriend
+                    {
+                        Client = Robot, NewFriendWxid = args[0], NewFriendNick = args[1], Message = args[2], Token = token, CrtTime = DateTime.Now,
+                        OldFriendWxid = args.Length > 3 ? args[3] : "", OldFriendNick = args.Length > 4 ? args[4] : "",
+                    };
+                    foreach (var p in Plugins) p.SDK.OnWXApplyFriendEvent(Robot, apply);
+                    return true;
+                case "friend":
+                    args = Split(rest, 2);
+                    Friend added;
+                    lock (Robot.Friends)
+                    {
+                        if (!Robot.Friends.TryGetValue(args[0], out added)) Robot.Friends[args[0]] = added = new Friend { UserName = args[0], NickName = args[1] };
+                    }
+                    foreach (var p in Plugins) p.SDK.OnWXNewFriendEvent(Robot, new WXNewFriend { Client = Robot, Friend = added });
                     return true;
                 case "notice":
                     args = Split(rest, 3);

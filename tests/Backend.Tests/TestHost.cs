@@ -82,7 +82,12 @@ namespace Backend.Tests
             return output;
         }
 
-        public T OpenForm<T>() where T : Form => OnUi(() => Application.OpenForms.OfType<T>().Last());
+        public T OpenForm<T>() where T : Form
+        {
+            var form = OnUi(() => Application.OpenForms.OfType<T>().LastOrDefault());
+            if (form == null) throw new InvalidOperationException("no window " + typeof(T).Name + ": " + string.Join(" / ", Host.Output.Skip(Math.Max(0, Host.Output.Count - 5))));
+            return form;
+        }
 
         public static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));

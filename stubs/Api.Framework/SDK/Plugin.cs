@@ -1,7 +1,7 @@
 // Stand-in for the host's plug-in base class: the host creates each subclass, calls Start, hands
 // it events through SDK, opens its window with ShowForm and calls Stop when it ends.
 using Api.Framework.Data;
-using Api.Framework.Events;
+using Api.Framework.Control;
 using System;
 using System.Drawing;
 
@@ -22,6 +22,11 @@ namespace Api.Framework.SDK
         public virtual void Start() { }
         public virtual void ShowForm() { }
         public virtual void Stop() { }
+
+        public void Sleep(int milliseconds)
+        {
+            System.Threading.Thread.Sleep(milliseconds);
+        }
 
         public void OnLog(string text)
         {

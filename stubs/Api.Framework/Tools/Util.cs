@@ -16,6 +16,15 @@ namespace Api.Framework.Tools
         }
 
         /// <summary>
+        /// A file's path in a folder under the host's folder (made when missing); the folder may be
+        /// written with backslashes.
+        /// </summary>
+        public static string MapFile(string name, string folder)
+        {
+            return System.IO.Path.Combine(MapPath(folder.Replace('\\', System.IO.Path.DirectorySeparatorChar), true), name);
+        }
+
+        /// <summary>
         /// The text of the QR code in an image file, or empty when it holds none.
         /// </summary>
         public static string DecodeQRCode(string path)

@@ -18,6 +18,14 @@ namespace Chat.Framework.WXSdk
         public WeixinType WeixinType { get; set; } = WeixinType.iPad;
         public Dictionary<string, Friend> Friends { get; } = new Dictionary<string, Friend>();
         public List<string> Sent { get; } = new List<string>();
+        /// <summary>
+        /// Friend applications waiting for AgreeAddMe, by token.
+        /// </summary>
+        public Dictionary<string, Friend> Applications { get; } = new Dictionary<string, Friend>();
+        /// <summary>
+        /// True while a contact refresh runs; the stand-in's contacts are always current.
+        /// </summary>
+        public bool IsRefreshContact { get; private set; }
 
         protected void OnRecord(string line)
         {
@@ -32,6 +40,53 @@ namespace Chat.Framework.WXSdk
         public void RefreshContact(Action<WXClientImpl_IPAD> callback = null)
         {
             callback?.Invoke(this as WXClientImpl_IPAD);
+        }
+
+        /// <summary>
+        /// Accepts a friend application; "" on success, else WeChat's error text.
+        /// </summary>
+        public string AgreeAddMe(string token)
+        {
+            Friend friend;
+            lock (Applications)
+            {
+                if (!Applications.TryGetValue(token ?? "", out friend)) return "好友申请已过期";
+                Applications.Remove(token);
+            }
+            lock (Friends) Friends[friend.UserName] = friend;
+            OnRecord("-> agree friend " + friend.UserName);
+            return "";
+        }
+
+        public void InviteIntoGroup(string userName, string groupId)
+        {
+            Friend group;
+            lock (Friends)
+            {
+                if (!Friends.TryGetValue(groupId, out group)) return;
+                group.ExtInfo = string.IsNullOrEmpty(group.ExtInfo) ? userName : group.ExtInfo + "," + userName;
+            }
+            OnRecord(string.Format("-> invite {0} into {1}", userName, groupId));
+        }
+
+        /// <summary>
+        /// A contact, or the robot itself; null for someone unknown.
+        /// </summary>
+        public Friend GetContact(string userName, bool refresh = false)
+        {
+            if (userName == WeixinHao) return new Friend { UserName = WeixinHao, NickName = User.Nick, BigHeadImgUrl = "" };
+            Friend friend;
+            lock (Friends) return Friends.TryGetValue(userName, out friend) ? friend : null;
+        }
+
+        /// <summary>
+        /// The QR code of the robot's own card.
+        /// </summary>
+        public System.Drawing.Bitmap GetRobotQRcode(bool refresh)
+        {
+            using (var generator = new QRCoder.QRCodeGenerator())
+            using (var data = generator.CreateQrCode("weixin://contacts/profile/" + WeixinHao, QRCoder.QRCodeGenerator.ECCLevel.Q))
+                return new QRCoder.QRCode(data).GetGraphic(4);
         }
 
         public bool DeleteFriend(string userName)
@@ -82,6 +137,11 @@ namespace Chat.Framework.WXSdk
     {
         public string UserName { get; set; }
         public string NickName { get; set; }
+        public string BigHeadImgUrl { get; set; }
+        /// <summary>
+        /// For a chat room, its members' user names, comma separated.
+        /// </summary>
+        public string ExtInfo { get; set; }
         /// <summary>
         /// The owner of a chat room; empty for a person.
         /// </summary>

@@ -1,13 +1,27 @@
 // Stand-in for the events the host raises on a started plug-in.
+using Api.Framework.Events;
 using Api.Framework.SDK;
+using Chat.Framework.WXSdk.Events;
 using System;
 
-namespace Api.Framework.Events
+namespace Api.Framework.Control
 {
     public class SDKClient
     {
         public event EventHandler<ReciveIMEvent> ReciveIMEvent;
         public event EventHandler<OrderNoticeEvent> OrderNoticeEvent;
+        public event EventHandler<WXApplyFriend> WXApplyFriendEvent;
+        public event EventHandler<WXNewFriend> WXNewFriendEvent;
+
+        public void OnWXApplyFriendEvent(object sender, WXApplyFriend e)
+        {
+            WXApplyFriendEvent?.Invoke(sender, e);
+        }
+
+        public void OnWXNewFriendEvent(object sender, WXNewFriend e)
+        {
+            WXNewFriendEvent?.Invoke(sender, e);
+        }
 
         public void OnOrderNoticeEvent(object sender, OrderNoticeEvent e)
         {

@@ -1,0 +1,136 @@
+using Api.Framework.Enums;
+using System.Linq;
+using UserFission;
+using UserFission.Entitys;
+using Xunit;
+
+namespace Backend.Tests
+{
+    public class UserFissionTests
+    {
+        static TestHost Start()
+        {
+            var host = new TestHost();
+            Class1.Config.SuperiorSumSwitch = SwitchType.打开;
+            Class1.Config.SuperiorRewardWay = ReferralJackpotType.推荐新人立马奖励;
+            Class1.Config.SubordinateSumSwitch = SwitchType.打开;
+            return host;
+        }
+
+        [Fact]
+        public void ApplicationIsStoredAndAcceptedAfterTheDelay()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.Retardation = 1;
+                Assert.Empty(host.Run("apply wxid_new 新人 你好"));
+                Assert.Equal("state=待审核 | message=你好", host.Run("sql select state, message from fl_plugin_userfission_applyfriend_info")[0]);
+                host.WaitFor("-> agree friend wxid_new");
+                Assert.Contains("-> agree friend wxid_new", host.Host.Output);
+                Assert.True(host.Host.Robot.Friends.ContainsKey("wxid_new"));
+            }
+        }
+
+        [Fact]
+        public void NewFriendFromACardIsBoundAndRewarded()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.Subordinate_RechargeType = RechargeType.发送红包;
+                Class1.Config.Retardation = 0;
+                host.Run("msg wxid_ref hi", "sql insert into fl_weixin_password (robot_id, password) values (1, '123456')", "apply wxid_new 新人 你好 wxid_ref 老王");
+                host.WaitFor("-> agree friend wxid_new");
+                var output = host.Run("friend wxid_new 新人");
+                Assert.Matches(@"^-> wxid_ref: 一一一一推 荐 成 功一一一一\r\n【使用者】新人\r\n【奖励额】0\.(0[5-9]|1[0-5]?) 积分", output[0]);
+                Assert.Matches(@"^-> pay wxid_new: 0\.(0[89]|1[0-8])元 发红包 获得奖励", output[1]);
+                Assert.Equal("-> wxid_new: 新人\r\n我是自动查券+返利的机器人,赶紧分享宝贝给我试试吧!", output[2]);
+                Assert.Equal("inviter_id=1 | cur_point=0", host.Run("sql select inviter_id, cur_point from fl_member_info where username = 'wxid_new'")[0]);
+            }
+        }
+
+        [Fact]
+        public void InvitationCodeBindsOnceAndNotToOneself()
+        {
+            using (var host = Start())
+            {
+                host.Run("msg wxid_ref hi");
+                var code = Tools.FindInvitationCode(1);
+                Assert.Contains("自己的邀请码", host.Run("msg wxid_ref " + code).Single());
+                var bound = host.Run("msg wxid_b " + code).Single();
+                Assert.Equal("-> wxid_b: 一一一一激 活 成 功一一一一\r\n【使用者】wxid_b\r\n【邀请人】wxid_ref\r\n\r\n已获得查优惠特权,赶紧试试吧!", bound);
+                Assert.Matches(@"^cur_point=0\.(0[5-9]|1[0-5]?)$", host.Run("sql select cur_point from fl_member_info where id = 1")[0]);
+                Assert.Contains("请勿重复绑定", host.Run("msg wxid_b " + code).Single());
+            }
+        }
+
+        [Fact]
+        public void InvitationPosterIsMadeWithTheCode()
+        {
+            using (var host = Start())
+            {
+                var output = host.Run("msg wxid_a 生成邀请码");
+                Assert.Equal("-> wxid_a: 生成中,请稍等....", output[0]);
+                var poster = output[1].Substring("-> wxid_a: (image ".Length).TrimEnd(')');
+                Assert.Equal("weixin://contacts/profile/wxid_robot", DecodeQR(poster));
+                Assert.Contains("【邀请码】" + Tools.FindInvitationCode(1) + "\r\n【微信号】wxid_robot", output[2]);
+            }
+        }
+
+        /// <summary>
+        /// Reads the QR code at the poster's QR position.
+        /// </summary>
+        static string DecodeQR(string path)
+        {
+            using (var poster = new System.Drawing.Bitmap(path))
+            using (var part = poster.Clone(new System.Drawing.Rectangle(80, 45, 175, 175), poster.PixelFormat))
+                return Api.Framework.Tools.Util.DecodeQRCode(part);
+        }
+
+        [Fact]
+        public void InvitationStatisticsListsTheInvited()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.ObtainRecommendationStatistics = "[下级人数]|[完成首单人数]|[未完成首单人数]|[下级列表]";
+                host.Run("msg wxid_ref hi", "msg wxid_b hi", "msg wxid_c hi", "sql update fl_member_info set inviter_id = 1 where id > 1", "sql update fl_member_info set finish_order = 2 where id = 2");
+                Assert.Equal("-> wxid_ref: 2|1|1|1.wxid_b" + System.Environment.NewLine + "2.wxid_c", host.Run("msg wxid_ref 邀请统计").Single());
+            }
+        }
+
+        [Fact]
+        public void FirstOrderRewardsTheInviter()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.SuperiorRewardWay = ReferralJackpotType.新人完成首单奖励;
+                host.Run("msg wxid_ref hi", "msg wxid_b 123456-123456789012345", "sql update fl_member_info set inviter_id = 1, finish_order = 1 where id = 2");
+                host.Run("notice pdd 123456-123456789012345 付款提醒");
+                Assert.Matches(@"^member_id=1 \| point=0\.(0[5-9]|1[0-5]?) \| remark=首单奖励:推荐新人wxid_b-wxid_b", host.Run("sql select member_id, point, remark from fl_point_log")[0]);
+            }
+        }
+
+        [Fact]
+        public void NewFriendIsInvitedIntoAListedGroup()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
+                host.Run("contact 4@chatroom 别的群", "contact 5@chatroom 福利群");
+                Assert.Contains("-> invite wxid_new into 5@chatroom", host.Run("friend wxid_new 新人"));
+            }
+        }
+
+        [Fact]
+        public void SettingsWindowChangeSurvivesRestart()
+        {
+            using (var host = Start())
+            {
+                host.Run("show 用户裂变");
+                var form = host.OpenForm<MainForm>();
+                host.OnUi(() => { Class1.Config.Retardation = 3; form.Close(); return 0; });
+                host.Restart();
+                Assert.Equal(3, Class1.Config.Retardation);
+            }
+        }
+    }
+}
