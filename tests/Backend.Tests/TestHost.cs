@@ -170,6 +170,25 @@ namespace Backend.Tests
 
         public static T Find<T>(Control parent, string name) where T : Control => All(parent).OfType<T>().First(c => c.Name == name);
 
+        /// <summary>
+        /// Opens a property's editor from the window's grid, types the lines into it and clicks OK.
+        /// </summary>
+        public void EditInGrid(Form form, string displayName, string text)
+        {
+            form.BeginInvoke(new Action(() =>
+            {
+                var grid = All(form).OfType<PropertyGrid>().First(g => g.SelectedObject != null);
+                var root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                var item = Items(root).First(i => i.Label == displayName);
+                var editor = (System.Drawing.Design.UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
+                item.PropertyDescriptor.SetValue(grid.SelectedObject, editor.EditValue((System.ComponentModel.ITypeDescriptorContext)item, (IServiceProvider)item, item.Value));
+            }));
+            var dialog = WaitForm<Form>(f => f.Text == displayName);
+            OnUi(() => { All(dialog).OfType<TextBox>().First().Text = text; dialog.DialogResult = DialogResult.OK; return 0; });
+            WaitForm<Form>(f => !Application.OpenForms.OfType<Form>().Contains(dialog));
+        }
+
         private static IEnumerable<GridItem> Items(GridItem item) =>
             new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Items));
 

@@ -30,9 +30,8 @@ namespace Weixin.TBCirclePromotion.Control
         /// <param name="value"></param>
         public override void SetValue(object value)
         {
-            // Splits on the literal four characters backslash, r, backslash, n, not on a real line
-            // break. Empty pieces are dropped.
-            Class1.Config.SendTaskTimes = value.ToString().Split(new string[] { "\\r\\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+            // One window a line. Empty pieces are dropped.
+            Class1.Config.SendTaskTimes = value.ToString().Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
         }
     }
 }

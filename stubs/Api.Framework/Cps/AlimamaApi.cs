@@ -65,7 +65,11 @@ namespace Api.Framework.Cps
                         { "max_commission_rate", item["max_commission_rate"] },
                         { "coupon_click_url", string.Format("https://uland.taobao.com/coupon/edetail?itemId={0}&pid=mm_{1}_{2}_{3}", item["num_iid"], member.id, args["site_id"], args["adzone_id"]) },
                     };
-                    if (item.ContainsKey("coupon_info")) coupon["coupon_info"] = item["coupon_info"];
+                    if (item.ContainsKey("coupon_info"))
+                    {
+                        coupon["coupon_info"] = item["coupon_info"];
+                        coupon["coupon_remain_count"] = item["coupon_remain_count"];
+                    }
                     result = new Dictionary<string, object> { { "data", coupon } };
                     break;
                 default:

@@ -1,7 +1,10 @@
 // Stand-in for the WeChat client library's robot: it reaches no network and records what it sends.
+using Chat.Framework.ChatLinq;
+using Chat.Framework.DBA;
 using Chat.Framework.WXSdk.Implement;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Chat.Framework.WXSdk
 {
@@ -113,6 +116,50 @@ namespace Chat.Framework.WXSdk
         }
 
         /// <summary>
+        /// The moments the robot sees: its own and its contacts', newest last.
+        /// </summary>
+        public List<Dictionary<string, object>> Circles { get; } = new List<Dictionary<string, object>>();
+
+        /// <summary>
+        /// Posts a moment; the answer is the new moment's XML with its id.
+        /// </summary>
+        public string SendCircle(string text)
+        {
+            var circle = Circle.Create(WeixinHao, text);
+            lock (Circles) Circles.Add(circle);
+            OnRecord("-> moment: " + text);
+            return string.Format("<TimelineObject><id><![CDATA[{0}]]></id><username>{1}</username></TimelineObject>", circle["Id"], WeixinHao);
+        }
+
+        public void SendCircleComment(string userName, string id, string text)
+        {
+            lock (Circles) Circle.Find(Circles, userName, id)?.Comment(WeixinHao, text);
+            OnRecord(string.Format("-> comment {0}: {1}", id, text));
+        }
+
+        public void SendCirclePraise(string userName, string id)
+        {
+            lock (Circles) Circle.Find(Circles, userName, id)?.Like(WeixinHao);
+            OnRecord(string.Format("-> like {0} of {1}", id, userName));
+        }
+
+        /// <summary>
+        /// One contact's moments, newest first.
+        /// </summary>
+        public List<Dictionary<string, object>> FindCircle(string userName)
+        {
+            lock (Circles) return Circles.Where(c => (string)c["Username"] == userName).Reverse().ToList();
+        }
+
+        /// <summary>
+        /// The contacts' moments, newest first.
+        /// </summary>
+        public List<Dictionary<string, object>> FindCircles()
+        {
+            lock (Circles) return Circles.Where(c => (string)c["Username"] != WeixinHao).Reverse().ToList();
+        }
+
+        /// <summary>
         /// Sends a text to a contact or group; "[图片=path]" in it is sent as an image.
         /// </summary>
         public void SendMessage(string to, string text)
@@ -127,17 +174,15 @@ namespace Chat.Framework.WXSdk
         }
     }
 
-    public class WXUser
-    {
-        public string Username { get; set; }
-        public string Nick { get; set; }
-    }
-
     public class Friend
     {
         public string UserName { get; set; }
         public string NickName { get; set; }
         public string BigHeadImgUrl { get; set; }
+        /// <summary>
+        /// The contact's WeChat id as the contact set it.
+        /// </summary>
+        public string Alias { get; set; }
         /// <summary>
         /// For a chat room, its members' user names, comma separated.
         /// </summary>

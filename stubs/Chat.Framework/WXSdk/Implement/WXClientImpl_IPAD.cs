@@ -1,4 +1,6 @@
 // Stand-in for the WeChat client library's iPad-protocol robot.
+using Chat.Framework.DBA;
+
 namespace Chat.Framework.WXSdk.Implement
 {
     public class WXClientImpl_IPAD : WeixinBase
