@@ -3,6 +3,20 @@ namespace CsharpHttpHelper
 {
     public class HttpHelper
     {
+        public HttpItem GetItem(string url)
+        {
+            return new HttpItem { URL = url };
+        }
+
+        /// <summary>
+        /// Fetches the item's URL with a GET.
+        /// </summary>
+        public HttpResult GetHtml(HttpItem item)
+        {
+            using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                return new HttpResult { Html = client.DownloadString(item.URL) };
+        }
+
         public static string URLEncode(string text)
         {
             return System.Web.HttpUtility.UrlEncode(text);
@@ -17,6 +31,16 @@ namespace CsharpHttpHelper
         {
             return new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<T>(json);
         }
+    }
+
+    public class HttpItem
+    {
+        public string URL { get; set; }
+    }
+
+    public class HttpResult
+    {
+        public string Html { get; set; }
     }
 
     /// <summary>

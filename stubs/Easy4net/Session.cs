@@ -2,6 +2,11 @@
 // class's public properties, and @name parameters come from an object's properties.
 using Easy4net.Common;
 using Easy4net.DBUtility;
+using Easy4net.Extend;
+using Easy4net.Factory;
+using Easy4net.Helper;
+using Easy4net.Utils;
+using Easy4net.expression;
 using Mono.Data.Sqlite;
 using System;
 using System.Collections.Generic;
@@ -18,8 +23,7 @@ namespace Easy4net.Context
 
         public Session(string fileName)
         {
-            connection = new SqliteConnection("Data Source=" + fileName + ";Version=3;");
-            connection.Open();
+            connection = ConnectionFactory.Open(fileName);
         }
 
         public void Close()
@@ -30,12 +34,9 @@ namespace Easy4net.Context
         private SqliteCommand Command(string sql, object param)
         {
             var cmd = connection.CreateCommand();
-            cmd.CommandText = sql.Replace("[随机排序]", "order by random()");
-            if (param != null)
-            {
-                foreach (var p in param.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-                    cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(param, null))));
-            }
+            cmd.CommandText = SqlMacro.Expand(sql);
+            foreach (var parameter in ParamBuilder.From(param))
+                cmd.Parameters.Add(parameter);
             return cmd;
         }
 
@@ -124,21 +125,7 @@ namespace Easy4net.Context
 
         public List<T> Find<T>(string sql, object param = null) where T : new()
         {
-            var table = FindTable(sql, param);
-            var props = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite).ToList();
-            var list = new List<T>();
-            foreach (DataRow row in table.Rows)
-            {
-                var item = new T();
-                foreach (DataColumn column in table.Columns)
-                {
-                    var prop = props.FirstOrDefault(p => string.Equals(p.Name, column.ColumnName, StringComparison.OrdinalIgnoreCase));
-                    if (prop != null && TypeMap.ColumnType(prop.PropertyType) != null)
-                        prop.SetValue(item, DbValue.FromDb(row[column], prop.PropertyType), null);
-                }
-                list.Add(item);
-            }
-            return list;
+            return FindTable(sql, param).ToList<T>();
         }
 
         public int Insert(object entity)
@@ -148,8 +135,7 @@ namespace Easy4net.Context
             {
                 using (var cmd = connection.CreateCommand())
                 {
-                    cmd.CommandText = string.Format("insert into {0} ({1}) values ({2}); select last_insert_rowid();",
-                        entity.GetType().Name, string.Join(", ", columns.Select(p => p.Name)), string.Join(", ", columns.Select(p => "@" + p.Name)));
+                    cmd.CommandText = SqlBuilder.Insert(entity.GetType().Name, columns.Select(p => p.Name));
                     foreach (var p in columns)
                         cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(entity, null))));
                     var id = Convert.ToInt64(cmd.ExecuteScalar());
@@ -174,8 +160,7 @@ namespace Easy4net.Context
             {
                 using (var cmd = connection.CreateCommand())
                 {
-                    cmd.CommandText = string.Format("update {0} set {1} where id = @id",
-                        entity.GetType().Name, string.Join(", ", columns.Select(p => p.Name + " = @" + p.Name)));
+                    cmd.CommandText = SqlBuilder.Update(entity.GetType().Name, columns.Select(p => p.Name));
                     foreach (var p in columns)
                         cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(entity, null))));
                     cmd.Parameters.Add(new SqliteParameter("@id", entity.GetType().GetProperty("id").GetValue(entity, null)));

@@ -5,6 +5,7 @@ using Api.Framework.Events;
 using Api.Framework.Model;
 using Api.Framework.SDK;
 using Chat.Framework;
+using Chat.Framework.ChatLinq;
 using Chat.Framework.WXSdk;
 using Chat.Framework.WXSdk.Events;
 using Chat.Framework.WXSdk.Implement;
@@ -219,6 +220,13 @@ namespace Host
                             ExtInfo = args[0].EndsWith("@chatroom") ? Robot.WeixinHao : null,
                             Ticket = contact.Length > 1 ? contact[1] : null,
                         };
+                    return true;
+                case "moment":
+                    args = Split(rest, 2);
+                    var parts = args[1].Split(new[] { '|' }, 2);
+                    var circle = Chat.Framework.ChatLinq.Circle.Create(args[0], parts[0]);
+                    if (parts.Length > 1) circle.Comment(args[0], parts[1]);
+                    lock (Robot.Circles) Robot.Circles.Add(circle);
                     return true;
                 case "tick":
                     for (int i = rest.Trim().Length > 0 ? int.Parse(rest) : 1; i > 0; i--) TimerTask.RunAll();

@@ -49,6 +49,15 @@ namespace Api.Framework.Tools
         }
 
         /// <summary>
+        /// The text's MD5 as 32 lower-case hex digits.
+        /// </summary>
+        public static string GetMd5_32byte(string text)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return System.BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(text ?? ""))).Replace("-", "").ToLowerInvariant();
+        }
+
+        /// <summary>
         /// Stores a config under its ConfigAttribute name.
         /// </summary>
         public static void Save(object config)

@@ -1,12 +1,12 @@
 using Api.Framework.SDK;
 using Easy4net.Context;
 
-namespace Weixin.TBCirclePromotion.Entitys
+namespace Weixin.CircleTools.Entitys
 {
     /// <summary>
     /// Row shape for a robot with its alliance settings. The three string settings never hold null.
     /// </summary>
-    class tbinfo_temp
+    public class tbinfo_temp
     {
         string _pid;
         string _pid_name;
