@@ -77,9 +77,13 @@ namespace Host
             Print(string.Format("[{0}] {1}", plugin.Name, text));
         }
 
+        /// <summary>
+        /// An event line is printed with the name of the plug-in whose code raised it.
+        /// </summary>
         private void OnEvent(object sender, string text)
         {
-            Print("[event] " + text);
+            var plugin = Plugins.FirstOrDefault(p => sender != null && p.GetType().Assembly == sender.GetType().Assembly);
+            Print(string.Format("[{0}] {1}", plugin?.Name ?? "event", text));
         }
 
         private void OnRecord(WeixinBase client, string line)

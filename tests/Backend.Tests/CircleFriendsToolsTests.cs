@@ -142,6 +142,13 @@ namespace Backend.Tests
                 host.WaitForm<MainForm>(f => host.OnUi(() => TestHost.Find<ListView>(main, "listView_task").Items.Count == 1));
                 Assert.Equal("task_name=晚安 | task_working_day=周一, 周五 | task_sendtext=晚安文案", host.Run("sql select task_name, task_working_day, task_sendtext from fl_plugin_circletools_taskinfos")[0]);
                 host.OnUi(() => { TestHost.Find<TabControl>(main, "tabControl1").SelectedIndex = 1; TestHost.Find<ListView>(main, "listView_task").Items[0].Selected = true; return 0; });
+                host.Click(TestHost.Find<Button>(main, "button_edit"));
+                var edit = host.WaitForm<SendTaskForm>();
+                host.OnUi(() => { TestHost.Find<TextBox>(edit, "memoEdit1").Text = "晚安，明天见"; return 0; });
+                edit.BeginInvoke(new Action(edit.Close));
+                host.WaitForm<MainForm>(f => host.OnUi(() => TestHost.Find<ListView>(main, "listView_task").Items[0].SubItems[4].Text == "晚安，明天见"));
+                Assert.Equal("task_working_day=周一, 周五 | task_sendtext=晚安，明天见", host.Run("sql select task_working_day, task_sendtext from fl_plugin_circletools_taskinfos")[0]);
+                host.OnUi(() => { TestHost.Find<ListView>(main, "listView_task").Items[0].Selected = true; return 0; });
                 host.Click(TestHost.Find<Button>(main, "button_delete"));
                 Assert.Equal("(0 rows)", host.Run("sql select * from fl_plugin_circletools_taskinfos")[0]);
 

@@ -25,7 +25,7 @@ namespace Backend.Tests
                     "sql insert into fl_plugin_userfission_applyfriend_info (crt_time) values ('2026-12-06 10:00:00'), ('2026-12-08 10:00:00')",
                     "sql insert into fl_plugin_messagesupervises_messinfo (member_id, send_time) values (1, '2026-12-10 10:00:00'), (1, '2026-12-12 10:00:00')");
                 var output = host.RunProcess("2026-12-14 02:31:00", "tick", "tick");
-                Assert.Single(output, "[event] 清理管家：定时清理执行完毕!");
+                Assert.Single(output, "[清理专家] 清理管家：定时清理执行完毕!");
                 Assert.True(Directory.Exists(cache));
                 Assert.Empty(Directory.GetFileSystemEntries(cache));
                 Assert.Equal(new[] { "datetime=2026-12-08 10:00:00", "(1 rows)", "crt_time=2026-12-08 10:00:00", "(1 rows)", "send_time=2026-12-12 10:00:00", "(1 rows)" },
