@@ -130,17 +130,30 @@ namespace Api.Framework
         /// </summary>
         public static string ShortURL(string url)
         {
+            string baseUrl;
+            HostSettings.TryGetValue("short_url", out baseUrl);
+            return (baseUrl ?? "http://127.0.0.1/s/") + KeepLink(url, 6);
+        }
+
+        /// <summary>
+        /// Keeps a link in fl_short_url under a code of the given length made from its hash, as the
+        /// short links and the platforms' 淘口令 are kept; FindLink gives it back.
+        /// </summary>
+        internal static string KeepLink(string url, int length)
+        {
+            const string digits = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
             using (var md5 = MD5.Create())
             {
-                var hash = md5.ComputeHash(Encoding.UTF8.GetBytes(url));
-                const string digits = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-                var code = new string(hash.Take(6).Select(b => digits[b % digits.Length]).ToArray());
-                if (!session.Find<fl_short_url>("select * from fl_short_url where code = @code", new { code }).Any())
+                var code = new string(md5.ComputeHash(Encoding.UTF8.GetBytes(url)).Take(length).Select(b => digits[b % digits.Length]).ToArray());
+                if (FindLink(code) == null)
                     session.Insert(new fl_short_url { code = code, url = url });
-                string baseUrl;
-                HostSettings.TryGetValue("short_url", out baseUrl);
-                return (baseUrl ?? "http://127.0.0.1/s/") + code;
+                return code;
             }
+        }
+
+        internal static string FindLink(string code)
+        {
+            return session.Find<fl_short_url>("select * from fl_short_url where code = @code", new { code }).Select(s => s.url).FirstOrDefault();
         }
     }
 
@@ -163,13 +176,13 @@ namespace Api.Framework
         /// inviter and the group owner.
         /// </summary>
         public double rate_user { get; set; } = 0.5;
+        public double rate_one { get; set; } = 0.1;
+        public double rate_two { get; set; } = 0.05;
+        public double rate_create { get; set; } = 0.05;
         /// <summary>
         /// Choices, split by |, put before and after a 淘口令; empty leaves it as it is.
         /// </summary>
         public string TklStr_First { get; set; } = "";
         public string TKLStr_End { get; set; } = "";
-        public double rate_one { get; set; } = 0.1;
-        public double rate_two { get; set; } = 0.05;
-        public double rate_create { get; set; } = 0.05;
     }
 }

@@ -161,8 +161,6 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItem Properties { get; }
 
-        private string pending;
-
         private void Fill()
         {
             if (list.Items.Count != Properties.Items.Count)

@@ -1,7 +1,6 @@
 // Stand-in for the ORM's session over the host database: a table is a class, its columns are the
 // class's public properties, and @name parameters come from an object's properties.
 using Easy4net.Common;
-using Easy4net.DBUtility;
 using Easy4net.Extend;
 using Easy4net.Factory;
 using Easy4net.Helper;
@@ -12,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 
 namespace Easy4net.Context
 {
@@ -130,14 +128,11 @@ namespace Easy4net.Context
 
         public int Insert(object entity)
         {
-            var columns = TypeMap.Columns(entity.GetType()).Where(p => p.Name != "id").ToList();
+            var columns = TypeMap.Columns(entity.GetType()).Where(p => p.Name != "id").Select(p => p.Name);
             lock (gate)
             {
-                using (var cmd = connection.CreateCommand())
+                using (var cmd = Command(SqlBuilder.Insert(entity.GetType().Name, columns), entity))
                 {
-                    cmd.CommandText = SqlBuilder.Insert(entity.GetType().Name, columns.Select(p => p.Name));
-                    foreach (var p in columns)
-                        cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(entity, null))));
                     var id = Convert.ToInt64(cmd.ExecuteScalar());
                     entity.GetType().GetProperty("id")?.SetValue(entity, id, null);
                     return (int)id;
@@ -155,17 +150,11 @@ namespace Easy4net.Context
 
         public int Update(object entity)
         {
-            var columns = TypeMap.Columns(entity.GetType()).Where(p => p.Name != "id").ToList();
+            var columns = TypeMap.Columns(entity.GetType()).Where(p => p.Name != "id").Select(p => p.Name);
             lock (gate)
             {
-                using (var cmd = connection.CreateCommand())
-                {
-                    cmd.CommandText = SqlBuilder.Update(entity.GetType().Name, columns.Select(p => p.Name));
-                    foreach (var p in columns)
-                        cmd.Parameters.Add(new SqliteParameter("@" + p.Name, DbValue.ToDb(p.GetValue(entity, null))));
-                    cmd.Parameters.Add(new SqliteParameter("@id", entity.GetType().GetProperty("id").GetValue(entity, null)));
+                using (var cmd = Command(SqlBuilder.Update(entity.GetType().Name, columns), entity))
                     return cmd.ExecuteNonQuery();
-                }
             }
         }
     }

@@ -97,19 +97,26 @@ namespace Backend.Tests
         /// </summary>
         public void SetInGrid(Form form, string displayName, object value) => OnUi(() =>
         {
+            var found = GridItem(form, displayName);
+            found.Item2.PropertyDescriptor.SetValue(found.Item1.SelectedObject, value);
+            found.Item1.Refresh();
+            return 0;
+        });
+
+        /// <summary>
+        /// The window's property grid that shows the property, and the property's row in it.
+        /// </summary>
+        private static Tuple<PropertyGrid, GridItem> GridItem(Form form, string displayName)
+        {
             foreach (var grid in All(form).OfType<PropertyGrid>().Where(g => g.SelectedObject != null))
             {
                 var root = grid.SelectedGridItem;
                 while (root.Parent != null) root = root.Parent;
                 var item = Items(root).FirstOrDefault(i => i.Label == displayName);
-                if (item == null) continue;
-                item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-                grid.Refresh();
-                return 0;
+                if (item != null) return Tuple.Create(grid, item);
             }
             throw new ArgumentException("no property " + displayName);
-            return 0;
-        });
+        }
 
         /// <summary>
         /// Clicks a control as a user would, without waiting for a dialog it opens to close.
@@ -177,12 +184,10 @@ namespace Backend.Tests
         {
             form.BeginInvoke(new Action(() =>
             {
-                var grid = All(form).OfType<PropertyGrid>().First(g => g.SelectedObject != null);
-                var root = grid.SelectedGridItem;
-                while (root.Parent != null) root = root.Parent;
-                var item = Items(root).First(i => i.Label == displayName);
+                var found = GridItem(form, displayName);
+                var item = found.Item2;
                 var editor = (System.Drawing.Design.UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
-                item.PropertyDescriptor.SetValue(grid.SelectedObject, editor.EditValue((System.ComponentModel.ITypeDescriptorContext)item, (IServiceProvider)item, item.Value));
+                item.PropertyDescriptor.SetValue(found.Item1.SelectedObject, editor.EditValue((System.ComponentModel.ITypeDescriptorContext)item, (IServiceProvider)item, item.Value));
             }));
             var dialog = WaitForm<Form>(f => f.Text == displayName);
             OnUi(() => { All(dialog).OfType<TextBox>().First().Text = text; dialog.DialogResult = DialogResult.OK; return 0; });

@@ -6,8 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
@@ -121,28 +119,6 @@ namespace Api.Framework.Cps
         {
             var match = Regex.Match(url ?? "", @"[?&](id|itemId|item_id)=(?<id>\d+)");
             return match.Success ? match.Groups["id"].Value : string.Empty;
-        }
-
-        /// <summary>
-        /// Keeps a link under a code made from it, as the platform keeps its short links and
-        /// 淘口令; Recall gives it back.
-        /// </summary>
-        public static string Remember(string url, int length)
-        {
-            const string digits = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-            using (var md5 = MD5.Create())
-            {
-                var code = new string(md5.ComputeHash(Encoding.UTF8.GetBytes(url)).Take(length).Select(b => digits[b % digits.Length]).ToArray());
-                var session = ApiClient.GetSession();
-                if (!session.Find<fl_short_url>("select * from fl_short_url where code = @code", new { code }).Any())
-                    session.Insert(new fl_short_url { code = code, url = url });
-                return code;
-            }
-        }
-
-        public static string Recall(string code)
-        {
-            return ApiClient.GetSession().Find<fl_short_url>("select * from fl_short_url where code = @code", new { code }).Select(s => s.url).FirstOrDefault();
         }
     }
 

@@ -1,13 +1,12 @@
 // Stand-in for the Pinduoduo open platform client: it answers from the goods and orders of
 // pinduoduo.json, shipped with this stand-in, as the platform would.
 using Api.Framework.Model;
+using Api.Framework.Tools;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Web.Script.Serialization;
 
 namespace Api.Framework.Cps
@@ -68,11 +67,7 @@ namespace Api.Framework.Cps
         private static Dictionary<string, object> Link(string goodsId, string pid, bool multiGroup)
         {
             var url = string.Format("https://mobile.yangkeduo.com/duo_coupon_landing.html?goods_id={0}&pid={1}&group={2}", goodsId, pid, multiGroup ? 1 : 0);
-            using (var md5 = MD5.Create())
-            {
-                var code = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(url))).Replace("-", "").Substring(0, 8).ToLowerInvariant();
-                return new Dictionary<string, object> { { "url", url }, { "short_url", "https://p.pinduoduo.com/" + code } };
-            }
+            return new Dictionary<string, object> { { "url", url }, { "short_url", "https://p.pinduoduo.com/" + Util.GetMd5_32byte(url).Substring(0, 8) } };
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Api.Framework.Cps
         /// </summary>
         public string TKLToOwnTKL(string code, string title, string pid, AlimamaApi api)
         {
-            var itemId = AlimamaApi.ItemId(AlimamaApi.Recall(code));
+            var itemId = AlimamaApi.ItemId(ApiClient.FindLink(code));
             if (string.IsNullOrEmpty(itemId)) return string.Empty;
             var pids = pid.Split('_');
             var coupon = api.SendTaobao("taobao.tbk.privilege.get", new { item_id = itemId, site_id = pids[2], adzone_id = pids[3] })["data"] as Dictionary<string, object>;

@@ -15,12 +15,12 @@ namespace Api.Framework.Tools.TBHelper
             var id = AlimamaApi.ItemId(text);
             if (!string.IsNullOrEmpty(id)) return id;
             var code = Regex.Match(text ?? "", @"s\.click\.taobao\.com/(?<code>\w{8})\b|[￥€$](?<code>\w{11})[￥€$]");
-            return code.Success ? AlimamaApi.ItemId(AlimamaApi.Recall(code.Groups["code"].Value)) : string.Empty;
+            return code.Success ? AlimamaApi.ItemId(ApiClient.FindLink(code.Groups["code"].Value)) : string.Empty;
         }
 
         public string FindShortUrlBySrcUrl(string url, AlimamaApi api)
         {
-            return "https://s.click.taobao.com/" + AlimamaApi.Remember(url, 8);
+            return "https://s.click.taobao.com/" + ApiClient.KeepLink(url, 8);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace Api.Framework.Tools.TBHelper
         public string FindTKL(string url, string title, string picUrl, AlimamaApi api)
         {
             var code = Regex.Match(url, @"s\.click\.taobao\.com/(?<code>\w{8})");
-            return "￥" + AlimamaApi.Remember(code.Success ? AlimamaApi.Recall(code.Groups["code"].Value) : url, 11) + "￥";
+            return "￥" + ApiClient.KeepLink(code.Success ? ApiClient.FindLink(code.Groups["code"].Value) : url, 11) + "￥";
         }
     }
 }
