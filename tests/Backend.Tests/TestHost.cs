@@ -182,16 +182,19 @@ namespace Backend.Tests
         /// </summary>
         public void EditInGrid(Form form, string displayName, string text)
         {
+            var edited = new System.Threading.ManualResetEvent(false);
             form.BeginInvoke(new Action(() =>
             {
                 var found = GridItem(form, displayName);
                 var item = found.Item2;
                 var editor = (System.Drawing.Design.UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
                 item.PropertyDescriptor.SetValue(found.Item1.SelectedObject, editor.EditValue((System.ComponentModel.ITypeDescriptorContext)item, (IServiceProvider)item, item.Value));
+                edited.Set();
             }));
             var dialog = WaitForm<Form>(f => f.Text == displayName);
             OnUi(() => { All(dialog).OfType<TextBox>().First().Text = text; dialog.DialogResult = DialogResult.OK; return 0; });
-            WaitForm<Form>(f => !Application.OpenForms.OfType<Form>().Contains(dialog));
+            // The new value is set after the editor's dialog has closed.
+            edited.WaitOne(10000);
         }
 
         private static IEnumerable<GridItem> Items(GridItem item) =>
