@@ -327,7 +327,7 @@ namespace Host
                 member = owner == null ? null : session.FindMemberinfo(owner.userid);
             }
             var e = new OrderNoticeEvent { ChatType = cps, OrderNoticeType = type, Order = order, Member = member, Customer = customer };
-            foreach (var plugin in Plugins) plugin.SDK.OnOrderNoticeEvent(this, e);
+            foreach (var plugin in Plugins) plugin.SDK.OnOrderNoticeEvent(Robot, e);
         }
 
         private void Sql(string statement)

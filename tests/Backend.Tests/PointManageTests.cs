@@ -137,8 +137,8 @@ namespace Backend.Tests
                 Assert.Contains("-> wxid_c: 一一一一兑 换 失 败一一一一\r\n您申请的7.00积分已没收!\r\n原因:核对完毕", sent);
                 Assert.Contains("-> pay wxid_d: 8.00元 面对面转账 兑换成功：8.00 (零钱)", sent);
                 Assert.Contains("-> wxid_d: 一一一一兑 换 成 功一一一一\r\n您申请的8.00积分已发放,请注意查收!\r\n\r\nPs:如未收到,请及时给我们留言!", sent);
-                Assert.Equal(new[] { "uid=1 | state=2 | cur_point=0", "uid=2 | state=3 | cur_point=6", "uid=3 | state=4 | cur_point=0", "uid=4 | state=2 | cur_point=0", "(4 rows)" },
-                    host.Run("sql select e.uid, e.state, m.cur_point from fl_plugin_pointmanage_exchange_list e join fl_member_info m on m.id = e.uid order by e.id"));
+                Assert.Equal(new[] { "uid=1 | state=2 | cur_point=0 | sum_point=0", "uid=2 | state=3 | cur_point=6 | sum_point=0", "uid=3 | state=4 | cur_point=0 | sum_point=0", "uid=4 | state=2 | cur_point=0 | sum_point=0", "(4 rows)" },
+                    host.Run("sql select e.uid, e.state, m.cur_point, m.sum_point from fl_plugin_pointmanage_exchange_list e join fl_member_info m on m.id = e.uid order by e.id"));
             }
         }
     }

@@ -121,6 +121,21 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void OrderNoticeInvitesIntoAGroupOnceEnoughOrdersAreFinished()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.InvitegroupWay = true;
+                Class1.Config.FinishOrder_Rule = 2;
+                Class1.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
+                host.Run("contact 5@chatroom 福利群", "msg wxid_b 123456-123456789012345", "sql update fl_member_info set finish_order = 1 where username = 'wxid_b'");
+                Assert.DoesNotContain("-> invite wxid_b into 5@chatroom", host.Run("notice pdd 123456-123456789012345 付款提醒"));
+                host.Run("sql update fl_member_info set finish_order = 2 where username = 'wxid_b'");
+                Assert.Contains("-> invite wxid_b into 5@chatroom", host.Run("notice pdd 123456-123456789012345 付款提醒"));
+            }
+        }
+
+        [Fact]
         public void SettingsWindowChangeSurvivesRestart()
         {
             using (var host = Start())

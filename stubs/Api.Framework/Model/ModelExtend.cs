@@ -10,13 +10,14 @@ namespace Api.Framework.Model
     public static class ModelExtend
     {
         /// <summary>
-        /// Changes the member's points by the amount (a withdrawal takes it off) and logs it.
+        /// Changes the member's points by the amount (a withdrawal takes it off, a returned one
+        /// gives it back) and logs it; only earnings count towards sum_point.
         /// </summary>
         public static void ChangePoint(this Session session, PointType type, double amount, fl_member_info member, string remark, string extra = "")
         {
             var change = type == PointType.提现捡回 ? -amount : amount;
             member.cur_point = Math.Round(member.cur_point + change, 2);
-            if (change > 0) member.sum_point = Math.Round(member.sum_point + change, 2);
+            if (change > 0 && type != PointType.提现捡回) member.sum_point = Math.Round(member.sum_point + change, 2);
             session.Update(member);
             session.Insert(new fl_point_log { member_id = member.id, type = type, point = change, remark = remark + extra, crt_time = DateTime.Now });
         }
