@@ -1,5 +1,10 @@
 using Api.Framework.Enums;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using UserFission;
 using UserFission.Entitys;
 using Xunit;
@@ -79,10 +84,10 @@ namespace Backend.Tests
         /// <summary>
         /// Reads the QR code at the poster's QR position.
         /// </summary>
-        static string DecodeQR(string path)
+        static string DecodeQR(string path, int x = 80, int y = 45)
         {
             using (var poster = new System.Drawing.Bitmap(path))
-            using (var part = poster.Clone(new System.Drawing.Rectangle(80, 45, 175, 175), poster.PixelFormat))
+            using (var part = poster.Clone(new System.Drawing.Rectangle(x, y, 175, 175), poster.PixelFormat))
                 return Api.Framework.Tools.Util.DecodeQRCode(part);
         }
 
@@ -147,5 +152,82 @@ namespace Backend.Tests
                 Assert.Equal(3, Class1.Config.Retardation);
             }
         }
+
+        [Fact]
+        public void WindowKeepsGroupInvitesForTheTickedGroups()
+        {
+            using (var host = Start())
+            {
+                host.Run("contact 5@chatroom 福利群", "contact 6@chatroom 闲聊群", "show 用户裂变");
+                var form = host.OpenForm<MainForm>();
+                host.OnUi(() =>
+                {
+                    var robot = TestHost.Find<TreeView>(form, "treeView_group").Nodes["wxid_robot"];
+                    Assert.Equal(new[] { "福利群", "闲聊群" }, robot.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    robot.Nodes["5@chatroom"].Checked = true;
+                    TestHost.Find<CheckBox>(form, "checkBox_invitegroupWay").Checked = true;
+                    TestHost.Find<TextBox>(form, "textBox_finishOrder").Text = "2";
+                    form.Close();
+                    return 0;
+                });
+                host.Restart();
+                // After the restart the groups are not among the contacts; closing keeps them.
+                host.Run("show 用户裂变");
+                form = host.OpenForm<MainForm>();
+                host.OnUi(() => { form.Close(); return 0; });
+                var info = Class1.Config.InviteGroupInfo["wxid_robot"];
+                Assert.False(info.onoff);
+                Assert.Equal(new[] { "5@chatroom" }, info.groupIds);
+                Assert.True(Class1.Config.InvitegroupWay);
+                Assert.Equal(2, Class1.Config.FinishOrder_Rule);
+            }
+        }
+
+        [Fact]
+        public void PosterDesignerMovesTheQRCodeAndSetsItsText()
+        {
+            using (var host = Start())
+            {
+                var background = System.IO.Path.Combine(host.DataFolder, "bg.png");
+                using (var image = new Bitmap(100, 100))
+                {
+                    using (var g = Graphics.FromImage(image)) g.Clear(Color.Blue);
+                    image.Save(background);
+                }
+                host.Run("show 用户裂变");
+                var form = host.OpenForm<MainForm>();
+                host.Click(TestHost.Find<Button>(form, "button_background"));
+                var dialog = host.WaitForm<Form>(f => f.Text == "选择背景图");
+                host.OnUi(() => { TestHost.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = background; return 0; });
+                host.Click(TestHost.All(dialog).OfType<Button>().First(b => b.Text == "Open"));
+                host.OnUi(() =>
+                {
+                    var qrcode = TestHost.Find<PictureBox>(form, "pBox_QRcode");
+                    Mouse(qrcode, "OnMouseDown", 5, 5);
+                    Mouse(qrcode, "OnMouseMove", 25, 45);
+                    TestHost.Find<CheckBox>(form, "checkBox_autoQrCode").Checked = false;
+                    TestHost.Find<TextBox>(form, "textBox_qrcode").Text = "https://example.com/join";
+                    TestHost.Find<CheckBox>(form, "checkBox_txt2").Checked = false;
+                    form.Close();
+                    return 0;
+                });
+                host.Restart();
+                var panels = JsonConvert.DeserializeObject<Dictionary<string, Controls>>(Class1.Config.Controlsdic);
+                Assert.Equal(new Point(119, 105), panels["pBox_QRcode"].C_Point);
+                Assert.False(panels["lbltxt2"].C_Visible);
+                Assert.Equal("\"宋体, 16pt\"", panels["lbltxt1"].T_FontJson);
+                Assert.Equal(Color.FromArgb(51, 255, 33), panels["lbltxt1"].T_ForeColor);
+                var poster = host.Run("msg wxid_a 生成邀请码")[1].Substring("-> wxid_a: (image ".Length).TrimEnd(')');
+                Assert.Equal("https://example.com/join", DecodeQR(poster, 100, 85));
+                using (var image = new Bitmap(poster)) Assert.True(image.GetPixel(5, 5).B > 200 && image.GetPixel(5, 5).R < 50);
+            }
+        }
+
+        /// <summary>
+        /// A mouse event on the control with the left button held, as the user's drag makes it.
+        /// </summary>
+        static void Mouse(Control control, string method, int x, int y) =>
+            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
     }
 }
