@@ -1,6 +1,5 @@
 using Api.Framework.Enums;
 using Newtonsoft.Json;
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
