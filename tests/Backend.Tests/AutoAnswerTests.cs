@@ -104,7 +104,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void ClearFormDeletesOldOrAllLogsAndKeepsTheSwitch()
+        public void SettingsWindowClearsLogsAndKeepsTheSwitchAndTheDefaultReply()
         {
             using (var host = new TestHost())
             {
@@ -122,9 +122,12 @@ namespace Backend.Tests
                 Assert.Equal("(0 rows)", host.Run("sql select content from fl_plugin_autoanswer_log")[0]);
                 host.Click(TestHost.Find<Control>(clear, "bck_Is_Log"));
                 host.OnUi(() => { clear.Close(); return 0; });
+                host.SetInGrid(main, "Is_Auto_Answer", true);
+                host.EditInGrid(main, "DefaultContents", "亲，请稍等\n");
                 host.OnUi(() => { main.Close(); return 0; });
                 host.Restart();
                 Assert.True(AutoAnswerPlugin.Config.Is_Log);
+                Assert.Equal(new[] { "-> wxid_a: 亲，请稍等" }, host.Run("msg wxid_a 在吗"));
             }
         }
 

@@ -129,10 +129,13 @@ namespace Backend.Tests
                     typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                         .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
                 else
-                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+                    OnClick(control);
             }));
             OnUi(() => 0);
         }
+
+        private static void OnClick(Control control) =>
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 
         /// <summary>
         /// Waits for a window of type T (a message box when T is Form and title is given) to open.
@@ -182,17 +185,19 @@ namespace Backend.Tests
         /// </summary>
         public void EditInGrid(Form form, string displayName, string text)
         {
+            var open = OnUi(() => Application.OpenForms.Cast<Form>().ToList());
             var edited = new System.Threading.ManualResetEvent(false);
             form.BeginInvoke(new Action(() =>
             {
                 var found = GridItem(form, displayName);
-                var item = found.Item2;
-                var editor = (System.Drawing.Design.UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
-                item.PropertyDescriptor.SetValue(found.Item1.SelectedObject, editor.EditValue((System.ComponentModel.ITypeDescriptorContext)item, (IServiceProvider)item, item.Value));
+                found.Item1.SelectedGridItem = found.Item2;
+                // The row's "..." button opens the editor and sets the value it returns.
+                OnClick(All(found.Item1).OfType<Button>().First(b => b.Visible));
                 edited.Set();
             }));
-            var dialog = WaitForm<Form>(f => f.Text == displayName);
-            OnUi(() => { All(dialog).OfType<TextBox>().First().Text = text; dialog.DialogResult = DialogResult.OK; return 0; });
+            var dialog = WaitForm<Form>(f => !open.Contains(f));
+            OnUi(() => { All(dialog).OfType<TextBox>().First().Text = text; return 0; });
+            Click(All(dialog).OfType<Button>().First(b => b.DialogResult == DialogResult.OK));
             // The new value is set after the editor's dialog has closed.
             edited.WaitOne(10000);
         }

@@ -1,4 +1,8 @@
 // Stand-in for the host's settings panel: a property grid that edits the bound object live.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
 using System.Windows.Forms;
 
 namespace UI.Framework.Controls
@@ -6,6 +10,14 @@ namespace UI.Framework.Controls
     public class SettingControl : UserControl
     {
         private readonly PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill, ToolbarVisible = false, PropertySort = PropertySort.Categorized };
+
+        /// <summary>
+        /// A list of strings is edited as text, one entry per line, by System.Design's own editor.
+        /// </summary>
+        static SettingControl()
+        {
+            TypeDescriptor.AddAttributes(typeof(List<string>), new EditorAttribute("System.Windows.Forms.Design.StringCollectionEditor, " + typeof(CollectionEditor).Assembly.FullName, typeof(UITypeEditor)));
+        }
 
         public SettingControl()
         {
