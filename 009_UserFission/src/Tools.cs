@@ -7,6 +7,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 
 namespace UserFission
 {
@@ -56,7 +58,8 @@ namespace UserFission
         }
 
         /// <summary>
-        /// A QR code of the text, with the icon in its middle when iconUrl names an image file.
+        /// A QR code of the text, with the icon in its middle when iconUrl names an image file
+        /// or an http(s) address that can be loaded.
         /// </summary>
         public static Bitmap CreateQRCode(string text, string iconUrl, int logoSize, int scale)
         {
@@ -64,9 +67,17 @@ namespace UserFission
             using (var data = generator.CreateQrCode(text, QRCoder.QRCodeGenerator.ECCLevel.H))
             {
                 var code = new QRCoder.QRCode(data);
-                if (string.IsNullOrEmpty(iconUrl) || !File.Exists(iconUrl))
-                    return code.GetGraphic(scale);
-                using (var icon = new Bitmap(iconUrl))
+                Bitmap icon = null;
+                try
+                {
+                    if (Regex.IsMatch(iconUrl ?? "", "^https?://", RegexOptions.IgnoreCase))
+                        using (var web = new WebClient()) icon = new Bitmap(new MemoryStream(web.DownloadData(iconUrl)));
+                    else if (File.Exists(iconUrl)) icon = new Bitmap(iconUrl);
+                }
+                catch (WebException) { }
+                catch (ArgumentException) { }
+                if (icon == null) return code.GetGraphic(scale);
+                using (icon)
                     return code.GetGraphic(scale, Color.Black, Color.White, icon, logoSize);
             }
         }

@@ -117,6 +117,7 @@ namespace Host
         {
             var robot = Settings["robot"].Split(new[] { ' ' }, 2);
             Robot = new WXClientImpl_IPAD(robot[0], robot.Length > 1 ? robot[1] : robot[0]);
+            Robot.User.BigHeadImgUrl = Settings["robot_head_img"];
             ChatClient.WXClient.Clear();
             ChatClient.WXClient[Robot.WeixinHao] = Robot;
             var session = ApiClient.GetSession();

@@ -18,10 +18,15 @@ namespace Backend.Tests
         public string DataFolder { get; }
         public BotHost Host { get; private set; }
 
-        public TestHost(string dataFolder = null)
+        private readonly Dictionary<string, string> settings;
+
+        /// <param name="settings">host.settings values to take the place of, besides the data folder.</param>
+        public TestHost(string dataFolder = null, Dictionary<string, string> settings = null)
         {
             DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
-            Host = new BotHost(null, new Dictionary<string, string> { { "data", DataFolder } });
+            this.settings = settings ?? new Dictionary<string, string>();
+            this.settings["data"] = DataFolder;
+            Host = new BotHost(null, this.settings);
             Host.Start();
         }
 
@@ -43,7 +48,7 @@ namespace Backend.Tests
         {
             Host.Execute("quit");
             Host.Dispose();
-            Host = new BotHost(null, new Dictionary<string, string> { { "data", DataFolder } });
+            Host = new BotHost(null, settings);
             Host.Start();
         }
 

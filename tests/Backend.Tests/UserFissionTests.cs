@@ -2,7 +2,10 @@ using Api.Framework.Enums;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using UserFission;
 using UserFission.Entitys;
@@ -12,9 +15,9 @@ namespace Backend.Tests
 {
     public class UserFissionTests
     {
-        static TestHost Start()
+        static TestHost Start(Dictionary<string, string> settings = null)
         {
-            var host = new TestHost();
+            var host = new TestHost(null, settings);
             Class1.Config.SuperiorSumSwitch = SwitchType.打开;
             Class1.Config.SuperiorRewardWay = ReferralJackpotType.推荐新人立马奖励;
             Class1.Config.SubordinateSumSwitch = SwitchType.打开;
@@ -78,6 +81,37 @@ namespace Backend.Tests
                 Assert.Equal("weixin://contacts/profile/wxid_robot", DecodeQR(poster));
                 Assert.Contains("【邀请码】" + Tools.FindInvitationCode(1) + "\r\n【微信号】wxid_robot", output[2]);
             }
+        }
+
+        [Fact]
+        public void PosterQRCodeHasTheRobotHeadImageFromItsAddressInTheMiddle()
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:18093/");
+            listener.Start();
+            listener.BeginGetContext(result =>
+            {
+                var context = listener.EndGetContext(result);
+                using (var logo = new Bitmap(40, 40))
+                using (var png = new MemoryStream())
+                {
+                    using (var g = Graphics.FromImage(logo)) g.Clear(Color.Red);
+                    logo.Save(png, ImageFormat.Png);
+                    context.Response.OutputStream.Write(png.ToArray(), 0, (int)png.Length);
+                }
+                context.Response.Close();
+            }, null);
+            using (var host = Start(new Dictionary<string, string> { { "robot_head_img", "http://127.0.0.1:18093/head.png" } }))
+            {
+                Assert.True(Class1.Config.AutoPicture);
+                var poster = host.Run("msg wxid_a 生成邀请码")[1].Substring("-> wxid_a: (image ".Length).TrimEnd(')');
+                using (var image = new Bitmap(poster))
+                {
+                    var middle = image.GetPixel(80 + 87, 45 + 87);
+                    Assert.True(middle.R > 200 && middle.G < 60 && middle.B < 60, middle.ToString());
+                }
+            }
+            listener.Close();
         }
 
         /// <summary>

@@ -5,5 +5,6 @@ namespace Chat.Framework.DBA
     {
         public string Username { get; set; }
         public string Nick { get; set; }
+        public string BigHeadImgUrl { get; set; } = "";
     }
 }

@@ -77,7 +77,7 @@ namespace Chat.Framework.WXSdk
         /// </summary>
         public Friend GetContact(string userName, bool refresh = false)
         {
-            if (userName == WeixinHao) return new Friend { UserName = WeixinHao, NickName = User.Nick, BigHeadImgUrl = "" };
+            if (userName == WeixinHao) return new Friend { UserName = WeixinHao, NickName = User.Nick, BigHeadImgUrl = User.BigHeadImgUrl };
             Friend friend;
             lock (Friends) return Friends.TryGetValue(userName, out friend) ? friend : null;
         }
