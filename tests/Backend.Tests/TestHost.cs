@@ -172,6 +172,7 @@ namespace Backend.Tests
         {
             var box = WaitForm<Form>(f => f.Text == title);
             OnUi(() => { box.Close(); return 0; });
+            WaitHidden(box);
         }
 
         /// <summary>
@@ -181,6 +182,16 @@ namespace Backend.Tests
         {
             var box = WaitForm<Form>(f => f.Text == title);
             OnUi(() => { box.DialogResult = answer; return 0; });
+            WaitHidden(box);
+        }
+
+        /// <summary>
+        /// Waits until the box is hidden, so that the code that showed it has gone on before the
+        /// test does.
+        /// </summary>
+        private void WaitHidden(Form box)
+        {
+            for (int i = 0; i < 100 && OnUi(() => box.Visible); i++) System.Threading.Thread.Sleep(100);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control => All(parent).OfType<T>().First(c => c.Name == name);
