@@ -209,9 +209,15 @@ namespace Host
                     Deliver(args[1], args[0], args[2], new Chat.Framework.WXSdk.Events.Room.WXReiceveRoomMsg { RoomId = args[0] });
                     return true;
                 case "show":
-                    var plugin = Plugins.FirstOrDefault(p => p.Name == rest.Trim());
-                    if (plugin == null) throw new ArgumentException("no plug-in named " + rest);
-                    plugin.ShowForm();
+                    Named(rest).ShowForm();
+                    return true;
+                case "stop":
+                    Named(rest).Stop();
+                    Print("stopped " + rest.Trim());
+                    return true;
+                case "start":
+                    Named(rest).Start();
+                    Print("started " + rest.Trim());
                     return true;
                 case "contact":
                     args = Split(rest, 2);
@@ -274,6 +280,13 @@ namespace Host
             }
         }
 
+        private Plugin Named(string name)
+        {
+            var plugin = Plugins.FirstOrDefault(p => p.Name == name.Trim());
+            if (plugin == null) throw new ArgumentException("no plug-in named " + name);
+            return plugin;
+        }
+
         private static string[] Split(string text, int count)
         {
             var args = text.Split(new[] { ' ' }, count, StringSplitOptions.RemoveEmptyEntries);
@@ -282,17 +295,19 @@ namespace Host
         }
 
         /// <summary>
-        /// Hands a message to each started plug-in in turn until one cancels it.
+        /// Hands a message to each started plug-in in turn until one cancels it; it reaches the
+        /// logged-in robot unless another client is given.
         /// </summary>
-        public ReciveIMEvent Deliver(string wxid, string groupId, string text, object evt)
+        public ReciveIMEvent Deliver(string wxid, string groupId, string text, object evt, WeixinBase client = null)
         {
+            client = client ?? Robot;
             Friend friend;
             var nick = Robot.Friends.TryGetValue(wxid, out friend) ? friend.NickName : wxid;
-            var e = new ReciveIMEvent(Robot, RobotInfo, wxid, nick, groupId, text, evt);
+            var e = new ReciveIMEvent(client, RobotInfo, wxid, nick, groupId, text, evt);
             foreach (var plugin in Plugins)
             {
                 if (e.Cancel) break;
-                plugin.SDK.OnReciveIMEvent(Robot, e);
+                plugin.SDK.OnReciveIMEvent(client, e);
             }
             return e;
         }

@@ -11,6 +11,18 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
+    /// A logged-in robot of another protocol than the host's iPad one.
+    /// </summary>
+    public sealed class WebClient : Chat.Framework.WXSdk.WeixinBase
+    {
+        public WebClient(string weixinHao, string nick)
+        {
+            WeixinHao = weixinHao;
+            User = new Chat.Framework.DBA.WXUser { Username = weixinHao, Nick = nick };
+        }
+    }
+
+    /// <summary>
     /// The stand-in host on a data folder of its own, started as the program starts it.
     /// </summary>
     public sealed class TestHost : IDisposable
