@@ -85,6 +85,7 @@ namespace AutoAnswer
         {
             try
             {
+                this.SDK.ReciveIMEvent -= SDK_ReciveIMEvent;
                 if (mainForm != null)
                 {
                     mainForm.CloseForm();
@@ -154,8 +155,15 @@ namespace AutoAnswer
                             "\r\n呼叫时间：" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +
                             "\r\n呼叫内容：" + e.Message;
 
-                        ApiClient.SendDingdingMessage(notifiStr, "");
-                        ApiClient.SendAdminEmail(ApiClient.Setting.SystemConfig.account_admin_email, "客户留言提醒", notifiStr, false, true);
+                        try
+                        {
+                            ApiClient.SendDingdingMessage(notifiStr, "");
+                            ApiClient.SendAdminEmail(ApiClient.Setting.SystemConfig.account_admin_email, "客户留言提醒", notifiStr, false, true);
+                        }
+                        catch (Exception ex)
+                        {
+                            this.OnLog(ex.Message);
+                        }
                     }
                 }
             }
@@ -163,8 +171,8 @@ namespace AutoAnswer
             {
                 this.OnLog("C:" + ex.Message);
 
-                // Any failure, including a failed alert, still sends the generic error reply to
-                // the customer.
+                // Any failure before the reply sends the generic error reply to the customer; a
+                // failed alert is only logged.
                 e.SendMessage(ApiClient.Setting.SystemConfig.msg_error, true);
             }
         }
@@ -187,10 +195,10 @@ namespace AutoAnswer
                     // Partial and pattern matches use the in-memory library cache, not the
                     // database, so they reflect that cache's contents.
                     var chatTypedatas = Tools.wordbanck_cache.Where(f => f.chat_type.Contains(((int)e.ChatType).ToString())).ToList();
-                    model = chatTypedatas.FirstOrDefault(f => e.Message.Trim().Contains(Microsoft.JScript.GlobalObject.unescape(f.antistop)));//模糊匹配
-                    // Each stored keyword is also tried as a regex; one invalid pattern throws and
+                    model = chatTypedatas.FirstOrDefault(f => f.match_pattern == 1 && e.Message.Trim().Contains(Microsoft.JScript.GlobalObject.unescape(f.antistop)));//模糊匹配
+                    // Only pattern-match keywords are tried as a regex; an invalid one throws and
                     // makes the whole lookup return an empty reply.
-                    if (model == null) model = chatTypedatas.FirstOrDefault(f => f.chat_type.Contains(((int)e.ChatType).ToString()) && Regex.IsMatch(e.Message.Trim(), Microsoft.JScript.GlobalObject.unescape(f.antistop)));//正则匹配
+                    if (model == null) model = chatTypedatas.FirstOrDefault(f => f.match_pattern == 2 && f.chat_type.Contains(((int)e.ChatType).ToString()) && Regex.IsMatch(e.Message.Trim(), Microsoft.JScript.GlobalObject.unescape(f.antistop)));//正则匹配
                 }
                 if (model == null)
                 {

@@ -65,8 +65,7 @@ namespace MessageSupervises
                 // so the handler must stay subscribed after this line.
                 Config = this.ReadConfig<Config>();
 
-                // The subscription is made on every Start and never removed in Stop, so repeated
-                // starts on the same instance add a handler each time.
+                // The subscription is made on every Start and removed in Stop.
                 this.SDK.ReciveIMEvent += new EventHandler<ReciveIMEvent>(SDK_ReciveIMEvent);
             }
             catch (Exception error)
@@ -108,6 +107,8 @@ namespace MessageSupervises
         {
             try
             {
+                this.SDK.ReciveIMEvent -= new EventHandler<ReciveIMEvent>(SDK_ReciveIMEvent);
+
                 if (mainForm != null)
                 {
                     // The reference is cleared so that ShowForm builds a new form after a restart.
@@ -171,10 +172,9 @@ namespace MessageSupervises
 
                 if (!string.IsNullOrEmpty(e.Groupid))
                 {
-                    // The group check runs only when WhiteListSwitch is false; with the switch on,
-                    // which is the default, every group gets through. With the switch off and the
-                    // default empty list, every group message is dropped.
-                    if (!Config.WhiteListSwitch && !Config.GroupWhiteList.Contains(e.Groupid))
+                    // The group check runs only when WhiteListSwitch is on, which is the default;
+                    // with the default empty list, every group message is then dropped.
+                    if (Config.WhiteListSwitch && !Config.GroupWhiteList.Contains(e.Groupid))
                     {
                         e.Cancel = true;
                         return;
@@ -207,24 +207,26 @@ namespace MessageSupervises
 
                     #region 发言频繁检测
 
+                    if (!Config.FrequencySwitch) return;
+
                     //打开数据库上下文
                     var dbContext = ApiClient.GetSession();
 
                     //默认发言检测次数为1
                     var num = 1;
 
-                    //如果默认发言检测次数小于配置参数的指定发言次数,则进行以[次数]为单位的数据查询
-                    if (num < Config.FrequencyIntervalSendNum)
+                    //如果默认发言检测次数不大于配置参数的指定发言次数,则进行以[次数]为单位的数据查询
+                    if (num <= Config.FrequencyIntervalSendNum)
                     {
                         // The count covers earlier rows for this member within the last
                         // FrequencyIntervalSecs, and the +1 adds the current message. With the
-                        // defaults of 10 seconds and 8 messages, seven stored rows give num = 8
-                        // and the sender is blacklisted; six rows give 7, and the message is
+                        // defaults of 10 seconds and 8 messages, eight stored rows give num = 9
+                        // and the sender is blacklisted; seven rows give 8, and the message is
                         // stored.
                         num = int.Parse(dbContext.FindRow("select count(*) as num from fl_plugin_messagesupervises_messinfo where member_id = @id and send_time >= @time ", new { id = sender_member.id, time = DateTime.Now.AddSeconds(-Config.FrequencyIntervalSecs) })["num"].ToString()) + 1;
 
-                        //小于给定数据时,则直接入库
-                        if (num < Config.FrequencyIntervalSendNum)
+                        //不大于给定数据时,则直接入库
+                        if (num <= Config.FrequencyIntervalSendNum)
                         {
                             //插入新消息记录
                             dbContext.Insert(new fl_plugin_messagesupervises_messinfo
@@ -248,7 +250,7 @@ namespace MessageSupervises
                     {
                         //否则,触发发言频率过快拦截
                         e.SendMessage(Config.FrequencyDetentionTip, true);
-                        // When FrequencyIntervalSendNum is 1 or less, the count is never queried,
+                        // When FrequencyIntervalSendNum is 0 or less, the count is never queried,
                         // so every private sender who is not an administrator or on the blacklist
                         // is blacklisted on the first message.
                         sender_member.status = MemberType.blacklist;
@@ -369,15 +371,14 @@ namespace MessageSupervises
         /// </summary>
         public Config()
         {
-            // FrequencySwitch is set here, but the handler never reads it. The frequency check
-            // runs for every private message that gets that far.
+            // With FrequencySwitch off, the frequency check is skipped.
             this.FrequencySwitch = true;
             this.FrequencyIntervalSecs = 10;
             this.FrequencyIntervalSendNum = 8;
             this.ProhibitSL = false;
             this.ProhibitQL = false;
             // This tip is sent back through e.SendMessage to the private sender when the message
-            // count reaches FrequencyIntervalSendNum.
+            // count exceeds FrequencyIntervalSendNum.
             this.FrequencyDetentionTip = "一一一一发 言 过 快一一一一\r\n由于您的发言过快,已被列入黑名单,请联系管理员解除!";
             this.WhiteListSwitch = true;
             // The empty arrays keep Contains and Length from meeting null when a saved config does

@@ -201,14 +201,13 @@ namespace PointManage
         public String ExchangeSuccessTip { get; set; }
 
         /// <summary>
-        /// This attribute's default uses [兑换金额], while the constructor assigns a text with [提现金额].
-        /// Both lists include [创建时间].
+        /// The default text also uses [创建时间].
         /// </summary>
         [System.ComponentModel.Category("4）、提现设置")]
         [System.ComponentModel.DisplayName("07.申请成功 - 通知钉钉")]
-        [System.ComponentModel.Description("支持变量：[机器人账号]、[机器人昵称]、[账号]、[昵称]、[兑换金额]、[剩余积分]、[积分名称]")]
+        [System.ComponentModel.Description("支持变量：[机器人账号]、[机器人昵称]、[账号]、[昵称]、[提现金额]、[剩余积分]、[积分名称]")]
         [System.ComponentModel.Editor(typeof(UI.Framework.Entitys.PropertyGridRichText), typeof(System.Drawing.Design.UITypeEditor))]
-        [System.ComponentModel.DefaultValue("审核通知\r\n————\r\n兑换金额：[兑换金额]\r\n微信账号：[机器人账号]\r\n微信昵称：[机器人昵称]\r\n客户账号：[账号]\r\n客户昵称：[昵称]\r\n创建时间：[创建时间]")]
+        [System.ComponentModel.DefaultValue("审核通知\r\n————\r\n兑换金额：[提现金额]\r\n微信账号：[机器人账号]\r\n微信昵称：[机器人昵称]\r\n客户账号：[账号]\r\n客户昵称：[昵称]\r\n创建时间：[创建时间]")]
         public String ExchangeSuccessDingdingTip { get; set; }
 
 
@@ -379,7 +378,6 @@ namespace PointManage
 
             ExchangeSuccessTip = "一一一一申 请 成 功一一一一\r\n【申请金额】[提现金额][积分名称]\r\n【剩余金额】[剩余积分][积分名称]\r\n一一一一一一一一一一一一一\r\n客服会在24小时内处理,节假日会有延迟!";
             
-            // This constructor text uses [提现金额], unlike its attribute's [兑换金额].
             ExchangeSuccessDingdingTip = "审核通知\r\n————\r\n兑换金额：[提现金额]\r\n微信账号：[机器人账号]\r\n微信昵称：[机器人昵称]\r\n客户账号：[账号]\r\n客户昵称：[昵称]\r\n创建时间：[创建时间]";
 
             ExchangeErrorTip = "一一一一兑 换 失 败一一一一\r\n您当前有[剩余积分][积分名称],最低[最低提现额度][积分名称]才可以提现!";

@@ -83,12 +83,13 @@ namespace PointManage
         }
 
         /// <summary>
-        /// Only the form is closed here. The message handler attached in Start stays subscribed.
+        /// The message handler attached in Start is detached, and the form is closed.
         /// </summary>
         public override void Stop()
         {
             try
             {
+                base.SDK.ReciveIMEvent -= this.SDK_ReciveIMEvent;
                 if (this.mainForm != null)
                 {
                     this.mainForm.CloseForm();
@@ -329,14 +330,14 @@ namespace PointManage
                             if (Config.Exchange_Transmatic_SumPoint >= todaypoint)
                             {
                                 fl_weixin_password pwd = session.FindWeixinpassword(e.RobotInfo.id);
-                                if (pwd != null && !string.IsNullOrEmpty(pwd.password))
+                                //微信自动转账
+                                var WeixinIpad = sender as WXClientImpl_IPAD;
+                                if (WeixinIpad == null)
                                 {
-                                    //微信自动转账
-                                    var WeixinIpad = sender as WXClientImpl_IPAD;
-                                    if (WeixinIpad == null)
-                                    {
-                                        this.OnLog(string.Format("微信支付积分兑换失败:ipad = {0}。已转至人工兑换", WeixinIpad));
-                                    }
+                                    this.OnLog(string.Format("微信支付积分兑换失败:ipad = {0}。已转至人工兑换", WeixinIpad));
+                                }
+                                else if (pwd != null && !string.IsNullOrEmpty(pwd.password))
+                                {
                                     // The amount is passed in cents and truncated, not rounded.
                                     // For example, a balance of 12.345 becomes 1234. Private chats
                                     // use the configured pay type, while group chats always use
@@ -344,15 +345,15 @@ namespace PointManage
                                     var resultpay = WeixinIpad.SendPay(e.Username, Config.ExchangePacketTitle.Replace("[积分名称]", ApiClient.Setting.SystemConfig.PointName).Replace("[兑换金额]", member.cur_point.ToString())
                                         , (int)(member.cur_point * 100), pwd.password, 1, string.IsNullOrEmpty(e.Groupid) ? (Chat.Framework.WXSdk.IPAD.PayType)Config.Exchange_PayType : Chat.Framework.WXSdk.IPAD.PayType.面对面转账, pwd.GetBank());
                                     double point = member.cur_point;
-                                    // The whole balance is deducted right after SendPay returns,
-                                    // before its result is inspected. An empty result counts as a
-                                    // completed transfer and is stored as 已审核 with IsTransmatic
-                                    // set. Any other result falls through to a pending manual
-                                    // record for the same amount.
-                                    session.ChangePoint(PointType.提现捡回, member.cur_point, member, ".提现扣除");
+                                    // The whole balance is deducted once the result is known. An
+                                    // empty result counts as a completed transfer and is stored as
+                                    // 已审核 with IsTransmatic set. Any other result falls through
+                                    // to a pending manual record for the same amount, deducted
+                                    // when that record is saved.
                                     this.OnLog("自动转账：" + resultpay);
                                     if (string.IsNullOrEmpty(resultpay))
                                     {
+                                        session.ChangePoint(PointType.提现捡回, point, member, ".提现扣除");
                                         session.SaveOrUpdate(new fl_plugin_pointmanage_exchange_list()
                                         {
                                             point = point,
@@ -389,6 +390,7 @@ namespace PointManage
                                         robot_name = e.RobotInfo.name
                                     };
                                     session.SaveOrUpdate(model);
+                                    session.ChangePoint(PointType.提现捡回, point, member, ".提现扣除");
                                     e.SendMessage(this._CommonReplace(Config.ExchangeSuccessTip, member).Replace("[提现金额]", point.ToString()), true);
                                     string temp = this._CommonReplace(Config.ExchangeSuccessDingdingTip, member).Replace("[提现金额]", point.ToString()).Replace("[机器人账号]", e.RobotName).Replace("[机器人昵称]", e.RobotNick).Replace("[账号]", e.Username).Replace("[昵称]", e.NickName);
                                     temp = temp.Replace("[创建时间]", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));

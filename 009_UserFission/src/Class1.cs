@@ -123,10 +123,9 @@ namespace UserFission
                     if (e.Member.finish_order < Config.FinishOrder_Rule) return;
                     WXClientImpl_IPAD self = sender as WXClientImpl_IPAD;
                     if (self == null) return;
-                    // Where never returns null, so the check below always passes; the real filter
-                    // is the lookup of this robot's entry and the group list in the loop.
+                    // Only a robot whose entry is switched on and lists groups goes on to invite.
                     var dic = Config.InviteGroupInfo.Where(f => (f.Key == self.WeixinHao && !f.Value.onoff && f.Value.groupIds.Count > 0));
-                    if (dic != null)
+                    if (dic.Any())
                     {
                         //获取运行中的机器人
                         WeixinBase client = WXClient.Values.FirstOrDefault(f => f.WeixinHao == self.WeixinHao && f.WeixinType == WeixinType.iPad && f.Status == WxStatus.正常);
@@ -211,7 +210,10 @@ namespace UserFission
                             if (string.IsNullOrEmpty(u)) friendInfo.state = "已接受";
                             else friendInfo.state = u;
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            this.OnLog(ex.Message);
+                        }
                     });
                 }
                
@@ -332,7 +334,7 @@ namespace UserFission
                 // order handler does it.
                 if (Config.InvitegroupWay) return;
                 var dic = Config.InviteGroupInfo.Where(f => (f.Key == e.Client.WeixinHao && !f.Value.onoff && f.Value.groupIds.Count > 0));
-                if (dic != null)
+                if (dic.Any())
                 {
                     WeixinBase client = WXClient.Values.FirstOrDefault(f => f.WeixinHao == e.Client.WeixinHao && f.WeixinType == WeixinType.iPad && f.Status == WxStatus.正常);
                     if (client != null)
@@ -382,11 +384,11 @@ namespace UserFission
                     WXClientImpl_IPAD client = sender as WXClientImpl_IPAD;
                     //查找发消息的用户
                     fl_member_info memberinfo = e.GetMemberinfo();
-                    // Only members without an inviter may bind a code; the regex accepts exactly
-                    // six ASCII letters or digits.
+                    // Only members without an inviter may bind a code, whether binding is forced or
+                    // not; the regex accepts exactly six ASCII letters or digits.
                     if (memberinfo != null && memberinfo.inviter_id == 0)//用户没有上级,且不允许自己邀请
                     {
-                        if ((Config.ForcedBind != SwitchType.打开) && Regex.IsMatch(e.Message.Trim(), "^([A-Za-z0-9]{6})$"))
+                        if (Regex.IsMatch(e.Message.Trim(), "^([A-Za-z0-9]{6})$"))
                         {
                             Match match = Regex.Match(e.Message.Trim(), "^([A-Za-z0-9]{6})$");
                             if (match.Success)
@@ -433,7 +435,7 @@ namespace UserFission
                                                 {
                                                     // Amount in cents as above; this path also passes
                                                     // the bank card from the stored password record.
-                                                    string payResult = client.SendPay(memberinfo.username, Config.ExchangePacketTitle.Replace("[积分名称]", ApiClient.Setting.SystemConfig.PointName).Replace("[兑换金额]", sum.ToString()), (int)(sum * 100), password.password, payType: Chat.Framework.WXSdk.IPAD.PayType.发红包, bankCar: password.GetBank());
+                                                    string payResult = client == null ? "非iPad协议" : client.SendPay(memberinfo.username, Config.ExchangePacketTitle.Replace("[积分名称]", ApiClient.Setting.SystemConfig.PointName).Replace("[兑换金额]", sum.ToString()), (int)(sum * 100), password.password, payType: Chat.Framework.WXSdk.IPAD.PayType.发红包, bankCar: password.GetBank());
                                                     if (!string.IsNullOrEmpty(payResult))
                                                     {
                                                         this.OnLog($"微信支付推荐人奖励失败:{payResult},已添加积分到用户余额!");
@@ -474,7 +476,7 @@ namespace UserFission
                         // normal commands.
                         if (Regex.IsMatch(e.Message.Trim(), "^([A-Za-z0-9]{6})$"))
                         {
-                            int count = int.Parse(session.FindRow("select count(*) as num from fl_plugin_userfission_user_invitation_code where code = @code", new { code = e.Message })["num"].ToString());
+                            int count = int.Parse(session.FindRow("select count(*) as num from fl_plugin_userfission_user_invitation_code where code = @code", new { code = e.Message.Trim() })["num"].ToString());
                             if (count != 0)
                             {
                                 e.SendMessage(Config.BindTheInvitationCodeRepeatTip, true);
@@ -502,7 +504,8 @@ namespace UserFission
                                 // other controls give the QR code and text positions on it.
                                 PanelPlot = panels["panel_Plot"];
                                 string outPath = string.Empty;
-                                using (Bitmap bitmap = new Bitmap(Image.FromFile(Tools.PosterPathImgUrl), PanelPlot.C_Size))
+                                using (Image template = Image.FromFile(Tools.PosterPathImgUrl))
+                                using (Bitmap bitmap = new Bitmap(template, PanelPlot.C_Size))
                                 {
                                     using (Graphics gph = Graphics.FromImage(bitmap))
                                     {
@@ -554,11 +557,11 @@ namespace UserFission
                                             iconUrl = Config.LogoUrl.Trim();
                                         }
                                         if (string.IsNullOrEmpty(iconUrl)) iconUrl = string.Empty;
-                                        Bitmap qrcodebitmap = Tools.CreateQRCode(QRcode, iconUrl, Config.LogoSize, 5);
+                                        using (Bitmap qrcode = Tools.CreateQRCode(QRcode, iconUrl, Config.LogoSize, 5))
                                         // The generated QR image is scaled to the configured
                                         // control size before drawing.
-                                        qrcodebitmap = new Bitmap(qrcodebitmap, PanelPlot.C_Size);
-                                        gph.DrawImage(qrcodebitmap, PanelPlot.C_Point);
+                                        using (Bitmap qrcodebitmap = new Bitmap(qrcode, PanelPlot.C_Size))
+                                            gph.DrawImage(qrcodebitmap, PanelPlot.C_Point);
                                         //文本
                                         PanelPlot = panels["lbltxt1"];
                                         if (PanelPlot.C_Visible) gph.DrawString(PanelPlot.C_Tag.ToString().Replace("[微信账号]", e.RobotName).Replace("[微信名称]", e.RobotNick).Replace("[邀请码]", Tools.FindInvitationCode(member.id)), JsonConvert.DeserializeObject<Font>(PanelPlot.T_FontJson), new SolidBrush(PanelPlot.T_ForeColor), PanelPlot.C_Point);
@@ -676,6 +679,10 @@ namespace UserFission
         {
             try
             {
+                SDK.ReciveIMEvent -= SDK_ReciveIMEvent;
+                SDK.WXApplyFriendEvent -= SDK_WXApplyFriendEvent;
+                SDK.WXNewFriendEvent -= SDK_WXNewFriendEvent;
+                SDK.OrderNoticeEvent -= SDK_OrderNoticeEvent;
                 // The window is closed and dropped so the next ShowForm creates a new one.
                 if (mainForm != null)
                 {

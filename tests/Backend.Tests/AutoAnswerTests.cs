@@ -66,6 +66,30 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void EachKeywordMatchesOnlyInItsOwnWay()
+        {
+            using (var host = new TestHost())
+            {
+                AutoAnswerPlugin.Config.Is_Auto_Answer = true;
+                AutoAnswerPlugin.Config.DefaultContents.Add("亲，请稍等");
+                AddEntry("价格", 0, "请看详情");
+                AddEntry("c++", 1, "C加加");
+                Assert.Equal(new[] { "-> wxid_a: 亲，请稍等", "-> wxid_b: C加加", "-> wxid_c: 亲，请稍等" }, host.Run("msg wxid_a 价格多少", "msg wxid_b 学c++", "msg wxid_c 你好"));
+            }
+        }
+
+        [Fact]
+        public void StoppedPluginIsSilentAndARestartAnswersOnce()
+        {
+            using (var host = new TestHost())
+            {
+                AddEntry("地址", 1, "杭州");
+                Assert.Equal(new[] { "stopped 问答插件" }, host.Run("stop 问答插件", "msg wxid_a 地址"));
+                Assert.Equal(new[] { "started 问答插件", "-> wxid_a: 杭州" }, host.Run("start 问答插件", "msg wxid_a 地址"));
+            }
+        }
+
+        [Fact]
         public void StaffAlertIsSentAfterTheReply()
         {
             using (var host = new TestHost())

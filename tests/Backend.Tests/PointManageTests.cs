@@ -88,6 +88,42 @@ namespace Backend.Tests
             }
         }
 
+        [Fact]
+        public void FailedTransferWithARequestUnderReviewKeepsThePoints()
+        {
+            using (var host = new TestHost())
+            {
+                PointManagePlugin.Config.Exchange_PayType = (PayType)3;
+                PointManagePlugin.Config.Exchange_Num = 5;
+                host.Run("msg wxid_a hi", "sql update fl_member_info set cur_point = 30", "sql insert into fl_weixin_password (robot_id, password) values (1, '123456')",
+                    "sql insert into fl_plugin_pointmanage_exchange_list (uid, point, state, time, robot_name) values (1, 5, 1, '" + Yesterday(0) + "', 'wxid_robot')");
+                Assert.Contains("您有5积分正在审核", host.Run("msg wxid_a 兑换").Last());
+                Assert.Equal("cur_point=30", host.Run("sql select cur_point from fl_member_info")[0]);
+            }
+        }
+
+        [Fact]
+        public void TransferAskedThroughAnotherKindOfClientIsQueuedForReview()
+        {
+            using (var host = new TestHost())
+            {
+                PointManagePlugin.Config.Exchange_PayType = PayType.转账;
+                host.Run("msg wxid_a hi", "sql update fl_member_info set cur_point = 30", "sql insert into fl_weixin_password (robot_id, password) values (1, '123456')");
+                host.OnUi(() => host.Host.Deliver("wxid_a", null, "兑换", new Chat.Framework.WXSdk.Events.WXReiceveFriendMsg(), new WebClient("wxid_robot", "小助手")));
+                Assert.Equal("uid=1 | point=30 | state=1", host.Run("sql select uid, point, state from fl_plugin_pointmanage_exchange_list")[0]);
+            }
+        }
+
+        [Fact]
+        public void StoppedPluginIsSilentAndARestartAnswersAgain()
+        {
+            using (var host = new TestHost())
+            {
+                Assert.Equal(new[] { "stopped 积分管理" }, host.Run("stop 积分管理", "msg wxid_a 余额"));
+                Assert.Single(host.Run("start 积分管理", "msg wxid_a 余额"), l => l.StartsWith("-> wxid_a: "));
+            }
+        }
+
         /// <summary>
         /// Opens a listed request (newest first) in ExchangeStateForm, as a click on 审核 does.
         /// </summary>

@@ -71,6 +71,43 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void ForcedBindingAsksForACodeAndBindsAValidOne()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.ForcedBind = SwitchType.打开;
+                host.Run("msg wxid_ref hi");
+                var code = Tools.FindInvitationCode(1);
+                Assert.Equal(new[] { "-> wxid_b: 请输入邀请码" }, host.Run("msg wxid_b 你好"));
+                Assert.Contains("激 活 成 功", host.Run("msg wxid_b " + code).Single());
+                Assert.Equal("inviter_id=1", host.Run("sql select inviter_id from fl_member_info where username = 'wxid_b'")[0]);
+            }
+        }
+
+        [Fact]
+        public void CodeSentThroughAnotherKindOfClientIsBoundWithTheRedPacketAsPoints()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.Subordinate_RechargeType = RechargeType.发送红包;
+                host.Run("msg wxid_ref hi", "sql insert into fl_weixin_password (robot_id, password) values (1, '123456')");
+                var code = Tools.FindInvitationCode(1);
+                host.OnUi(() => host.Host.Deliver("wxid_b", null, code, new Chat.Framework.WXSdk.Events.WXReiceveFriendMsg(), new WebClient("wxid_robot", "小助手")));
+                Assert.Matches(@"^inviter_id=1 \| cur_point=0\.(0[89]|1[0-8]?)$", host.Run("sql select inviter_id, cur_point from fl_member_info where username = 'wxid_b'")[0]);
+            }
+        }
+
+        [Fact]
+        public void StoppedPluginIsSilentAndARestartWelcomesOnce()
+        {
+            using (var host = Start())
+            {
+                Assert.Equal(new[] { "stopped 用户裂变" }, host.Run("stop 用户裂变", "friend wxid_new 新人"));
+                Assert.Single(host.Run("start 用户裂变", "friend wxid_new2 新人二"), l => l.StartsWith("-> wxid_new2: "));
+            }
+        }
+
+        [Fact]
         public void InvitationPosterIsMadeWithTheCode()
         {
             using (var host = Start())
@@ -155,6 +192,11 @@ namespace Backend.Tests
                 Class1.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
                 host.Run("contact 4@chatroom 别的群", "contact 5@chatroom 福利群");
                 Assert.Contains("-> invite wxid_new into 5@chatroom", host.Run("friend wxid_new 新人"));
+                Class1.Config.InviteGroupInfo["wxid_robot"].onoff = true;
+                Assert.DoesNotContain("-> invite wxid_b into 5@chatroom", host.Run("friend wxid_b 小白"));
+                Class1.Config.InviteGroupInfo.Clear();
+                host.Run("friend wxid_c 小陈");
+                Assert.DoesNotContain(host.Host.Output, l => l.StartsWith("[用户裂变]"));
             }
         }
 
