@@ -59,6 +59,7 @@ namespace Activity
         {
             try
             {
+                SDK.ReciveIMEvent -= SDK_ReciveIMEvent;
                 if (mainForm != null)
                 {
                     mainForm.CloseForm();

@@ -377,9 +377,10 @@ namespace CleaningTools
 
 
                             }
-                            catch
+                            catch (Exception ex)
                             {
-
+                                EventClient.OnEvent(this, "清理专家：" + ex.Message);
+                                System.Threading.Thread.Sleep(CleaningPlugin.Config.cleansleep * 1000);
                             }
 
 

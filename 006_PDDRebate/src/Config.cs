@@ -121,7 +121,7 @@ namespace PDDRebate
 
         [Category("3）、订单通知")]
         [DisplayName("06.订单号重复绑定")]
-        [DefaultValue("一一一一绑 定 失 败一一一一\r\n[订单号]\r\n订单号已经为绑定状态!\r\nPs:请勿重复绑定")]
+        [DefaultValue("一一一一绑 定 失 败一一一一\r\n[订单号]\r\n订单号已为绑定状态!\r\nPs:请勿重复绑定")]
         [Description("支持变量：[机器人账号]、[机器人昵称]、[账号]、[昵称]、[订单号]")]
         [Editor(typeof(PropertyGridRichText), typeof(UITypeEditor))]
         public string RepeatOrderErrorTip { get; set; }

@@ -84,9 +84,11 @@ namespace PDDRebate
         {
             try
             {
-                // The shared session cache is cleared when the plugin stops, before the form is
-                // closed.
+                // The shared session cache is cleared and the handlers detached when the plugin
+                // stops, before the form is closed.
                 SessionExt.Clear();
+                SDK.ReciveIMEvent -= SDK_ReciveIMEvent;
+                SDK.OrderNoticeEvent -= SDK_OrderNoticeEvent;
                 if (mainForm != null)
                 {
                     mainForm.CloseForm();
@@ -155,10 +157,10 @@ namespace PDDRebate
                                         if (!string.IsNullOrWhiteSpace(Config.OrderPaymentInform_TwoLevelTip) && rebate.AwardTwo != 0)
                                         {
                                             // The second-level inviter is reached through the
-                                            // first-level one. If the first-level notice was
-                                            // skipped because its tip was empty or its award was
-                                            // zero, on is still null and the rest of this case is
-                                            // skipped.
+                                            // first-level one, loaded here if the first-level notice
+                                            // was skipped because its tip was empty or its award was
+                                            // zero.
+                                            if (on == null) on = session.FindMemberinfo(e.Member.inviter_id);
                                             if (on == null)
                                             {
                                                 break;
@@ -522,9 +524,8 @@ namespace PDDRebate
                     if (str.Contains("[上级昵称]"))
                     {
                         Session session = ApiClient.GetSession();
-                        // [上级昵称] needs the member's inviter to exist, because the nickname is read
-                        // straight from the lookup result.
-                        str = str.Replace("[上级昵称]", session.FindMemberinfo(obj.inviter_id).usernick);
+                        // [上级昵称] is left empty for a member without an inviter.
+                        str = str.Replace("[上级昵称]", session.FindMemberinfo(obj.inviter_id)?.usernick);
                     }
                     if (str.Contains("[待结算积分]"))
                     {

@@ -77,6 +77,8 @@ namespace TBRebate
             try
             {
                 SessionExt.Clear();
+                this.SDK.ReciveIMEvent -= SDK_ReciveIMEvent;
+                this.SDK.OrderNoticeEvent -= SDK_OrderNoticeEvent;
                 if (mainForm != null)
                 {
                     mainForm.CloseForm();
@@ -137,6 +139,7 @@ namespace TBRebate
 
                                         if (!string.IsNullOrWhiteSpace(Config.OrderPaymentInform_TwoLevelTip) && point.AwardTwo != 0)
                                         {
+                                            if (oneLevelMember == null) oneLevelMember = sql.FindMemberinfo(e.Member.inviter_id);
                                             if (oneLevelMember == null)
                                             {
                                                 break;
@@ -166,16 +169,16 @@ namespace TBRebate
                                                 !string.IsNullOrWhiteSpace(Config.OrderPaymentInform_LeaderTip))
                                             {
                                                 var groupinfo = sql.FindCreateInfo(order.msg_groupid, order.db_robottype,false);
+                                                var createinfo = sql.FindMemberinfo(groupinfo.userid);
                                                 str = Config.OrderPaymentInform_LeaderTip
-                                                        .Replace("[账号]", oneLevelMember.username)
-                                                        .Replace("[昵称]", oneLevelMember.usernick)
+                                                        .Replace("[账号]", createinfo.username)
+                                                        .Replace("[昵称]", createinfo.usernick)
                                                         .Replace("[下级昵称]", e.Member.usernick)
                                                         .Replace("[下级订单状态]", order.db_status.ToString())
                                                         .Replace("[群负责人提成积分]", point.AwardCreate.ToString());
 
                                                 if(!string.IsNullOrEmpty(str))
                                                 {
-                                                    var createinfo = sql.FindMemberinfo(groupinfo.userid);
                                                     Thread.Sleep(800);
                                                     ApiClient.SendMessage(robot, createinfo.username, str, order.msg_groupid);
                                                 }
@@ -557,7 +560,7 @@ namespace TBRebate
                     if (str.Contains("[上级昵称]"))
                     {
                         Session sql = ApiClient.GetSession();
-                        str = str.Replace("[上级昵称]", sql.FindMemberinfo(member.inviter_id).usernick);
+                        str = str.Replace("[上级昵称]", sql.FindMemberinfo(member.inviter_id)?.usernick);
                     }
                     if (str.Contains("[待结算积分]"))
                     {

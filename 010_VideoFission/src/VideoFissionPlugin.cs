@@ -69,6 +69,7 @@ namespace VideoFission
         {
             try
             {
+                SDK.ReciveIMEvent -= SDK_ReciveIMEvent;
                 if (mainForm != null)
                 {
                     // CloseForm marshals the close onto the form's thread; clearing the field

@@ -244,9 +244,9 @@ namespace Weixin.TBCirclePromotion
 
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                EventClient.OnEvent(this, "淘宝推广：" + ex.Message);
             }
         }
     }

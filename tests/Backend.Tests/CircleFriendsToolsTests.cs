@@ -104,6 +104,26 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void MonitorTickWithoutANewMomentLeavesTheLikesToGoOn()
+        {
+            using (var host = Start())
+            {
+                Class1.Config.AutoPraise = true;
+                Class1.Config.AutoPraiseInterval = 1;
+                Class1.Config.MonitorIntervalTime = 1;
+                host.Run("moment wxid_a 早安", "tick 60");
+                host.WaitFor("-> like");
+                Assert.Contains(host.Host.Output, l => l.StartsWith("-> like ") && l.EndsWith(" of wxid_a"));
+                Class1.Config.MonitorCrowd = "wxid_m";
+                host.Run("moment wxid_m 文案", "tick 60");
+                host.WaitFor("-> moment: 文案");
+                host.Run("moment wxid_b 晚饭", "tick 60");
+                for (int i = 0; i < 100 && !host.Host.Output.Any(l => l.EndsWith(" of wxid_b")); i++) System.Threading.Thread.Sleep(100);
+                Assert.Contains(host.Host.Output, l => l.StartsWith("-> like ") && l.EndsWith(" of wxid_b"));
+            }
+        }
+
+        [Fact]
         public void ScheduledTaskIsPostedOnceAndOneTimeDaysAreDropped()
         {
             using (var host = Start())
@@ -131,13 +151,7 @@ namespace Backend.Tests
                 var task = host.WaitForm<SendTaskForm>();
                 task.BeginInvoke(new Action(task.Close));
                 host.AnswerMessageBox("系统提示", DialogResult.Yes);
-                host.OnUi(() =>
-                {
-                    TestHost.Find<TextBox>(task, "textEdit1").Text = "晚安";
-                    TestHost.Find<Control>(task, "checkedComboBoxEdit1").Text = "周一, 周五";
-                    TestHost.Find<TextBox>(task, "memoEdit1").Text = "晚安文案";
-                    return 0;
-                });
+                Fill(host, task);
                 task.BeginInvoke(new Action(task.Close));
                 host.WaitForm<MainForm>(f => host.OnUi(() => TestHost.Find<ListView>(main, "listView_task").Items.Count == 1));
                 Assert.Equal("task_name=晚安 | task_working_day=周一, 周五 | task_sendtext=晚安文案", host.Run("sql select task_name, task_working_day, task_sendtext from fl_plugin_circletools_taskinfos")[0]);
@@ -155,13 +169,49 @@ namespace Backend.Tests
                 host.Click(TestHost.Find<Button>(main, "button_image"));
                 var image = host.WaitForm<ImageForm>();
                 host.OnUi(() => { TestHost.Find<TextBox>(image, "memoEdit1").Text = "https://img.example.test/1.jpg"; image.Close(); return 0; });
+                var web = new WebClient("wxid_web", "网页号");
+                web.Friends["wxid_m"] = new Chat.Framework.WXSdk.Friend { UserName = "wxid_m" };
+                Chat.Framework.ChatClient.WXClient["wxid_web"] = web;
                 host.Click(TestHost.Find<Button>(main, "button_check"));
                 var check = host.WaitForm<XtraForm1>();
                 Assert.Contains("小助手(wxid_robot) 正常", host.OnUi(() => TestHost.Find<RichTextBox>(check, "richTextBox1").Text));
+                Assert.Contains("网页号(wxid_web) 正常", host.OnUi(() => TestHost.Find<RichTextBox>(check, "richTextBox1").Text));
                 host.OnUi(() => { check.Close(); return 0; });
                 host.OnUi(() => { main.Close(); return 0; });
                 host.Restart();
                 Assert.Equal("https://img.example.test/1.jpg", Class1.Config.NetworkUrl);
+            }
+        }
+
+        /// <summary>
+        /// Types a task into the task window as the user does.
+        /// </summary>
+        static void Fill(TestHost host, SendTaskForm task) => host.OnUi(() =>
+        {
+            TestHost.Find<TextBox>(task, "textEdit1").Text = "晚安";
+            TestHost.Find<Control>(task, "checkedComboBoxEdit1").Text = "周一, 周五";
+            TestHost.Find<TextBox>(task, "memoEdit1").Text = "晚安文案";
+            return 0;
+        });
+
+        [Fact]
+        public void TaskWindowStaysOpenWhenSavingFailsAndTheUserGoesOn()
+        {
+            using (var host = Start())
+            {
+                host.Run("show 朋友圈工具", "sql create trigger disk_full before insert on fl_plugin_circletools_taskinfos begin select raise(abort, '磁盘已满'); end");
+                var main = host.OpenForm<MainForm>();
+                host.Click(TestHost.Find<Button>(main, "button_add"));
+                var task = host.WaitForm<SendTaskForm>();
+                Fill(host, task);
+                task.BeginInvoke(new Action(task.Close));
+                host.AnswerMessageBox("系统提示", DialogResult.Yes);
+                Assert.True(host.OnUi(() => task.Visible));
+                host.Run("sql drop trigger disk_full");
+                task.BeginInvoke(new Action(task.Close));
+                host.WaitForm<MainForm>(f => host.OnUi(() => TestHost.Find<ListView>(main, "listView_task").Items.Count == 1));
+                Assert.Equal("task_name=晚安 | task_sendtext=晚安文案", host.Run("sql select task_name, task_sendtext from fl_plugin_circletools_taskinfos")[0]);
+                host.OnUi(() => { main.Close(); return 0; });
             }
         }
     }

@@ -15,11 +15,13 @@ namespace Backend.Tests
         const string CupLink = "https://mobile.yangkeduo.com/goods.html?goods_id=2000001";
 
         /// <summary>
-        /// Two CPS accounts and the robot's slots: the main one for big buyers, the other for the rest.
+        /// Two CPS accounts and the robot's slots: the main one for big buyers, the other for the
+        /// rest; group 9 is on the interception plug-in's white list.
         /// </summary>
         static TestHost Start()
         {
             var host = new TestHost();
+            MessageSupervises.MessageSupervisePlugin.Config.GroupWhiteList = new[] { "9@chatroom" };
             host.Run("sql insert into fl_cps_member (cpstype, username) values (2, 'pdd_main'), (2, 'pdd_small')",
                 "sql insert into fl_plugin_pddrebate_pddtgw (robot_id, pid_chief_cps_name, pid_chief, pid_chief_name, pid_deputy_cps_name, pid_deputy, pid_deputy_name, onoff) values (1, 'pdd_main', '1001_100', '主店', 'pdd_small', '1001_200', '小店', 0)");
             return host;
@@ -87,6 +89,24 @@ namespace Backend.Tests
                 Assert.Single(host.Run("notice pdd " + Order + " 订单结算"));
                 Assert.Single(host.Run("notice pdd " + Order + " 直属团员结算"));
                 Assert.Single(host.Run("notice pdd " + Order + " 群主结算"));
+                RebatePlugin.Config.OrderPaymentInform_OneLevelTip = "";
+                paid = host.Run("notice pdd " + Order + " 付款提醒");
+                Assert.Equal(3, paid.Count);
+                Assert.Contains("【二级提成积分】0.13", paid[1]);
+                Assert.Contains("【群负责人提成积分】0.13", paid[2]);
+                RebatePlugin.Config.OrderPaymentTip = "上级：[上级昵称]|[订单号]";
+                host.Run("sql update fl_member_info set inviter_id = 0 where username = 'wxid_a'");
+                Assert.Equal(new[] { "-> 9@chatroom: 上级：|" + Order }, host.Run("notice pdd " + Order + " 付款提醒"));
+            }
+        }
+
+        [Fact]
+        public void StoppedPluginIsSilentAndARestartAnswersOnce()
+        {
+            using (var host = Start())
+            {
+                Assert.Equal(new[] { "stopped 拼多多返利" }, host.Run("stop 拼多多返利", "msg wxid_a " + CupLink));
+                Assert.Single(host.Run("start 拼多多返利", "msg wxid_a " + CupLink), l => l.Contains("加厚保温杯"));
             }
         }
 

@@ -16,6 +16,7 @@ namespace Backend.Tests
         static TestHost Start()
         {
             var host = new TestHost();
+            MessageSupervises.MessageSupervisePlugin.Config.GroupWhiteList = new[] { "9@chatroom" };
             host.Run("sql insert into fl_cps_member (cpstype, username) values (1, 'tb_main')",
                 "sql insert into fl_plugin_tbrebate_tbtgw (robot_id, pid_chief_cps_name, pid_chief, pid_chief_name, pid_deputy_cps_name, pid_deputy, pid_deputy_name, onoff) values (1, 'tb_main', 'mm_11_22_33', '主', 'tb_main', 'mm_11_22_44', '副', 0)");
             return host;
@@ -109,6 +110,21 @@ namespace Backend.Tests
                 Assert.Single(host.Run("notice taobao 100000000000000001 一级分销结算完成通知"));
                 Assert.Single(host.Run("notice taobao 100000000000000001 二级分销结算完成通知"));
                 Assert.Single(host.Run("notice taobao 100000000000000001 群负责人结算完成通知"));
+                TaobaoRebatePlugin.Config.OrderPaymentInform_OneLevelTip = "";
+                paid = host.Run("notice taobao 100000000000000001 消费者通知");
+                Assert.Equal(3, paid.Count);
+                Assert.Contains("【二级提成积分】2.55", paid[1]);
+                Assert.Contains("【群负责人提成积分】2.55", paid[2]);
+            }
+        }
+
+        [Fact]
+        public void StoppedPluginIsSilentAndARestartAnswersOnce()
+        {
+            using (var host = Start())
+            {
+                Assert.Equal(new[] { "stopped 淘宝返利" }, host.Run("stop 淘宝返利", "msg wxid_a " + CoatLink));
+                Assert.Single(host.Run("start 淘宝返利", "msg wxid_a " + CoatLink), l => l.Contains(CoatTitle));
             }
         }
 

@@ -24,6 +24,16 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void StoppedPluginIsSilentAndARestartAnswersOnce()
+        {
+            using (var host = new TestHost())
+            {
+                Assert.Equal(new[] { "stopped 视频裂变" }, host.Run("stop 视频裂变", "msg wxid_a " + Link));
+                Assert.Single(host.Run("start 视频裂变", "msg wxid_a " + Link), l => l.Contains("播放链接"));
+            }
+        }
+
+        [Fact]
         public void TrialUsesAreCountedDownPerMember()
         {
             using (var host = new TestHost())

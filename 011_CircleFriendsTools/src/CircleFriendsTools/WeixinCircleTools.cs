@@ -73,7 +73,7 @@ namespace CircleFriendsTools
             {
                 #region 加载 朋友圈检测转发
                 count++;
-                if (count % (Class1.Config.MonitorIntervalTime * 60) == 0)
+                if (count % (Class1.Config.MonitorIntervalTime * 60) == 0 && !string.IsNullOrWhiteSpace(Class1.Config.MonitorCrowd))
                 {
                     #region 朋友圈转发
                     Dictionary<string, WeixinBase> weixinClient = ChatClient.WXClient;
@@ -83,9 +83,6 @@ namespace CircleFriendsTools
                     string username = string.Empty;
                     bool isPost = false;
                     var session = ApiClient.GetSession();
-
-                    if (string.IsNullOrWhiteSpace(Class1.Config.MonitorCrowd.Trim()))
-                        return;
 
                     foreach (var item in weixinClient.Values)
                     {
@@ -99,7 +96,7 @@ namespace CircleFriendsTools
                                 {
                                     int createTime = int.Parse(circles[0]["CreateTime"].ToString());
                                     if (Class1.Config.MonitorInfoCreateTime == createTime)
-                                        return;
+                                        break;
                                     objectDesc = circles[0]["ObjectDesc"].ToString();
                                     Class1.Config.MonitorInfoCreateTime = createTime;
                                     Util.Save(Class1.Config);
@@ -182,10 +179,10 @@ namespace CircleFriendsTools
                                                     {
                                                         if (match.Success)
                                                         {
-                                                            cps_username_str = match.Groups["原生淘口令"].Value;
                                                             Okstr = tbApi.TKLToOwnTKL(match.Groups["淘口令"].Value, Class1.Config.TurnTitle, robotname.pid, api);
                                                             if (!string.IsNullOrEmpty(Okstr))
                                                             {
+                                                                cps_username_str = match.Groups["原生淘口令"].Value;
                                                                 if (!string.IsNullOrWhiteSpace(ApiClient.Setting.SystemConfig.TklStr_First) && !string.IsNullOrWhiteSpace(ApiClient.Setting.SystemConfig.TKLStr_End))
                                                                 {
                                                                     Okstr = Okstr.Replace("￥", "");
@@ -340,9 +337,9 @@ namespace CircleFriendsTools
                                             {
                                                 if (item.WeixinType == WeixinType.WXClientImpl_WebWXProtocol && item.Status == WxStatus.LOGINED)
                                                 {
-                                                    isSend = true;
                                                     //发送朋友圈
                                                     var circleStr = item.SendCircle(taskInfo.task_sendtext);
+                                                    isSend = true;
                                                 }
                                             }
                                             catch (Exception ex)
@@ -421,7 +418,7 @@ namespace CircleFriendsTools
                             if (!string.IsNullOrWhiteSpace(name))
                             {
                                 isOk = false;
-                                var session = item as WXClientImpl_IPAD;
+                                var session = item;
                                 if (session == null)
                                     continue;
                                 var friends = session.Friends;

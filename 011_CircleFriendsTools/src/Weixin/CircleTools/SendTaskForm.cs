@@ -76,7 +76,7 @@ namespace Weixin.CircleTools
         {
             try
             {
-                // Each failed check sets Cancel and then throws. In the prompt, Yes keeps the form
+                // Each failed check, or a failed save, throws. In the prompt, Yes keeps the form
                 // open to fix the field; No clears Cancel so the form closes without saving.
                 if (String.IsNullOrWhiteSpace(this.textEdit1.Text)) { e.Cancel = true; throw new Exception("请填写任务名称!"); }
                 if (String.IsNullOrWhiteSpace(this.checkedComboBoxEdit1.Text)) { e.Cancel = true; throw new Exception("请勾选工作日!"); }
@@ -89,7 +89,7 @@ namespace Weixin.CircleTools
                     if (this.taskinfo == null) this.taskinfo = new Entitys.fl_plugin_circletools_taskinfos();
                     this.taskinfo.task_name = this.textEdit1.Text.Trim();
                     this.taskinfo.task_working_day = this.checkedComboBoxEdit1.Text.Trim();
-                    this.taskinfo.task_time = this.dateTimePicker1.Value.ToShortTimeString();
+                    this.taskinfo.task_time = this.dateTimePicker1.Value.ToString("HH:mm:ss");
                     this.taskinfo.task_sendtext = this.memoEdit1.Text.Trim();
                     // Repeating maps to 1 and once to 0, matching the ChooseType.是 test in the
                     // edit constructor.
@@ -101,7 +101,7 @@ namespace Weixin.CircleTools
             }
             catch (Exception ex)
             {
-                if (DevExpress.XtraEditors.XtraMessageBox.Show($"{ex.Message} 是否继续?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1) == DialogResult.No) e.Cancel = false;
+                e.Cancel = DevExpress.XtraEditors.XtraMessageBox.Show($"{ex.Message} 是否继续?", "系统提示", MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1) != DialogResult.No;
             }
         }
         
