@@ -302,7 +302,7 @@ namespace Host
         {
             client = client ?? Robot;
             Friend friend;
-            var nick = Robot.Friends.TryGetValue(wxid, out friend) ? friend.NickName : wxid;
+            var nick = client.Friends.TryGetValue(wxid, out friend) ? friend.NickName : wxid;
             var e = new ReciveIMEvent(client, RobotInfo, wxid, nick, groupId, text, evt);
             foreach (var plugin in Plugins)
             {

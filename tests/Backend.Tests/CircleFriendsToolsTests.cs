@@ -118,7 +118,7 @@ namespace Backend.Tests
                 host.Run("moment wxid_m 文案", "tick 60");
                 host.WaitFor("-> moment: 文案");
                 host.Run("moment wxid_b 晚饭", "tick 60");
-                for (int i = 0; i < 100 && !host.Host.Output.Any(l => l.EndsWith(" of wxid_b")); i++) System.Threading.Thread.Sleep(100);
+                host.WaitFor(l => l.StartsWith("-> like ") && l.EndsWith(" of wxid_b"));
                 Assert.Contains(host.Host.Output, l => l.StartsWith("-> like ") && l.EndsWith(" of wxid_b"));
             }
         }

@@ -172,9 +172,14 @@ namespace Backend.Tests
         /// Waits until the host has printed a line that starts so, as a window's work goes on
         /// after the dialog that started it has closed.
         /// </summary>
-        public void WaitFor(string start)
+        public void WaitFor(string start) => WaitFor(l => l.StartsWith(start));
+
+        /// <summary>
+        /// Waits until the host has printed a line that matches.
+        /// </summary>
+        public void WaitFor(Func<string, bool> match)
         {
-            for (int i = 0; i < 100 && !Host.Output.Any(l => l.StartsWith(start)); i++) System.Threading.Thread.Sleep(100);
+            for (int i = 0; i < 100 && !Host.Output.Any(match); i++) System.Threading.Thread.Sleep(100);
         }
 
         /// <summary>

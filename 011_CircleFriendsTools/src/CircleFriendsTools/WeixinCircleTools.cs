@@ -418,10 +418,7 @@ namespace CircleFriendsTools
                             if (!string.IsNullOrWhiteSpace(name))
                             {
                                 isOk = false;
-                                var session = item;
-                                if (session == null)
-                                    continue;
-                                var friends = session.Friends;
+                                var friends = item.Friends;
                                 if (friends.ContainsKey(name))
                                     isOk = true;
                                 else
