@@ -54,7 +54,7 @@ namespace UserFission
         {
             try
             {
-                this.settingControl1.Bind(Class1.Config, 80);
+                this.settingControl1.Bind(UserFissionPlugin.Config, 80);
                 LoadGroups();
                 LoadPoster();
             }
@@ -73,7 +73,7 @@ namespace UserFission
             {
                 SaveGroups();
                 SavePoster();
-                Util.Save(Class1.Config);
+                Util.Save(UserFissionPlugin.Config);
             }
             catch (Exception ex)
             {
@@ -90,12 +90,12 @@ namespace UserFission
         /// </summary>
         private void LoadGroups()
         {
-            checkBox_invitegroupWay.Checked = Class1.Config.InvitegroupWay;
-            textBox_finishOrder.Text = Class1.Config.FinishOrder_Rule.ToString();
+            checkBox_invitegroupWay.Checked = UserFissionPlugin.Config.InvitegroupWay;
+            textBox_finishOrder.Text = UserFissionPlugin.Config.FinishOrder_Rule.ToString();
             foreach (var client in WXClient.Values)
             {
                 wx_info info;
-                if (!Class1.Config.InviteGroupInfo.TryGetValue(client.WeixinHao, out info)) info = new wx_info();
+                if (!UserFissionPlugin.Config.InviteGroupInfo.TryGetValue(client.WeixinHao, out info)) info = new wx_info();
                 var node = treeView_group.Nodes.Add(client.WeixinHao, $"{client.User.Nick}({client.WeixinHao})");
                 node.Checked = !info.onoff;
                 var groups = client.Friends.Values.Where(f => f.UserName.EndsWith("@chatroom")).ToDictionary(f => f.UserName, f => f.NickName);
@@ -107,22 +107,22 @@ namespace UserFission
 
         private void SaveGroups()
         {
-            Class1.Config.InvitegroupWay = checkBox_invitegroupWay.Checked;
+            UserFissionPlugin.Config.InvitegroupWay = checkBox_invitegroupWay.Checked;
             int rule;
-            if (int.TryParse(textBox_finishOrder.Text, out rule)) Class1.Config.FinishOrder_Rule = rule;
+            if (int.TryParse(textBox_finishOrder.Text, out rule)) UserFissionPlugin.Config.FinishOrder_Rule = rule;
             foreach (TreeNode node in treeView_group.Nodes)
-                Class1.Config.InviteGroupInfo[node.Name] = new wx_info { onoff = !node.Checked, groupIds = node.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => n.Name).ToList() };
+                UserFissionPlugin.Config.InviteGroupInfo[node.Name] = new wx_info { onoff = !node.Checked, groupIds = node.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => n.Name).ToList() };
         }
         #endregion
 
         #region 推广海报
         /// <summary>
         /// Lays the poster's controls out on the background as Controlsdic holds them; the QR code
-        /// and the two texts are moved with the mouse through Class1.pick.
+        /// and the two texts are moved with the mouse through UserFissionPlugin.pick.
         /// </summary>
         private void LoadPoster()
         {
-            panels = JsonConvert.DeserializeObject<Dictionary<string, Controls>>(Class1.Config.Controlsdic);
+            panels = JsonConvert.DeserializeObject<Dictionary<string, Controls>>(UserFissionPlugin.Config.Controlsdic);
             panel_Plot.Location = panels["panel_Plot"].C_Point;
             panel_Plot.Size = panels["panel_Plot"].C_Size;
             LoadBackground();
@@ -133,17 +133,17 @@ namespace UserFission
                 control.Size = item.C_Size;
                 if (item.T_FontJson != null) control.Font = JsonConvert.DeserializeObject<Font>(item.T_FontJson);
                 control.ForeColor = item.T_ForeColor;
-                Class1.pick.WireControl(control);
+                UserFissionPlugin.pick.WireControl(control);
             }
             textBox_txt1.Text = panels["lbltxt1"].C_Tag;
             checkBox_txt1.Checked = panels["lbltxt1"].C_Visible;
             textBox_txt2.Text = panels["lbltxt2"].C_Tag;
             checkBox_txt2.Checked = panels["lbltxt2"].C_Visible;
-            checkBox_autoQrCode.Checked = Class1.Config.AutoQrCode;
+            checkBox_autoQrCode.Checked = UserFissionPlugin.Config.AutoQrCode;
             textBox_qrcode.Text = panels["pBox_QRcode"].C_Tag;
-            checkBox_autoPicture.Checked = Class1.Config.AutoPicture;
-            textBox_logoUrl.Text = Class1.Config.LogoUrl;
-            textBox_logoSize.Text = Class1.Config.LogoSize.ToString();
+            checkBox_autoPicture.Checked = UserFissionPlugin.Config.AutoPicture;
+            textBox_logoUrl.Text = UserFissionPlugin.Config.LogoUrl;
+            textBox_logoSize.Text = UserFissionPlugin.Config.LogoSize.ToString();
         }
 
         private void LoadBackground()
@@ -190,12 +190,12 @@ namespace UserFission
             panels["lbltxt2"].C_Tag = textBox_txt2.Text;
             panels["lbltxt2"].C_Visible = checkBox_txt2.Checked;
             panels["pBox_QRcode"].C_Tag = textBox_qrcode.Text;
-            Class1.Config.Controlsdic = JsonConvert.SerializeObject(panels);
-            Class1.Config.AutoQrCode = checkBox_autoQrCode.Checked;
-            Class1.Config.AutoPicture = checkBox_autoPicture.Checked;
-            Class1.Config.LogoUrl = textBox_logoUrl.Text;
+            UserFissionPlugin.Config.Controlsdic = JsonConvert.SerializeObject(panels);
+            UserFissionPlugin.Config.AutoQrCode = checkBox_autoQrCode.Checked;
+            UserFissionPlugin.Config.AutoPicture = checkBox_autoPicture.Checked;
+            UserFissionPlugin.Config.LogoUrl = textBox_logoUrl.Text;
             int size;
-            if (int.TryParse(textBox_logoSize.Text, out size)) Class1.Config.LogoSize = size;
+            if (int.TryParse(textBox_logoSize.Text, out size)) UserFissionPlugin.Config.LogoSize = size;
         }
         #endregion
     }

@@ -28,7 +28,7 @@ namespace UserFission
         public static void GetBaseIco()
         {
             if (File.Exists(PosterPathImgUrl)) return;
-            var panels = JsonConvert.DeserializeObject<Dictionary<string, Entitys.Controls>>(Class1.Config.Controlsdic);
+            var panels = JsonConvert.DeserializeObject<Dictionary<string, Entitys.Controls>>(UserFissionPlugin.Config.Controlsdic);
             var size = panels["panel_Plot"].C_Size;
             using (var bitmap = new Bitmap(size.Width, size.Height))
             using (var g = Graphics.FromImage(bitmap))

@@ -44,7 +44,7 @@ namespace Weixin.TBCirclePromotion
         {
             try
             {
-                this.settingControl1.Bind(Class1.Config, 80);
+                this.settingControl1.Bind(TBCirclePromotionPlugin.Config, 80);
                 listBox_robot.DisplayMember = "name";
                 listBox_robot.DataSource = ApiClient.GetSession().Find<fl_robot_info>("select * from fl_robot_info");
             }
@@ -61,7 +61,7 @@ namespace Weixin.TBCirclePromotion
         {
             try
             {
-                Util.Save(Class1.Config);
+                Util.Save(TBCirclePromotionPlugin.Config);
             }
             catch (Exception ex)
             {

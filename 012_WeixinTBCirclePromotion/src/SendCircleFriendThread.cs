@@ -44,11 +44,11 @@ namespace Weixin.TBCirclePromotion
             // Each entry must have the form "start-end". Entries that are blank or that do not
             // split into exactly two parts are ignored. Both times are parsed onto today's date,
             // so "09:00-12:00" matches from 9:00 to 12:00 inclusive.
-            for (int i = 0; i < Class1.Config.SendTaskTimes.Length; i++)
+            for (int i = 0; i < TBCirclePromotionPlugin.Config.SendTaskTimes.Length; i++)
             {
-                if (!string.IsNullOrWhiteSpace(Class1.Config.SendTaskTimes[i]))
+                if (!string.IsNullOrWhiteSpace(TBCirclePromotionPlugin.Config.SendTaskTimes[i]))
                 {
-                    string[] arrTime = Class1.Config.SendTaskTimes[i].Trim().Split('-');
+                    string[] arrTime = TBCirclePromotionPlugin.Config.SendTaskTimes[i].Trim().Split('-');
                     if (arrTime.Length == 2)
                     {
                         DateTime startTime = DateTime.Parse(arrTime[0].Trim());
@@ -65,7 +65,7 @@ namespace Weixin.TBCirclePromotion
                 return;
             // RecordSendTime is updated only after a successful post. A tick that posts nothing
             // therefore leaves the interval open for the next tick.
-            if ((DateTime.Now - Class1.Config.RecordSendTime).TotalMinutes < Class1.Config.Interval_Circle)
+            if ((DateTime.Now - TBCirclePromotionPlugin.Config.RecordSendTime).TotalMinutes < TBCirclePromotionPlugin.Config.Interval_Circle)
                 return;
             try
             {
@@ -79,7 +79,7 @@ namespace Weixin.TBCirclePromotion
                 List<fl_plugin_tbcirclepromotion_goodsinfos> lstGoods = new List<fl_plugin_tbcirclepromotion_goodsinfos>();
                 // Takes the newest pending records, state 1. A SendGoodsImageNum of zero or less
                 // still takes one record.
-                var list = session.Find<fl_plugin_tbcirclepromotion_goodsinfos>(string.Format("select * from fl_plugin_tbcirclepromotion_goodsinfos where state = 1 order by cur_time desc limit {0}", Class1.Config.SendGoodsImageNum <= 0 ? 1 : Class1.Config.SendGoodsImageNum));
+                var list = session.Find<fl_plugin_tbcirclepromotion_goodsinfos>(string.Format("select * from fl_plugin_tbcirclepromotion_goodsinfos where state = 1 order by cur_time desc limit {0}", TBCirclePromotionPlugin.Config.SendGoodsImageNum <= 0 ? 1 : TBCirclePromotionPlugin.Config.SendGoodsImageNum));
                 if (list != null && list.Count > 0)
                 {
                     var robots = ChatClient.WXClient;
@@ -108,7 +108,7 @@ namespace Weixin.TBCirclePromotion
                                             // with the configured text line, followed by one image
                                             // tag per good.
                                             strb.Length = 0;
-                                            strb.AppendLine(Class1.Config.Content_Circle);
+                                            strb.AppendLine(TBCirclePromotionPlugin.Config.Content_Circle);
                                             for (int i = 0; i < list.Count; i++)
                                             {
                                                 try
@@ -158,8 +158,8 @@ namespace Weixin.TBCirclePromotion
                                                     // used as is. Otherwise each bracketed placeholder
                                                     // in the template is replaced with the value of this
                                                     // good.
-                                                    string freepick = string.IsNullOrWhiteSpace(Class1.Config.Goods_Desc) ? goods.goods_desc :
-                                                        Class1.Config.Goods_Desc.Replace("[商品标题]", goods.goods_name)
+                                                    string freepick = string.IsNullOrWhiteSpace(TBCirclePromotionPlugin.Config.Goods_Desc) ? goods.goods_desc :
+                                                        TBCirclePromotionPlugin.Config.Goods_Desc.Replace("[商品标题]", goods.goods_name)
                                                                 .Replace("[商品描述]", goods.goods_desc)
                                                                 .Replace("[已售数量]", goods.sold_quantity.ToString())
                                                                 .Replace("[店铺名称]", goods.mall_name)
@@ -190,11 +190,11 @@ namespace Weixin.TBCirclePromotion
                                             // the reply holds a post id of at least 15 digits.
                                             // CDATA wrappers are stripped first so the pattern can
                                             // match.
-                                            if (!string.IsNullOrWhiteSpace(Class1.Config.AdditionalComment))
+                                            if (!string.IsNullOrWhiteSpace(TBCirclePromotionPlugin.Config.AdditionalComment))
                                             {
                                                 Match match = Regex.Match(reback.Replace("<![CDATA[", "").Replace("]]>", ""), @"<id>(?<id>\d{15,})</id>");
                                                 if (match.Success)
-                                                    client.SendCircleComment(client.User.Username, match.Groups["id"].Value, Class1.Config.AdditionalComment);
+                                                    client.SendCircleComment(client.User.Username, match.Groups["id"].Value, TBCirclePromotionPlugin.Config.AdditionalComment);
                                             }
 
                                             #endregion
@@ -224,19 +224,19 @@ namespace Weixin.TBCirclePromotion
                             lstGoods[i].state = Enums.StateType.已推广;
                             session.Update(lstGoods[i]);
                         }
-                        Class1.Config.RecordSendTime = DateTime.Now;
-                        Class1.Config.Save();
+                        TBCirclePromotionPlugin.Config.RecordSendTime = DateTime.Now;
+                        TBCirclePromotionPlugin.Config.Save();
                     }
                 }
 
                 #region 自动采集
 
-                if (Class1.Config.Switch == SwitchType.开启)
+                if (TBCirclePromotionPlugin.Config.Switch == SwitchType.开启)
                 {
                     // Gathering starts when the count of pending records is at or below
                     // GatherTouchNum. This check also runs on ticks where nothing was pending.
                     int num = int.Parse(session.FindRow("select count(*) as num from fl_plugin_tbcirclepromotion_goodsinfos where state = 1", new { })[0].ToString());
-                    if (num <= Class1.Config.GatherTouchNum)
+                    if (num <= TBCirclePromotionPlugin.Config.GatherTouchNum)
                     {
                         analyzeGoods.GatherFactory();
                     }

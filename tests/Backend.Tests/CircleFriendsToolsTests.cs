@@ -20,7 +20,7 @@ namespace Backend.Tests
             var host = new TestHost();
             host.Run("sql insert into fl_cps_member (cpstype, username) values (1, 'tb_main')",
                 "sql insert into fl_plugin_circletools_tgw (robot_id, pid_cps_name, pid, pid_name, onoff) values (1, 'tb_main', 'mm_11_22_77', '圈', 0)");
-            Class1.Config.AutoPraise = false;
+            CircleFriendsToolsPlugin.Config.AutoPraise = false;
             return host;
         }
 
@@ -39,8 +39,8 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.MonitorCrowd = "wxid_m";
-                Class1.Config.MonitorIntervalTime = 1;
+                CircleFriendsToolsPlugin.Config.MonitorCrowd = "wxid_m";
+                CircleFriendsToolsPlugin.Config.MonitorIntervalTime = 1;
                 var tkl = OthersTkl();
                 host.Run("moment wxid_m 好物推荐：羽绒服|复制" + tkl + "打开手淘", "tick 60");
                 host.WaitFor("-> comment");
@@ -50,7 +50,7 @@ namespace Backend.Tests
                 Assert.NotEqual(tkl, own);
                 Assert.Equal("610000000001", new TbAnalysis().FindItemIdByUrlAndTklAndMkl(own, null));
                 Assert.Empty(host.Run("tick 60").Where(l => l.StartsWith("-> ")));
-                Class1.Config.TransmitStyle = Enums.TransmitStyleType.仅转发原文;
+                CircleFriendsToolsPlugin.Config.TransmitStyle = Enums.TransmitStyleType.仅转发原文;
                 host.Run("moment wxid_m 第二条|" + tkl, "tick 60");
                 host.WaitFor("-> moment: 第二条");
                 Assert.DoesNotContain(host.Host.Output, l => l.StartsWith("-> comment") && l != output[1]);
@@ -80,8 +80,8 @@ namespace Backend.Tests
             }
             using (var host = Start())
             {
-                Class1.Config.CustomWebApi = "http://127.0.0.1:18092/text";
-                Class1.Config.CustomWebApiIntervalTime = 1;
+                CircleFriendsToolsPlugin.Config.CustomWebApi = "http://127.0.0.1:18092/text";
+                CircleFriendsToolsPlugin.Config.CustomWebApiIntervalTime = 1;
                 Assert.Equal(new[] { "-> moment: 第一版文案" }, host.Run("tick 2").Where(l => l.StartsWith("-> ")));
                 page = "第二版文案";
                 Assert.Equal(new[] { "-> moment: 第二版文案" }, host.Run("tick 2").Where(l => l.StartsWith("-> ")));
@@ -94,8 +94,8 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.AutoPraise = true;
-                Class1.Config.AutoPraiseInterval = 1;
+                CircleFriendsToolsPlugin.Config.AutoPraise = true;
+                CircleFriendsToolsPlugin.Config.AutoPraiseInterval = 1;
                 host.Run("moment wxid_a 今天天气好", "moment wxid_b 晚饭", "tick 60");
                 host.WaitFor("-> like");
                 host.Run("tick 60");
@@ -108,13 +108,13 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.AutoPraise = true;
-                Class1.Config.AutoPraiseInterval = 1;
-                Class1.Config.MonitorIntervalTime = 1;
+                CircleFriendsToolsPlugin.Config.AutoPraise = true;
+                CircleFriendsToolsPlugin.Config.AutoPraiseInterval = 1;
+                CircleFriendsToolsPlugin.Config.MonitorIntervalTime = 1;
                 host.Run("moment wxid_a 早安", "tick 60");
                 host.WaitFor("-> like");
                 Assert.Contains(host.Host.Output, l => l.StartsWith("-> like ") && l.EndsWith(" of wxid_a"));
-                Class1.Config.MonitorCrowd = "wxid_m";
+                CircleFriendsToolsPlugin.Config.MonitorCrowd = "wxid_m";
                 host.Run("moment wxid_m 文案", "tick 60");
                 host.WaitFor("-> moment: 文案");
                 host.Run("moment wxid_b 晚饭", "tick 60");
@@ -144,7 +144,7 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.MonitorCrowd = "wxid_m";
+                CircleFriendsToolsPlugin.Config.MonitorCrowd = "wxid_m";
                 host.Run("contact wxid_m 团长", "show 朋友圈工具");
                 var main = host.OpenForm<MainForm>();
                 host.Click(TestHost.Find<Button>(main, "button_add"));
@@ -179,7 +179,7 @@ namespace Backend.Tests
                 host.OnUi(() => { check.Close(); return 0; });
                 host.OnUi(() => { main.Close(); return 0; });
                 host.Restart();
-                Assert.Equal("https://img.example.test/1.jpg", Class1.Config.NetworkUrl);
+                Assert.Equal("https://img.example.test/1.jpg", CircleFriendsToolsPlugin.Config.NetworkUrl);
             }
         }
 

@@ -20,8 +20,8 @@ namespace Backend.Tests
             host.Run("sql insert into fl_cps_member (cpstype, username) values (1, 'tb_main')",
                 "sql insert into fl_plugin_tbcirclepromotion_tbtgw (robot_id, pid_cps_name, pid, pid_name, onoff) values (1, 'tb_main', 'mm_11_22_33', '圈', 0)",
                 "sql insert into fl_plugin_tbcirclepromotion_goodsinfos (goods_id, state, cur_time, goods_source) values ('610000000001', 1, '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 1)");
-            Class1.Config.Switch = Api.Framework.Enums.SwitchType.关闭;
-            Class1.Config.SendTaskTimes = new[] { Window(-60, 1), Window(-2, 2) };
+            TBCirclePromotionPlugin.Config.Switch = Api.Framework.Enums.SwitchType.关闭;
+            TBCirclePromotionPlugin.Config.SendTaskTimes = new[] { Window(-60, 1), Window(-2, 2) };
             return host;
         }
 
@@ -34,9 +34,9 @@ namespace Backend.Tests
                 Assert.Matches(@"^-> moment: 今日好物推荐，券后更便宜！\r?\n\[图片=[^\]]+qr_\w{6}\.png\]$", output[0]);
                 Assert.Matches(@"^-> comment \d{15,}: 打开图片扫码领券购买$", output[1]);
                 Assert.Equal("state=2", host.Run("sql select state from fl_plugin_tbcirclepromotion_goodsinfos")[0]);
-                Assert.True(DateTime.Now - Class1.Config.RecordSendTime < TimeSpan.FromMinutes(1));
+                Assert.True(DateTime.Now - TBCirclePromotionPlugin.Config.RecordSendTime < TimeSpan.FromMinutes(1));
                 host.Restart();
-                Assert.True(DateTime.Now - Class1.Config.RecordSendTime < TimeSpan.FromMinutes(1));
+                Assert.True(DateTime.Now - TBCirclePromotionPlugin.Config.RecordSendTime < TimeSpan.FromMinutes(1));
             }
         }
 
@@ -45,10 +45,10 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.SendTaskTimes = new[] { Window(-90, -80), "", Window(10, 20) };
+                TBCirclePromotionPlugin.Config.SendTaskTimes = new[] { Window(-90, -80), "", Window(10, 20) };
                 Assert.Empty(host.Run("tick"));
-                Class1.Config.SendTaskTimes = new[] { Window(-60, 10) };
-                Class1.Config.RecordSendTime = DateTime.Now.AddMinutes(-10);
+                TBCirclePromotionPlugin.Config.SendTaskTimes = new[] { Window(-60, 10) };
+                TBCirclePromotionPlugin.Config.RecordSendTime = DateTime.Now.AddMinutes(-10);
                 Assert.Empty(host.Run("tick"));
             }
         }
@@ -58,11 +58,11 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.Switch = Api.Framework.Enums.SwitchType.开启;
-                Class1.Config.SendTaskTimes = new string[0];
+                TBCirclePromotionPlugin.Config.Switch = Api.Framework.Enums.SwitchType.开启;
+                TBCirclePromotionPlugin.Config.SendTaskTimes = new string[0];
                 Assert.Equal("(1 rows)", host.Run("sql select goods_id from fl_plugin_tbcirclepromotion_goodsinfos").Last());
                 host.Run("sql update fl_plugin_tbcirclepromotion_goodsinfos set state = 2");
-                Class1.Config.SendTaskTimes = new[] { Window(-60, 10) };
+                TBCirclePromotionPlugin.Config.SendTaskTimes = new[] { Window(-60, 10) };
                 host.Run("tick");
                 Assert.Equal(new[] { "goods_id=610000000001 | state=2", "goods_id=610000000002 | state=1", "(2 rows)" },
                     host.Run("sql select goods_id, state from fl_plugin_tbcirclepromotion_goodsinfos order by goods_id"));
@@ -87,10 +87,10 @@ namespace Backend.Tests
                 host.Run("show 天猫推广(机器人)");
                 var form = host.OpenForm<MainForm>();
                 host.EditInGrid(form, "01.发送时间段", "08:00-12:00\n14:00-18:00\n");
-                Assert.Equal(new[] { "08:00-12:00", "14:00-18:00" }, Class1.Config.SendTaskTimes);
+                Assert.Equal(new[] { "08:00-12:00", "14:00-18:00" }, TBCirclePromotionPlugin.Config.SendTaskTimes);
                 host.OnUi(() => { form.Close(); return 0; });
                 host.Restart();
-                Assert.Equal(new[] { "08:00-12:00", "14:00-18:00" }, Class1.Config.SendTaskTimes);
+                Assert.Equal(new[] { "08:00-12:00", "14:00-18:00" }, TBCirclePromotionPlugin.Config.SendTaskTimes);
             }
         }
     }

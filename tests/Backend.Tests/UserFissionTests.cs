@@ -18,9 +18,9 @@ namespace Backend.Tests
         static TestHost Start(Dictionary<string, string> settings = null)
         {
             var host = new TestHost(null, settings);
-            Class1.Config.SuperiorSumSwitch = SwitchType.打开;
-            Class1.Config.SuperiorRewardWay = ReferralJackpotType.推荐新人立马奖励;
-            Class1.Config.SubordinateSumSwitch = SwitchType.打开;
+            UserFissionPlugin.Config.SuperiorSumSwitch = SwitchType.打开;
+            UserFissionPlugin.Config.SuperiorRewardWay = ReferralJackpotType.推荐新人立马奖励;
+            UserFissionPlugin.Config.SubordinateSumSwitch = SwitchType.打开;
             return host;
         }
 
@@ -29,7 +29,7 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.Retardation = 1;
+                UserFissionPlugin.Config.Retardation = 1;
                 Assert.Empty(host.Run("apply wxid_new 新人 你好"));
                 Assert.Equal("state=待审核 | message=你好", host.Run("sql select state, message from fl_plugin_userfission_applyfriend_info")[0]);
                 host.WaitFor("-> agree friend wxid_new");
@@ -43,8 +43,8 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.Subordinate_RechargeType = RechargeType.发送红包;
-                Class1.Config.Retardation = 0;
+                UserFissionPlugin.Config.Subordinate_RechargeType = RechargeType.发送红包;
+                UserFissionPlugin.Config.Retardation = 0;
                 host.Run("msg wxid_ref hi", "sql insert into fl_weixin_password (robot_id, password) values (1, '123456')", "apply wxid_new 新人 你好 wxid_ref 老王");
                 host.WaitFor("-> agree friend wxid_new");
                 var output = host.Run("friend wxid_new 新人");
@@ -75,7 +75,7 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.ForcedBind = SwitchType.打开;
+                UserFissionPlugin.Config.ForcedBind = SwitchType.打开;
                 host.Run("msg wxid_ref hi");
                 var code = Tools.FindInvitationCode(1);
                 Assert.Equal(new[] { "-> wxid_b: 请输入邀请码" }, host.Run("msg wxid_b 你好"));
@@ -89,7 +89,7 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.Subordinate_RechargeType = RechargeType.发送红包;
+                UserFissionPlugin.Config.Subordinate_RechargeType = RechargeType.发送红包;
                 host.Run("msg wxid_ref hi", "sql insert into fl_weixin_password (robot_id, password) values (1, '123456')");
                 var code = Tools.FindInvitationCode(1);
                 host.OnUi(() => host.Host.Deliver("wxid_b", null, code, new Chat.Framework.WXSdk.Events.WXReiceveFriendMsg(), new WebClient("wxid_robot", "小助手")));
@@ -140,7 +140,7 @@ namespace Backend.Tests
             }, null);
             using (var host = Start(new Dictionary<string, string> { { "robot_head_img", "http://127.0.0.1:18093/head.png" } }))
             {
-                Assert.True(Class1.Config.AutoPicture);
+                Assert.True(UserFissionPlugin.Config.AutoPicture);
                 var poster = host.Run("msg wxid_a 生成邀请码")[1].Substring("-> wxid_a: (image ".Length).TrimEnd(')');
                 using (var image = new Bitmap(poster))
                 {
@@ -166,7 +166,7 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.ObtainRecommendationStatistics = "[下级人数]|[完成首单人数]|[未完成首单人数]|[下级列表]";
+                UserFissionPlugin.Config.ObtainRecommendationStatistics = "[下级人数]|[完成首单人数]|[未完成首单人数]|[下级列表]";
                 host.Run("msg wxid_ref hi", "msg wxid_b hi", "msg wxid_c hi", "sql update fl_member_info set inviter_id = 1 where id > 1", "sql update fl_member_info set finish_order = 2 where id = 2");
                 Assert.Equal("-> wxid_ref: 2|1|1|1.wxid_b" + System.Environment.NewLine + "2.wxid_c", host.Run("msg wxid_ref 邀请统计").Single());
             }
@@ -177,7 +177,7 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.SuperiorRewardWay = ReferralJackpotType.新人完成首单奖励;
+                UserFissionPlugin.Config.SuperiorRewardWay = ReferralJackpotType.新人完成首单奖励;
                 host.Run("msg wxid_ref hi", "msg wxid_b 123456-123456789012345", "sql update fl_member_info set inviter_id = 1, finish_order = 1 where id = 2");
                 host.Run("notice pdd 123456-123456789012345 付款提醒");
                 Assert.Matches(@"^member_id=1 \| point=0\.(0[5-9]|1[0-5]?) \| remark=首单奖励:推荐新人wxid_b-wxid_b", host.Run("sql select member_id, point, remark from fl_point_log")[0]);
@@ -189,12 +189,12 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
+                UserFissionPlugin.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
                 host.Run("contact 4@chatroom 别的群", "contact 5@chatroom 福利群");
                 Assert.Contains("-> invite wxid_new into 5@chatroom", host.Run("friend wxid_new 新人"));
-                Class1.Config.InviteGroupInfo["wxid_robot"].onoff = true;
+                UserFissionPlugin.Config.InviteGroupInfo["wxid_robot"].onoff = true;
                 Assert.DoesNotContain("-> invite wxid_b into 5@chatroom", host.Run("friend wxid_b 小白"));
-                Class1.Config.InviteGroupInfo.Clear();
+                UserFissionPlugin.Config.InviteGroupInfo.Clear();
                 host.Run("friend wxid_c 小陈");
                 Assert.DoesNotContain(host.Host.Output, l => l.StartsWith("[用户裂变]"));
             }
@@ -205,9 +205,9 @@ namespace Backend.Tests
         {
             using (var host = Start())
             {
-                Class1.Config.InvitegroupWay = true;
-                Class1.Config.FinishOrder_Rule = 2;
-                Class1.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
+                UserFissionPlugin.Config.InvitegroupWay = true;
+                UserFissionPlugin.Config.FinishOrder_Rule = 2;
+                UserFissionPlugin.Config.InviteGroupInfo["wxid_robot"] = new wx_info { groupIds = { "5@chatroom" } };
                 host.Run("contact 5@chatroom 福利群", "msg wxid_b 123456-123456789012345", "sql update fl_member_info set finish_order = 1 where username = 'wxid_b'");
                 Assert.DoesNotContain("-> invite wxid_b into 5@chatroom", host.Run("notice pdd 123456-123456789012345 付款提醒"));
                 host.Run("sql update fl_member_info set finish_order = 2 where username = 'wxid_b'");
@@ -222,9 +222,9 @@ namespace Backend.Tests
             {
                 host.Run("show 用户裂变");
                 var form = host.OpenForm<MainForm>();
-                host.OnUi(() => { Class1.Config.Retardation = 3; form.Close(); return 0; });
+                host.OnUi(() => { UserFissionPlugin.Config.Retardation = 3; form.Close(); return 0; });
                 host.Restart();
-                Assert.Equal(3, Class1.Config.Retardation);
+                Assert.Equal(3, UserFissionPlugin.Config.Retardation);
             }
         }
 
@@ -250,11 +250,11 @@ namespace Backend.Tests
                 host.Run("show 用户裂变");
                 form = host.OpenForm<MainForm>();
                 host.OnUi(() => { form.Close(); return 0; });
-                var info = Class1.Config.InviteGroupInfo["wxid_robot"];
+                var info = UserFissionPlugin.Config.InviteGroupInfo["wxid_robot"];
                 Assert.False(info.onoff);
                 Assert.Equal(new[] { "5@chatroom" }, info.groupIds);
-                Assert.True(Class1.Config.InvitegroupWay);
-                Assert.Equal(2, Class1.Config.FinishOrder_Rule);
+                Assert.True(UserFissionPlugin.Config.InvitegroupWay);
+                Assert.Equal(2, UserFissionPlugin.Config.FinishOrder_Rule);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Backend.Tests
                     return 0;
                 });
                 host.Restart();
-                var panels = JsonConvert.DeserializeObject<Dictionary<string, Controls>>(Class1.Config.Controlsdic);
+                var panels = JsonConvert.DeserializeObject<Dictionary<string, Controls>>(UserFissionPlugin.Config.Controlsdic);
                 Assert.Equal(new Point(119, 105), panels["pBox_QRcode"].C_Point);
                 Assert.False(panels["lbltxt2"].C_Visible);
                 Assert.Equal("\"宋体, 16pt\"", panels["lbltxt1"].T_FontJson);

@@ -73,7 +73,7 @@ namespace CircleFriendsTools
             {
                 #region 加载 朋友圈检测转发
                 count++;
-                if (count % (Class1.Config.MonitorIntervalTime * 60) == 0 && !string.IsNullOrWhiteSpace(Class1.Config.MonitorCrowd))
+                if (count % (CircleFriendsToolsPlugin.Config.MonitorIntervalTime * 60) == 0 && !string.IsNullOrWhiteSpace(CircleFriendsToolsPlugin.Config.MonitorCrowd))
                 {
                     #region 朋友圈转发
                     Dictionary<string, WeixinBase> weixinClient = ChatClient.WXClient;
@@ -90,18 +90,18 @@ namespace CircleFriendsTools
                         {
                             if (item.WeixinType == WeixinType.WXClientImpl_WebWXProtocol && item.Status == WxStatus.LOGINED)
                             {
-                                username = Class1.Config.MonitorCrowd.Trim();
+                                username = CircleFriendsToolsPlugin.Config.MonitorCrowd.Trim();
                                 circles = item.FindCircle(username);
                                 if (circles != null && circles.Count > 0)
                                 {
                                     int createTime = int.Parse(circles[0]["CreateTime"].ToString());
-                                    if (Class1.Config.MonitorInfoCreateTime == createTime)
+                                    if (CircleFriendsToolsPlugin.Config.MonitorInfoCreateTime == createTime)
                                         break;
                                     objectDesc = circles[0]["ObjectDesc"].ToString();
-                                    Class1.Config.MonitorInfoCreateTime = createTime;
-                                    Util.Save(Class1.Config);
+                                    CircleFriendsToolsPlugin.Config.MonitorInfoCreateTime = createTime;
+                                    Util.Save(CircleFriendsToolsPlugin.Config);
                                     isPost = true;
-                                    if (Class1.Config.TransmitStyle == Enums.TransmitStyleType.仅转发原文)
+                                    if (CircleFriendsToolsPlugin.Config.TransmitStyle == Enums.TransmitStyleType.仅转发原文)
                                     {
                                         break;
                                     }
@@ -115,7 +115,7 @@ namespace CircleFriendsTools
                                                 var commentItem = commentUserList[i] as Dictionary<string, object>;
                                                 if (commentItem != null && commentItem.Count > 0)
                                                 {
-                                                    if (username == commentItem["Username"].ToString() || Class1.Config.MonitorCrowd == commentItem["Username"].ToString())
+                                                    if (username == commentItem["Username"].ToString() || CircleFriendsToolsPlugin.Config.MonitorCrowd == commentItem["Username"].ToString())
                                                     {
                                                         commentContent = commentItem["Content"].ToString();
                                                         break;
@@ -159,14 +159,14 @@ namespace CircleFriendsTools
                                             continue;
                                         }
                                         //如果是只转发原文
-                                        if (Class1.Config.TransmitStyle == Enums.TransmitStyleType.仅转发原文)
+                                        if (CircleFriendsToolsPlugin.Config.TransmitStyle == Enums.TransmitStyleType.仅转发原文)
                                             item.SendCircle(objectDesc);
                                         else
                                         {
                                             string Okstr = string.Empty;
                                             string cps_username_str = string.Empty;
                                             //如果是改淘口令的话，那么就会转换淘口令
-                                            if (Class1.Config.AutoTurn)
+                                            if (CircleFriendsToolsPlugin.Config.AutoTurn)
                                             {
                                                 var member = CpsClient.Members.FirstOrDefault(f => f.cpstype == Api.Framework.Enums.CpsType.阿里妈妈 && f.username == robotname.pid_cps_name);
                                                 if (member == null)
@@ -179,7 +179,7 @@ namespace CircleFriendsTools
                                                     {
                                                         if (match.Success)
                                                         {
-                                                            Okstr = tbApi.TKLToOwnTKL(match.Groups["淘口令"].Value, Class1.Config.TurnTitle, robotname.pid, api);
+                                                            Okstr = tbApi.TKLToOwnTKL(match.Groups["淘口令"].Value, CircleFriendsToolsPlugin.Config.TurnTitle, robotname.pid, api);
                                                             if (!string.IsNullOrEmpty(Okstr))
                                                             {
                                                                 cps_username_str = match.Groups["原生淘口令"].Value;
@@ -199,7 +199,7 @@ namespace CircleFriendsTools
                                                 }
                                             }
 
-                                            if (Class1.Config.Turn_Obstinate || !string.IsNullOrEmpty(Okstr))
+                                            if (CircleFriendsToolsPlugin.Config.Turn_Obstinate || !string.IsNullOrEmpty(Okstr))
                                             {
                                                 //开始发圈
                                                 string circleStr = item.SendCircle(objectDesc);
@@ -231,19 +231,19 @@ namespace CircleFriendsTools
 
                 #region 上传web接口 拉取朋友圈
 
-                if (count % Class1.Config.CustomWebApiIntervalTime == 0)
+                if (count % CircleFriendsToolsPlugin.Config.CustomWebApiIntervalTime == 0)
                 {
-                    if (!string.IsNullOrWhiteSpace(Class1.Config.CustomWebApi))
+                    if (!string.IsNullOrWhiteSpace(CircleFriendsToolsPlugin.Config.CustomWebApi))
                     {
                         try
                         {
                             CsharpHttpHelper.HttpHelper http = new CsharpHttpHelper.HttpHelper();
-                            string circleStr = http.GetHtml(http.GetItem(Class1.Config.CustomWebApi)).Html;
+                            string circleStr = http.GetHtml(http.GetItem(CircleFriendsToolsPlugin.Config.CustomWebApi)).Html;
                             string md5 = Util.GetMd5_32byte(circleStr);
-                            if (Class1.Config.CustomWebApiTextMD5 != md5)
+                            if (CircleFriendsToolsPlugin.Config.CustomWebApiTextMD5 != md5)
                             {
-                                Class1.Config.CustomWebApiTextMD5 = md5;
-                                Util.Save(Class1.Config);
+                                CircleFriendsToolsPlugin.Config.CustomWebApiTextMD5 = md5;
+                                Util.Save(CircleFriendsToolsPlugin.Config);
                                 Dictionary<string, WeixinBase> weixinClient = ChatClient.WXClient;
                                 foreach (var item in weixinClient.Values)
                                 {
@@ -262,7 +262,7 @@ namespace CircleFriendsTools
                 #endregion
 
                 #region 朋友圈工具 - 自动点赞
-                if (Class1.Config.AutoPraise && count % (Class1.Config.AutoPraiseInterval * 60) == 0)
+                if (CircleFriendsToolsPlugin.Config.AutoPraise && count % (CircleFriendsToolsPlugin.Config.AutoPraiseInterval * 60) == 0)
                 {
                     //获取所有微信
                     IEnumerable<KeyValuePair<string, WeixinBase>> robots = from item in ChatClient.WXClient

@@ -31,7 +31,7 @@ namespace Weixin.TBCirclePromotion.Control
         public override void SetValue(object value)
         {
             // One window a line. Empty pieces are dropped.
-            Class1.Config.SendTaskTimes = value.ToString().Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+            TBCirclePromotionPlugin.Config.SendTaskTimes = value.ToString().Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Weixin.CircleTools
 {
     /// <summary>
     /// Dialog for the online image link list, one link per line. The memo text is kept as a single
-    /// string in CircleFriendsTools.Class1.Config.NetworkUrl.
+    /// string in CircleFriendsTools.CircleFriendsToolsPlugin.Config.NetworkUrl.
     /// </summary>
     public class ImageForm : BaseForm
     {
@@ -29,7 +29,7 @@ namespace Weixin.CircleTools
         {
             try
             {
-                this.memoEdit1.Text = CircleFriendsTools.Class1.Config.NetworkUrl;
+                this.memoEdit1.Text = CircleFriendsTools.CircleFriendsToolsPlugin.Config.NetworkUrl;
             }
             catch (Exception ex)
             {
@@ -43,7 +43,7 @@ namespace Weixin.CircleTools
             {
                 // Written back on every close, including closing from the title bar, because the
                 // dialog has no separate save button.
-                CircleFriendsTools.Class1.Config.NetworkUrl = this.memoEdit1.Text;
+                CircleFriendsTools.CircleFriendsToolsPlugin.Config.NetworkUrl = this.memoEdit1.Text;
             }
             catch (Exception ex)
             {

@@ -45,7 +45,7 @@ namespace Weixin.CircleTools
         {
             try
             {
-                this.settingControl1.Bind(Class1.Config, 80);
+                this.settingControl1.Bind(CircleFriendsToolsPlugin.Config, 80);
                 LoadTasks();
                 listBox_robot.DisplayMember = "name";
                 listBox_robot.DataSource = ApiClient.GetSession().FindTbInfoTempGroups(true);
@@ -63,7 +63,7 @@ namespace Weixin.CircleTools
         {
             try
             {
-                Util.Save(Class1.Config);
+                Util.Save(CircleFriendsToolsPlugin.Config);
             }
             catch (Exception ex)
             {
@@ -78,7 +78,7 @@ namespace Weixin.CircleTools
 
         private void button_check_Click(object sender, EventArgs e)
         {
-            using (var form = new XtraForm1(Class1.Config.MonitorCrowd)) form.ShowDialog(this);
+            using (var form = new XtraForm1(CircleFriendsToolsPlugin.Config.MonitorCrowd)) form.ShowDialog(this);
         }
         #endregion
 

@@ -7,12 +7,12 @@ using Weixin.CircleTools.Entitys;
 
 namespace CircleFriendsTools
 {
-    public class Class1 : Plugin
+    public class CircleFriendsToolsPlugin : Plugin
     {
         public static Config Config;
         private MainForm mainForm = null;
 
-        public Class1()
+        public CircleFriendsToolsPlugin()
         {
             Logo = Weixin.CircleTools.Properties.Resources.朋友圈;
             Name = Weixin.CircleTools.Properties.Resources.PluginName;

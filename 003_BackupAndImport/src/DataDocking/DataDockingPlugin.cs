@@ -4,9 +4,9 @@ using BackupAndImport;
 
 namespace DataDocking
 {
-    public class Class1 : Plugin
+    public class DataDockingPlugin : Plugin
     {
-        public Class1()
+        public DataDockingPlugin()
         {
             this.Logo = BackupAndImport.Properties.Resources.备份与导入;
             this.Name = BackupAndImport.Properties.Resources.PluginName;

@@ -31,14 +31,14 @@ namespace UserFission
     /// <summary>
     /// 插件类
     /// </summary>
-    public class Class1 : Plugin
+    public class UserFissionPlugin : Plugin
     {
         public static Config Config;
         public static PickBox pick;
         /// <summary>
         /// 插件类，程序加载插件时会调用此方法
         /// </summary>
-        public Class1()
+        public UserFissionPlugin()
             : base()
         {
             Logo = Properties.Resources.用户分裂;//设置显示logo

@@ -6,12 +6,12 @@ using Weixin.TBCirclePromotion.Entitys;
 
 namespace Weixin.TBCirclePromotion
 {
-    public class Class1 : Plugin
+    public class TBCirclePromotionPlugin : Plugin
     {
         public static Config Config;
         private MainForm mainForm = null;
 
-        public Class1()
+        public TBCirclePromotionPlugin()
         {
             Logo = Properties.Resources.活动推广;
             Name = Properties.Resources.PluginName;
