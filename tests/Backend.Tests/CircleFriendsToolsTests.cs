@@ -173,7 +173,7 @@ namespace Backend.Tests
                 web.Friends["wxid_m"] = new Chat.Framework.WXSdk.Friend { UserName = "wxid_m" };
                 Chat.Framework.ChatClient.WXClient["wxid_web"] = web;
                 host.Click(TestHost.Find<Button>(main, "button_check"));
-                var check = host.WaitForm<XtraForm1>();
+                var check = host.WaitForm<CheckForm>();
                 Assert.Contains("小助手(wxid_robot) 正常", host.OnUi(() => TestHost.Find<RichTextBox>(check, "richTextBox1").Text));
                 Assert.Contains("网页号(wxid_web) 正常", host.OnUi(() => TestHost.Find<RichTextBox>(check, "richTextBox1").Text));
                 host.OnUi(() => { check.Close(); return 0; });

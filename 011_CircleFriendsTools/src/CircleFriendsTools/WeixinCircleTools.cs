@@ -387,13 +387,13 @@ namespace CircleFriendsTools
     #endregion
 
     #region 检测机器人是否存在窗体
-    public class XtraForm1 : UI.Framework.Forms.BaseForm
+    public class CheckForm : UI.Framework.Forms.BaseForm
     {
         string name;
         private RichTextBox richTextBox1;
         private System.ComponentModel.IContainer components = null;
 
-        public XtraForm1(string name)
+        public CheckForm(string name)
         {
             InitializeComponent();
             this.Text = Weixin.CircleTools.Properties.Resources.CheckFormTitle;
@@ -402,7 +402,7 @@ namespace CircleFriendsTools
         }
 
         #region 窗体加载方法
-        private void XtraForm1_Load(object sender, EventArgs e)
+        private void CheckForm_Load(object sender, EventArgs e)
         {
             try
             {
@@ -474,7 +474,7 @@ namespace CircleFriendsTools
             this.richTextBox1.TabIndex = 0;
             this.richTextBox1.Text = "";
             // 
-            // XtraForm1
+            // CheckForm
             // 
             this.AutoScaleDimensions = new SizeF(7F, 14F);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -482,9 +482,9 @@ namespace CircleFriendsTools
             this.Controls.Add(this.richTextBox1);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "XtraForm1";
-            this.Text = "XtraForm1";
-            this.Load += new EventHandler(this.XtraForm1_Load);
+            this.Name = "CheckForm";
+            this.Text = "CheckForm";
+            this.Load += new EventHandler(this.CheckForm_Load);
             this.ResumeLayout(false);
         }
     }

@@ -78,7 +78,7 @@ namespace Weixin.CircleTools
 
         private void button_check_Click(object sender, EventArgs e)
         {
-            using (var form = new XtraForm1(CircleFriendsToolsPlugin.Config.MonitorCrowd)) form.ShowDialog(this);
+            using (var form = new CheckForm(CircleFriendsToolsPlugin.Config.MonitorCrowd)) form.ShowDialog(this);
         }
         #endregion
 
