@@ -121,7 +121,7 @@ namespace PDDRebate
                         string mess = string.Empty;
                         // The points breakdown is parsed from the JSON stored on the order, and
                         // all award amounts below come from it.
-                        ItemPoint rebate = HttpHelper.JsonToObject<ItemPoint>(order.db_point) as ItemPoint;
+                        ItemPoint rebate = HttpHelper.JsonToObject<ItemPoint>(order.db_point);
                         switch (e.OrderNoticeType)
                         {
                             case Api.Framework.Enums.OrderNoticeType.付款提醒:
@@ -271,7 +271,7 @@ namespace PDDRebate
                         var order = session.Find<fl_order_pinduoduo>("select * from fl_order_pinduoduo where order_sn = @order_sn  and (db_status != 1004 and db_status != 1002 and db_status != 1003)", new
                         {
                             order_sn = order_sn,
-                        }).FirstOrDefault() as fl_order_pinduoduo;
+                        }).FirstOrDefault();
                         if (order != null)
                         {
                             // An order can be claimed only once. When db_userid is already set,
@@ -298,7 +298,7 @@ namespace PDDRebate
                             order.msg_groupid = e.Groupid;
                             order.db_userid = e.GetMemberinfo(false).id;    //认领买单
                             session.Update(order);
-                            var point = HttpHelper.JsonToObject<ItemPoint>(order.db_point) as ItemPoint;
+                            var point = HttpHelper.JsonToObject<ItemPoint>(order.db_point);
                             var mess = this._GetOrderStateMess(order.db_status, order, e.GetMemberinfo(true), e.RobotInfo, point);
                             e.SendMessage(mess, true);
                             break;

@@ -105,7 +105,7 @@ namespace PointManage
                         // The amount is sent in whole cents, and anything below a cent is
                         // truncated: 12.345 points becomes 1234. When GetBank returns a value the
                         // payment is drawn from that bank card, otherwise from the wallet balance.
-                        var errMsg = wechat.SendPay(exchange.username, PointManagePlugin.Config.ExchangePacketTitle.Replace("[积分名称]", Api.Framework.ApiClient.Setting.SystemConfig.PointName).Replace("[兑换金额]", exchange.point.ToString("0.00")), (int)(System.Convert.ToDecimal(exchange.point) * 100), wp.password, 1, (Chat.Framework.WXSdk.IPAD.PayType)Enum.ToObject(typeof(Chat.Framework.WXSdk.IPAD.PayType), PointManagePlugin.Config.Exchange_PayType), bank);
+                        var errMsg = wechat.SendPay(exchange.username, PointManagePlugin.Config.ExchangePacketTitle.Replace("[积分名称]", Api.Framework.ApiClient.Setting.SystemConfig.PointName).Replace("[兑换金额]", exchange.point.ToString("0.00")), (int)(System.Convert.ToDecimal(exchange.point) * 100), wp.password, 1, (Chat.Framework.WXSdk.IPAD.PayType)PointManagePlugin.Config.Exchange_PayType, bank);
                             // A non-empty error message means the payment failed. The record keeps
                             // its state and the form stays open.
                             if (!string.IsNullOrEmpty(errMsg))

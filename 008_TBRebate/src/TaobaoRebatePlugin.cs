@@ -104,7 +104,7 @@ namespace TBRebate
                     if (robot != null)
                     {
                         string str = string.Empty;
-                        var point = order.db_point.JsonToObject<ItemPoint>() as ItemPoint;
+                        var point = order.db_point.JsonToObject<ItemPoint>();
                         switch (e.OrderNoticeType)
                         {
                             case Api.Framework.Enums.OrderNoticeType.消费者通知:
@@ -114,7 +114,7 @@ namespace TBRebate
                                     if (!string.IsNullOrEmpty(e.Member.username) && !string.IsNullOrEmpty(str))
                                         ApiClient.SendMessage(robot, e.Member.username, str, order.msg_groupid);
 
-                                    if ((int)order.db_status == (int)SystemOrderStatus.SettlementUnpaid && e.Member.inviter_id != 0)
+                                    if (order.db_status == SystemOrderStatus.SettlementUnpaid && e.Member.inviter_id != 0)
                                     {
                                         fl_member_info oneLevelMember = null;
                                         if (!string.IsNullOrWhiteSpace(Config.OrderPaymentInform_OneLevelTip) && point.AwardOne != 0)
@@ -272,7 +272,7 @@ namespace TBRebate
                                     }
                                     foreach (var order in orders)
                                     {
-                                        var point = order.db_point.JsonToObject<ItemPoint>() as ItemPoint;
+                                        var point = order.db_point.JsonToObject<ItemPoint>();
                                         e.SendMessage(_GetOrderStateMess(order.db_status, Enums.SettleType.已结算提示, new object[] { order, e.GetMemberinfo(true), e.RobotInfo }).Replace("[返利积分]", point.UserPoint.ToString()), true);
                                         Thread.Sleep(500);
                                     }
@@ -288,7 +288,7 @@ namespace TBRebate
                                 order.msg_groupid = e.Groupid;
                                 order.db_userid = e.GetMemberinfo(false).id;
                                 sql.Update(order);
-                                var point = order.db_point.JsonToObject<ItemPoint>() as ItemPoint;
+                                var point = order.db_point.JsonToObject<ItemPoint>();
                                 e.SendMessage(_GetOrderStateMess(order.db_status, Enums.SettleType.未结算提示, new object[] { order, e.GetMemberinfo(true), e.RobotInfo }).Replace("[返利积分]", point.UserPoint.ToString()), true);
                                 Thread.Sleep(500);
                             }

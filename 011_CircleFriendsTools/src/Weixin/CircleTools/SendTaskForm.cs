@@ -91,9 +91,9 @@ namespace Weixin.CircleTools
                     this.taskinfo.task_working_day = this.checkedComboBoxEdit1.Text.Trim();
                     this.taskinfo.task_time = this.dateTimePicker1.Value.ToString("HH:mm:ss");
                     this.taskinfo.task_sendtext = this.memoEdit1.Text.Trim();
-                    // Repeating maps to 1 and once to 0, matching the ChooseType.是 test in the
+                    // Repeating maps to 是 and once to 否, matching the ChooseType.是 test in the
                     // edit constructor.
-                    this.taskinfo.is_circulate = (CircleFriendsTools.Enums.ChooseType)(this.checkEdit1.Checked ? 1 : 0);
+                    this.taskinfo.is_circulate = this.checkEdit1.Checked ? CircleFriendsTools.Enums.ChooseType.是 : CircleFriendsTools.Enums.ChooseType.否;
                     session.SaveOrUpdate(this.taskinfo);
                     // OK is set only after SaveOrUpdate returns.
                     DialogResult = DialogResult.OK;
