@@ -316,13 +316,13 @@ namespace CleaningTools
         }
 
 
-        private void DeleteFriend(WXClientImpl_IPAD obj)
+        private void DeleteFriend(WXClientImpl_IPAD robot)
         {
 
 
             // Only the account that raised the callback is processed, and only while it is an
             // online iPad client.
-            var clients = Chat.Framework.ChatClient.WXClient.Where(f => f.Value.WeixinType == WeixinType.iPad && f.Key == obj.WeixinHao && f.Value.Status == WxStatus.ONLINE).ToList();
+            var clients = Chat.Framework.ChatClient.WXClient.Where(f => f.Value.WeixinType == WeixinType.iPad && f.Key == robot.WeixinHao && f.Value.Status == WxStatus.ONLINE).ToList();
 
             if (clients != null && clients.Count > 0)
             {

@@ -520,22 +520,22 @@ namespace PDDRebate
                 }
                 else if (t == typeof(fl_member_info))
                 {
-                    var obj = item as fl_member_info;
+                    var member = item as fl_member_info;
                     if (str.Contains("[上级昵称]"))
                     {
                         Session session = ApiClient.GetSession();
                         // [上级昵称] is left empty for a member without an inviter.
-                        str = str.Replace("[上级昵称]", session.FindMemberinfo(obj.inviter_id)?.usernick);
+                        str = str.Replace("[上级昵称]", session.FindMemberinfo(member.inviter_id)?.usernick);
                     }
                     if (str.Contains("[待结算积分]"))
                     {
                         Session session = ApiClient.GetSession();
                         // [待结算积分] sums the member's user points on orders that are still frozen.
                         // COALESCE turns "no rows" into 0 instead of an empty value.
-                        str = str.Replace("[待结算积分]", session.FindRow("select COALESCE(SUM(db_userpoint),0) as num from fl_order_pinduoduo where db_userid = @userid and db_status = @status", new { userid = obj.id, status = (int)Api.Framework.Enums.SystemOrderStatus.冻结中 })["num"].ToString());
+                        str = str.Replace("[待结算积分]", session.FindRow("select COALESCE(SUM(db_userpoint),0) as num from fl_order_pinduoduo where db_userid = @userid and db_status = @status", new { userid = member.id, status = (int)Api.Framework.Enums.SystemOrderStatus.冻结中 })["num"].ToString());
                     }
                     // [剩余积分] and [可兑换积分] both show cur_point.
-                    str = str.Replace("[消费者昵称]", obj.usernick).Replace("[剩余积分]", obj.cur_point.ToString()).Replace("[可兑换积分]", obj.cur_point.ToString());
+                    str = str.Replace("[消费者昵称]", member.usernick).Replace("[剩余积分]", member.cur_point.ToString()).Replace("[可兑换积分]", member.cur_point.ToString());
                 }
                 else if (t == typeof(ItemPoint))
                 {
@@ -550,10 +550,10 @@ namespace PDDRebate
         /// Picks the tip for the order status. Any other status gives an empty string, and callers
         /// send nothing in that case.
         /// </summary>
-        private string _GetOrderStateMess(Api.Framework.Enums.SystemOrderStatus order, params object[] objs)
+        private string _GetOrderStateMess(Api.Framework.Enums.SystemOrderStatus status, params object[] objs)
         {
             var mess = string.Empty;
-            switch (order)
+            switch (status)
             {
                 case Api.Framework.Enums.SystemOrderStatus.付款订单:
                     mess = this._CommonReplace(Config.OrderPaymentTip, objs);

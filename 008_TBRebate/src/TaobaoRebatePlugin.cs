@@ -585,10 +585,10 @@ namespace TBRebate
             return str;
         }
 
-        private string _GetOrderStateMess(SystemOrderStatus order, Enums.SettleType settle, params object[] objs)
+        private string _GetOrderStateMess(SystemOrderStatus status, Enums.SettleType settle, params object[] objs)
         {
             string str = string.Empty;
-            switch (order)
+            switch (status)
             {
                 case SystemOrderStatus.SettlementUnpaid:
                     str = _CommonReplace(Config.OrderPaymentTip, objs);
