@@ -26,7 +26,6 @@ namespace Weixin.TBCirclePromotion
     /// </summary>
     class SendCircleFriendThread : TimerTask
     {
-        AnalyzeGoods analyzegoods = new AnalyzeGoods();
         TbAnalysis tbAnalysis = new TbAnalysis();
         AnalyzeGoods analyzeGoods = new AnalyzeGoods();
         StringBuilder strb = new StringBuilder();
@@ -125,7 +124,7 @@ namespace Weixin.TBCirclePromotion
                                                     // retries, up to six lookups in all.
                                                     while (true)
                                                     {
-                                                        goods = analyzegoods.FindGoodsInfoToGoodsId(goods.goods_id, Enums.GoodsSourceType.对象, tbtgw.pid_cps_name, tbtgw.pid);
+                                                        goods = analyzeGoods.FindGoodsInfoToGoodsId(goods.goods_id, Enums.GoodsSourceType.对象, tbtgw.pid_cps_name, tbtgw.pid);
 
                                                         if (goods != null)
                                                             break;
