@@ -339,8 +339,6 @@ namespace CleaningTools
 
 
 
-                        var index = 0;
-
                         // Always takes the head of the list and removes it after the attempt,
                         // whatever the outcome. The loop ends only when the list is empty, so each
                         // candidate is tried once.
@@ -367,8 +365,7 @@ namespace CleaningTools
                                 // without a delete call or a pause.
                                 if (client.Status == WxStatus.ONLINE)
                                 {
-                                    index++;
-                                    var result = client.DeleteFriend(unFriend.Friend.UserName);
+                                    client.DeleteFriend(unFriend.Friend.UserName);
                                     // Pauses cleansleep seconds after each delete. A value of 0
                                     // means no pause.
                                     System.Threading.Thread.Sleep(CleaningPlugin.Config.cleansleep * 1000);

@@ -523,7 +523,7 @@ namespace PointManage
                         userid
                     });
                     int alimamaNum = int.Parse(alimamaRow["num"].ToString());
-                    int pinduoduoNum = int.Parse(pinduoduoRow["num"].ToString()); ;
+                    int pinduoduoNum = int.Parse(pinduoduoRow["num"].ToString());
                     str = str.Replace("[订单总数]", (alimamaNum + pinduoduoNum).ToString());
                 }
                 if (str.Contains("[今日总订单]"))

@@ -39,7 +39,7 @@ namespace TBRebate
         {
             try
             {
-                Session dbsession = ApiClient.GetSession(); ;
+                Session dbsession = ApiClient.GetSession();
                 if (!dbsession.TableExist<Entitys.fl_plugin_tbrebate_tbtgw>())
                 {
                     dbsession.CreateTable<Entitys.fl_plugin_tbrebate_tbtgw>();

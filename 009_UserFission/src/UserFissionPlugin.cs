@@ -242,7 +242,6 @@ namespace UserFission
                         // A member not yet in the table is built in memory here and saved later by
                         // SaveOrUpdate.
                         if (member == null) member = new fl_member_info() { crt_time = DateTime.Now, usernick = e.Friend.NickName, robot_name = e.Client.WeixinHao, robot_type = Api.Framework.SDK.ChatType.微信, username = e.Friend.UserName };
-                        string inviter_nick = string.Empty;
                         // A member who already has an inviter is never rebound or rewarded a
                         // second time; the handler returns before the welcome message.
                         if (member != null && member.inviter_id != 0L) return;//新人不允许绑定,有绑定数据的用户不允许绑定
@@ -370,8 +369,6 @@ namespace UserFission
             }
         }
         //消息处理方法
-        private static Object obj = new Object();
-
         private void SDK_ReciveIMEvent(object sender, ReciveIMEvent e)
         {
 

@@ -338,7 +338,7 @@ namespace CircleFriendsTools
                                                 if (item.WeixinType == WeixinType.WXClientImpl_WebWXProtocol && item.Status == WxStatus.LOGINED)
                                                 {
                                                     //发送朋友圈
-                                                    var circleStr = item.SendCircle(taskInfo.task_sendtext);
+                                                    item.SendCircle(taskInfo.task_sendtext);
                                                     isSend = true;
                                                 }
                                             }

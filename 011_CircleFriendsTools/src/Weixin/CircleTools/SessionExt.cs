@@ -46,7 +46,7 @@ namespace Weixin.CircleTools
         public static fl_member_info FindMemberinfo(this Session session, long userid)
         {
             // Not cached. Returns null when no member has this id.
-            return session.Find<fl_member_info>("select * from fl_member_info where id = @id", new { id = userid }).FirstOrDefault(); ;
+            return session.Find<fl_member_info>("select * from fl_member_info where id = @id", new { id = userid }).FirstOrDefault();
         }
         #endregion
 
