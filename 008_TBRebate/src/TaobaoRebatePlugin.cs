@@ -97,10 +97,10 @@ namespace TBRebate
             {
                 if (e.Member != null && e.ChatType == CpsType.淘宝客)
                 {
-                    Session sql = ApiClient.GetSession();
+                    Session session = ApiClient.GetSession();
                     var order = e.Order as fl_order_alimama;
                     if (order == null) return;
-                    var robot = sql.FindRobotInfo(order.db_robotname, order.db_robottype, false);
+                    var robot = session.FindRobotInfo(order.db_robotname, order.db_robottype, false);
                     if (robot != null)
                     {
                         string str = string.Empty;
@@ -119,7 +119,7 @@ namespace TBRebate
                                         fl_member_info oneLevelMember = null;
                                         if (!string.IsNullOrWhiteSpace(Config.OrderPaymentInform_OneLevelTip) && point.AwardOne != 0)
                                         {
-                                            oneLevelMember = sql.FindMemberinfo(e.Member.inviter_id);
+                                            oneLevelMember = session.FindMemberinfo(e.Member.inviter_id);
                                             if (oneLevelMember == null)
                                             {
                                                 break;
@@ -139,12 +139,12 @@ namespace TBRebate
 
                                         if (!string.IsNullOrWhiteSpace(Config.OrderPaymentInform_TwoLevelTip) && point.AwardTwo != 0)
                                         {
-                                            if (oneLevelMember == null) oneLevelMember = sql.FindMemberinfo(e.Member.inviter_id);
+                                            if (oneLevelMember == null) oneLevelMember = session.FindMemberinfo(e.Member.inviter_id);
                                             if (oneLevelMember == null)
                                             {
                                                 break;
                                             }
-                                            fl_member_info twoLevelMember = sql.FindMemberinfo(oneLevelMember.inviter_id);
+                                            fl_member_info twoLevelMember = session.FindMemberinfo(oneLevelMember.inviter_id);
                                             if (twoLevelMember == null)
                                             {
                                                 break;
@@ -168,8 +168,8 @@ namespace TBRebate
                                             if (!string.IsNullOrEmpty(order.db_robotname) &&
                                                 !string.IsNullOrWhiteSpace(Config.OrderPaymentInform_LeaderTip))
                                             {
-                                                var groupinfo = sql.FindCreateInfo(order.msg_groupid, order.db_robottype,false);
-                                                var createinfo = sql.FindMemberinfo(groupinfo.userid);
+                                                var groupinfo = session.FindCreateInfo(order.msg_groupid, order.db_robottype,false);
+                                                var createinfo = session.FindMemberinfo(groupinfo.userid);
                                                 str = Config.OrderPaymentInform_LeaderTip
                                                         .Replace("[账号]", createinfo.username)
                                                         .Replace("[昵称]", createinfo.usernick)
@@ -237,7 +237,7 @@ namespace TBRebate
             {
                 if (e.Message.Contains("<appmsg appid=") || e.Message.Contains("<msg><emoji")) return;
 
-                Session sql = ApiClient.GetSession();
+                Session session = ApiClient.GetSession();
                 if (System.Text.RegularExpressions.Regex.IsMatch(e.Message.Trim(), @"^\d{18}$"))
                 {
                     int n = 0;
@@ -246,7 +246,7 @@ namespace TBRebate
                     while (true)
                     {
                         tbk = e.Message.Trim(); 
-                        var orders = sql.Find<fl_order_alimama>("select * from fl_order_alimama where trade_parent_id = @trade_parent_id and (db_status != 1004 or db_status != 1002 or db_status != 1003)", new { trade_parent_id = @tbk });
+                        var orders = session.Find<fl_order_alimama>("select * from fl_order_alimama where trade_parent_id = @trade_parent_id and (db_status != 1004 or db_status != 1002 or db_status != 1003)", new { trade_parent_id = @tbk });
                         if (orders != null && orders.Count != 0)
                         {
                             var has = orders.FirstOrDefault(f => f.db_userid == 0);
@@ -261,7 +261,7 @@ namespace TBRebate
                                 {
                                     if (has != null)
                                     {
-                                        sql.ExcuteSQL("update fl_order_alimama set db_robotname = @robotname,db_robottype = @robottype,msg_groupid=@groupid,db_userid = @userid where trade_parent_id = @trade_parent_id", new
+                                        session.ExcuteSQL("update fl_order_alimama set db_robotname = @robotname,db_robottype = @robottype,msg_groupid=@groupid,db_userid = @userid where trade_parent_id = @trade_parent_id", new
                                         {
                                             robotname = has2.db_robotname,
                                             robottype = has2.db_robottype,
@@ -287,7 +287,7 @@ namespace TBRebate
                                 order.db_robottype = e.ChatType;
                                 order.msg_groupid = e.Groupid;
                                 order.db_userid = e.GetMemberinfo(false).id;
-                                sql.Update(order);
+                                session.Update(order);
                                 var point = order.db_point.JsonToObject<ItemPoint>();
                                 e.SendMessage(_GetOrderStateMess(order.db_status, Enums.SettleType.未结算提示, new object[] { order, e.GetMemberinfo(true), e.RobotInfo }).Replace("[返利积分]", point.UserPoint.ToString()), true);
                                 Thread.Sleep(500);
@@ -307,12 +307,12 @@ namespace TBRebate
                     }
                 }
 
-                var groups = sql.FindTbInfoTempGroups(false);
+                var groups = session.FindTbInfoTempGroups(false);
                 var group = groups.FirstOrDefault(f => f.name == e.RobotInfo.name && !f.onoff);
                 if (group != null)
                 {
                     var member = e.GetMemberinfo(false);
-                    var private_config = ModelExtend.FindMemberPrivateConfigById(sql, e.GetMemberinfo(false).id);
+                    var private_config = ModelExtend.FindMemberPrivateConfigById(session, e.GetMemberinfo(false).id);
                     fl_cps_member cpsmember = null;
                     if (private_config != null && !string.IsNullOrEmpty(private_config.tb_cps_name))
                         cpsmember = CpsClient.Members.FirstOrDefault(f => f.cpstype == CpsType.淘宝客 && f.username == private_config.tb_cps_name);
@@ -445,9 +445,9 @@ namespace TBRebate
                                         }
 
                                         var sumprice = Math.Round((itemprice - coupon) * (max_commission_rate / 100), 2);
-                                        var sumpoint = ModelExtend.FindItemPoint(sql, member, sumprice, CpsType.淘宝客);
+                                        var sumpoint = ModelExtend.FindItemPoint(session, member, sumprice, CpsType.淘宝客);
                                         var sumprice2 = Math.Round(itemprice * (max_commission_rate / 100), 2);
-                                        var sumpoint2 = ModelExtend.FindItemPoint(sql, member, sumprice2, CpsType.淘宝客);
+                                        var sumpoint2 = ModelExtend.FindItemPoint(session, member, sumprice2, CpsType.淘宝客);
                                         var shorturl = tb.FindShortUrlBySrcUrl(urlcoupon, alimamaRequest);
                                         if (string.IsNullOrEmpty(shorturl))
                                         {
@@ -507,7 +507,7 @@ namespace TBRebate
                                                 , true);
                                         }
                                     }
-                                    sql.Insert(new fl_query_hist
+                                    session.Insert(new fl_query_hist
                                     {
                                         crt_time = DateTime.Now,
                                         type = CpsType.淘宝客,
@@ -559,13 +559,13 @@ namespace TBRebate
                     var member = obj as fl_member_info;
                     if (str.Contains("[上级昵称]"))
                     {
-                        Session sql = ApiClient.GetSession();
-                        str = str.Replace("[上级昵称]", sql.FindMemberinfo(member.inviter_id)?.usernick);
+                        Session session = ApiClient.GetSession();
+                        str = str.Replace("[上级昵称]", session.FindMemberinfo(member.inviter_id)?.usernick);
                     }
                     if (str.Contains("[待结算积分]"))
                     {
-                        Session sql = ApiClient.GetSession();
-                        str = str.Replace("[待结算积分]", sql.FindRow("select COALESCE(SUM(db_userpoint),0) as num from fl_order_alimama where db_userid = @userid and db_status = @status", new { userid = member.id, status = (int)SystemOrderStatus.SettlementUnpaid })["num"].ToString());
+                        Session session = ApiClient.GetSession();
+                        str = str.Replace("[待结算积分]", session.FindRow("select COALESCE(SUM(db_userpoint),0) as num from fl_order_alimama where db_userid = @userid and db_status = @status", new { userid = member.id, status = (int)SystemOrderStatus.SettlementUnpaid })["num"].ToString());
                     }
                     str = str.Replace("[消费者昵称]", member.usernick)
                              .Replace("[剩余积分]", member.cur_point.ToString())
